@@ -1,0 +1,35 @@
+using System.Windows;
+using System.Windows.Controls;
+using Syrenix.Skin.Windows.Controls;
+using Syrenix.Support;
+
+namespace Syrenix.Pages.Common
+{
+    /// <summary>
+    /// OtherChangePasswordAlertDialog.xaml 的交互逻辑
+    /// </summary>
+    public partial class OtherChangePasswordAlertDialog
+    {
+        public OtherChangePasswordAlertDialog()
+        {
+            InitializeComponent();
+        }
+
+        private void BtnFindPassword_OnClick(object sender, RoutedEventArgs e)
+        {
+            // The argument to Logout selects where the user goes after logging out; 1 is the
+            // find-password path.
+            DialogHost.Hide("MainDialogHost");
+            UI.ResetDialogState("Syrenix.Support.DialogHandler.OtherChangePasswordAlertDialogHandler");
+            UI.MainForm.Logout(1);
+        }
+        private void BtnReLogin_OnClick(object sender, RoutedEventArgs e)
+        {
+            DialogHost.Hide("MainDialogHost");
+            // This follows the same order as the other button but passes 0, the plain sign-in
+            // again.
+            UI.ResetDialogState("Syrenix.Support.DialogHandler.OtherChangePasswordAlertDialogHandler");
+            UI.MainForm.Logout(0);
+        }
+    }
+}

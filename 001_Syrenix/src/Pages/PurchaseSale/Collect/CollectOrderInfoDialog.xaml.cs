@@ -1,0 +1,317 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using Syrenix.Biz.Model.Vo;
+using Syrenix.Biz.Model.Constants;
+using Syrenix.Biz.Exceptions;
+using Syrenix.ViewModels.PurchaseSale.Collect;
+using Syrenix.Pages.Manage.Account;
+using Syrenix.Pages.Manage.Order;
+using Syrenix.Pages.PurchaseSale.LoanManage;
+using Syrenix.Pages.PurchaseSale.PolicyApply;
+using Syrenix.Pages.PurchaseSale.Remain;
+using Syrenix.Skin.Windows.Controls;
+using Syrenix.Support;
+using Syrenix.Biz.Support;
+using Syrenix.Biz.Utils;
+using Syrenix.SDK.Future;
+
+namespace Syrenix.Pages.PurchaseSale.Collect
+{
+  /// <summary>
+  /// CollectorderinfoDialog.xaml 的交互逻辑
+  /// </summary>
+  public partial class CollectOrderInfoDialog : Border
+  {
+    /// <summary>
+    /// The screen that opened this dialog. Edit and delete are handed back to it by its runtime
+    /// type, and the first type that matches wins. If own matches none, those buttons do nothing.
+    /// </summary>
+    private readonly object own;
+
+    public CollectOrderInfoDialog(object own)
+    {
+      this.own = own;
+      this.InitializeComponent();
+    }
+
+    /// <summary>
+    /// 加载订单详情
+    /// </summary>
+    public void LoadOrder(string orderId)
+    {
+      var vm = this.DataContext as CollectOrderInfoViewModel;
+      // The view model is cleared before the fetch so the previous order's fields don't show while
+      // this one loads. DataContext must already be a CollectOrderInfoViewModel, or the as-cast
+      // yields null.
+      vm.Reset();
+
+      vm.OrderId = orderId;
+
+      BusyIndicator.Show();
+      // The detail is fetched on a worker thread, and every view model write goes back through
+      // Dispatcher.Invoke.
+      FutureUtils.QueueWorkItem(() =>
+      {
+        BizVo<ExchangeCollectOrderVo> remoteVo = GBiz.ExchangeCollectOrderService.GetOrderDetail(orderId);
+
+        // The busy indicator is hidden before the result is checked, so both the failure and
+        // success paths leave it hidden.
+        this.Dispatcher.Invoke(() =>
+        {
+          BusyIndicator.Hide();
+        });
+
+        if (!remoteVo.Flag)
+        {
+          this.Dispatcher.Invoke(() => UIHelper.HandleRemoteResult(remoteVo));
+
+          return;
+        }
+
+        var vo = remoteVo.Data;
+
+        this.Dispatcher.Invoke(() =>
+        {
+          // OrderId is overwritten with the Id the server returned.
+          vm.OrderId = vo.Id;
+          vm.OrderSn = vo.Sn;
+          vm.ProductId = vo.ProductId;
+          vm.ProductName = vo.ProductName;
+          vm.AccountId = vo.AccountId;
+          vm.AccountName = vo.AccountName;
+          vm.ShipperId = vo.ShipperId;
+          vm.ShipperName = vo.ShipperName;
+          vm.WorkerName = vo.WorkerName;
+          vm.FarmerName = vo.FarmerName;
+          vm.FarmerPhone = vo.FarmerPhone;
+          vm.FarmerId = vo.FarmerId;
+
+          vm.ClearingMoneyMode = vo.ClearingVolumeMode.GetValueOrDefault();                // 挂账金额计算方式(1尾税量 2毛税量)
+          vm.ClearingVolumeMode = vo.ClearingVolumeMode.GetValueOrDefault();               // 挂账计量方式(1尾税量 2毛税量)
+
+          vm.OrderTime = vo.OrderTime;
+          vm.Remark = vo.Remark;
+
+          vm.UnitPrice = vo.UnitPrice;
+          vm.PoundBottom = vo.PoundBottom;
+          vm.RoughVolume = vo.RoughVolume;                        // 毛重
+          vm.TareVolume = vo.TareVolume;                          // 皮重
+          vm.NetVolume = vo.NetVolume;                            // 尾重  Volume = NetVolume
+          // JinWeight and TotalVolume both come from TotalVolume, and a null becomes 0.
+          vm.JinWeight = vo.TotalVolume ?? 0;                     // 总重,单位公斤
+          vm.TotalVolume = vo.TotalVolume ?? 0;
+          vm.TotalTonnage = vo.TotalTonnage ?? 0;                 // 总重,单位吨
+          vm.TotalPrice = vo.TotalPrice;
+
+          vm.PoundBottomStatus = vo.PoundBottomStatus;
+        });
+      });
+    }
+
+    #region 事件处理
+
+    private void BtnDelete_Click(object sender, RoutedEventArgs e)
+    {
+      if (!UI.CheckPerms("purchaserSale:collect:delete"))
+      {
+        return;
+      }
+
+      var vm = this.DataContext as CollectOrderInfoViewModel;
+
+      var page = own as CollectOrderMainPage;
+      if (page != null)
+      {
+        // The dialog closes only when the owner reports the delete succeeded. The Remain owners
+        // pass 1 as the second argument and the others pass null.
+        page.ShowDeleteDialog(vm.OrderId, null, (orderId, result) =>
+        {
+          if (result)
+          {
+            DialogHost.Hide("MainDialogHost");
+          }
+        });
+
+        return;
+      }
+
+      var page1 = own as RemainShipperExOrderDialog;
+      if (page1 != null)
+      {
+        page1.ShowDeleteDialog(vm.OrderId, 1, (orderId, result) =>
+        {
+          if (result)
+          {
+            DialogHost.Hide("MainDialogHost");
+          }
+        });
+
+        return;
+      }
+
+      var page3 = own as RemainProductExOrderDialog;
+      if (page3 != null)
+      {
+        page3.ShowDeleteDialog(vm.OrderId, 1, (orderId, result) =>
+        {
+          if (result)
+          {
+            DialogHost.Hide("MainDialogHost");
+          }
+        });
+
+        return;
+      }
+
+      var page2 = own as RemainOrderPage;
+      if (page2 != null)
+      {
+        page2.ShowDeleteDialog(vm.OrderId, 1, (orderId, result) =>
+        {
+          if (result)
+          {
+            DialogHost.Hide("MainDialogHost");
+          }
+        });
+
+        return;
+      }
+
+      var page4 = own as AccountOrderRecordDialog;
+      if (page4 != null)
+      {
+        page4.ShowCollectDeleteDialog(vm.OrderId, null, (orderId, result) =>
+        {
+          if (result)
+          {
+            DialogHost.Hide("MainDialogHost");
+          }
+        });
+      }
+    }
+
+    private void BtnEdit_Click(object sender, RoutedEventArgs e)
+    {
+      if (!UI.CheckPerms("purchaserSale:collect:update"))
+      {
+        return;
+      }
+
+      var vm = this.DataContext as CollectOrderInfoViewModel;
+
+      // This dialog is hidden before dispatch, even if own matches no type below. Delete, by
+      // contrast, closes it only after success.
+      DialogHost.Hide("MainDialogHost");
+
+      var page = own as CollectOrderMainPage;
+      if (page != null)
+      {
+        page.ShowEditDetailDialog(vm.OrderId);
+
+        return;
+      }
+
+      // 交易记录 账户管理
+      var page1 = own as RemainShipperExOrderDialog;
+      if (page1 != null)
+      {
+        page1.ShowEditDetailDialog(vm.OrderId, 1);
+
+        return;
+      }
+
+      var page3 = own as RemainProductExOrderDialog;
+      if (page3 != null)
+      {
+        page3.ShowEditDetailDialog(vm.OrderId, 1);
+
+        return;
+      }
+
+      var page2 = own as RemainOrderPage;
+      if (page2 != null)
+      {
+        page2.ShowEditDetailDialog(vm.OrderId, 1);
+
+        return;
+      }
+
+      var page4 = own as AccountOrderRecordDialog;
+      if (page4 != null)
+      {
+        page4.ShowCollectEditDetailDialog(vm.OrderId);
+      }
+    }
+
+    private void BtnPrint_OnClick(object sender, RoutedEventArgs e)
+    {
+      var vm = this.DataContext as CollectOrderInfoViewModel;
+
+      // The receipt is built from the values already loaded, not fetched again. A null RoughVolume
+      // or TareVolume prints as 0.
+      ExchangeCollectOrderPrintVo remoteVo = new ExchangeCollectOrderPrintVo();
+      remoteVo.FarmerName = vm.FarmerName;
+      remoteVo.FarmerPhone = vm.FarmerPhone;
+      remoteVo.ProductName = vm.ProductName;
+      remoteVo.Sn = vm.OrderSn;
+      // A null OrderTime converts to DateTime.MinValue, printing "0001-01-01 00:00:00".
+      remoteVo.OrderTime = DateUtils.Format(Convert.ToDateTime(vm.OrderTime), "yyyy-MM-dd HH:mm:ss");
+      remoteVo.UnitPrice = vm.UnitPrice;
+      remoteVo.PoundBottom = vm.PoundBottom;
+      remoteVo.RoughVolume = vm.RoughVolume ?? 0;
+      remoteVo.TareVolume = vm.TareVolume ?? 0;
+      remoteVo.NetVolume = vm.NetVolume;
+      remoteVo.TotalPrice = vm.TotalPrice;
+      remoteVo.TotalVolume = remoteVo.NetVolume * 2;                  //总重 总重计算方式: 尾重*2
+      remoteVo.WorkerName = vm.WorkerName;
+      remoteVo.PoundBottomStatus = vm.PoundBottomStatus;
+      remoteVo.Remark = vm.Remark;
+
+      // Only a failed print is reported, and success is silent.
+      FutureUtils.QueueWorkItem(() =>
+      {
+        BizVo bizVo = GBiz.ExchangeCollectOrderService.PrintOrder(remoteVo);
+
+        if (!bizVo.Flag)
+        {
+          this.Dispatcher.Invoke(() => UIHelper.HandleRemoteResult(bizVo));
+        }
+      });
+    }
+
+    /// <summary>
+    /// This handler is wired to Loaded in the XAML, so removing it needs a matching XAML change.
+    /// </summary>
+    private void CollectOrderInfoDialog_OnLoaded(object sender, RoutedEventArgs e)
+    {
+    }
+
+    private void BtnClose_OnClick(object sender, RoutedEventArgs e)
+    {
+      DialogHost.Hide("MainDialogHost");
+    }
+    #endregion
+
+    /// <summary>
+    /// 一键复制订单编号
+    /// </summary>
+    private void BtnCopySn_Click(object sender, RoutedEventArgs e)
+    {
+      try
+      {
+        // Clipboard calls can throw when another process holds the clipboard, so the failure is
+        // shown instead of crashing.
+        Clipboard.SetDataObject((this.DataContext as CollectOrderInfoViewModel).OrderSn);
+      }
+      catch (Exception ex)
+      {
+        Growl.Error("复制失败,原因：" + ex.Message);
+        return;
+      }
+
+      Growl.Success("复制成功");
+    }
+  }
+}

@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+
+namespace Syrenix.Biz.Model.Remote.RDTO
+{
+	/// <summary>
+	/// 删除出库单
+	/// </summary>
+	public class DelStockOutOrderRDTO
+	{
+		/// <summary>
+		/// 出库单id
+		/// </summary>
+		public string Id { get; set; }
+		/// <summary>
+		/// 删除标识
+		/// </summary>
+		public int? Deleted { get; set; }
+		/// <summary>
+		/// 明细
+		/// </summary>
+		public List<DelStockOutOrderItemRDTO> StockOrderItemList { get; set; }
+	}
+}

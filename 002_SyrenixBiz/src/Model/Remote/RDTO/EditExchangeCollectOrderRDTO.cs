@@ -1,0 +1,79 @@
+using Syrenix.Biz.Model.Remote.RDTO;
+
+namespace Syrenix.Biz.Model.Remote.RDTO
+{
+	/// <summary>
+	/// 修改收购换货单（请求体）
+	/// </summary>
+	public class EditExchangeCollectOrderRDTO
+	{
+		/// <summary>
+		/// 收购换货单id
+		/// </summary>
+		public string Id { get; set; }
+		/// <summary>
+		/// [换单客户的身份=农户] 农户姓名
+		/// </summary>
+		public string FarmerName { get; set; }
+		/// <summary>
+		/// [换单客户的身份=农户] 农户电话
+		/// </summary>
+		public string FarmerPhone { get; set; }
+		/// <summary>
+		/// [换单客户的身份=市场客户] 发货商id
+		/// </summary>
+		public string ShipperId { get; set; }
+		/// <summary>
+		/// 产品id
+		/// </summary>
+		public string ProductId { get; set; }
+		/// <summary>
+		/// 单据日期
+		/// </summary>
+		public string OrderTime { get; set; }
+		/// <summary>
+		/// 备注
+		/// </summary>
+		public string Remark { get; set; }
+		/// <summary>
+		/// 账扣id
+		/// </summary>
+		public string AccountId { get; set; }
+        /// <summary>
+        /// 结算资金方式
+        /// </summary>
+        public int ClearingMoneyMode { get; set; }
+        /// <summary>
+        /// 结算产品方式
+        /// </summary>
+        public int ClearingVolumeMode { get; set; }
+        /// <summary>
+        /// 换单客户的身份
+        /// </summary>
+        public int TraderType { get; set; }
+        /// <summary>
+        /// 单价
+        /// </summary>
+        public decimal UnitPrice { get; set; }
+		/// <summary>
+		/// 地磅底数
+		/// </summary>
+		public double PoundBottom { get; set; }
+		/// <summary>
+		/// 地磅底数状态
+		/// </summary>
+		public int? PoundBottomStatus { get; set; }
+		/// <summary>
+		/// 理论毛重
+		/// </summary>
+		public double? RoughVolume { get; set; }
+		/// <summary>
+		/// 理论皮重
+		/// </summary>
+		public double? TareVolume { get; set; }
+		/// <summary>
+		/// 理论净重（实重）
+		/// </summary>
+		public double NetVolume { get; set; }
+	}
+}

@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+
+namespace Syrenix.Biz.Model.Remote.RDTO
+{
+    /// <summary>
+    /// 扫描端怀化客户【收购-销售】商品总量统计RO
+    /// </summary>
+    /// <date>
+    /// 2017.08.20
+    /// </date>
+    public class ScanExchangeRemainTraderReqRO
+    {
+        #region
+
+        /// <summary>
+        /// 时间开始值【yyyyMMdd】
+        /// </summary>
+        public string StartTime { set; get; }
+
+        /// <summary>
+        /// 时间结束值【yyyyMMdd】
+        /// </summary>
+        public string EndTime { set; get; }
+
+        /// <summary>
+        /// 货主Id集合
+        /// </summary>
+        public List<string> ShipperIdList { set; get; }
+
+        /// <summary>
+        /// 商品Id集合
+        /// </summary>
+        public List<string> ProductIdList { set; get; }
+
+        /// <summary>
+        /// 单据类型集合
+        /// </summary>
+        public List<int> OrderTypeList { set; get; }
+
+
+        /// <summary>
+        /// 页标
+        /// </summary>
+        public int PageIndex { get; set; } = 1;
+
+        /// <summary>
+        /// 页大小
+        /// </summary>
+        public int PageSize { get; set; } = 30;
+
+        #endregion
+    }
+}
