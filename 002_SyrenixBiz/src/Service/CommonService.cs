@@ -7,12 +7,10 @@ using System.Net.NetworkInformation;
 using System.Management;
 using Syrenix.SDK.Inject.Annotation;
 using Syrenix.SDK.Remote;
-using Syrenix.SDK.Util;
 using Syrenix.Biz.Model;
 using Syrenix.Biz.Model.Vo;
 using Syrenix.Biz.Model.RBO;
 using Syrenix.Biz.Model.Entity;
-using Syrenix.SDK.Log;
 using Syrenix.Biz.Model.Remote;
 using Syrenix.Biz.Support;
 

@@ -1,7 +1,6 @@
 using Syrenix.Biz.Model.Constant;
 using Syrenix.Biz.Model.Entity;
 using Syrenix.Biz.Model.Vo;
-using Syrenix.SDK.Exceptions;
 using Syrenix.SDK.Inject.Annotation;
 using Syrenix.Biz.Model.Form;
 using Syrenix.Biz.Model.Remote.Form;

@@ -8,6 +8,7 @@ using Syrenix.Biz.Model.Entity;
 using Syrenix.Biz.Model.Vo;
 using Syrenix.Biz.Support;
 using Syrenix.SDK.Future;
+using Action = System.Action;
 using Syrenix.ViewModels;
 using Syrenix.ViewModels.Common;
 

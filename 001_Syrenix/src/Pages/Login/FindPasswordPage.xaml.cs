@@ -5,7 +5,6 @@ using System.Windows.Input;
 using Syrenix.Biz.Model.Vo;
 using Syrenix.Biz.Support;
 using Syrenix.SDK.Inject.Annotation;
-using Syrenix.SDK.Windows;
 using Action = Syrenix.SDK.Future.Action;
 
 namespace Syrenix.Pages.Login

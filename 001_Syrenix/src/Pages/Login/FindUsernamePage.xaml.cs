@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Syrenix.Biz.Model.Vo;
 using Syrenix.Biz.Support;
-using Syrenix.SDK.Windows;
 using Syrenix.Skin.Windows.Controls;
 using Syrenix.Support;
 using Action = Syrenix.SDK.Future.Action;

@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Syrenix.Biz.Model.Vo;
 using Syrenix.Biz.Support;
-using Syrenix.SDK;
+using Future = Syrenix.SDK.Future;
 using Syrenix.Skin.Windows.Controls;
 using Syrenix.Support;
 

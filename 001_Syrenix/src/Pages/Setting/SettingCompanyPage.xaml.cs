@@ -7,7 +7,7 @@ using System.Windows.Controls;
 using Syrenix.Biz.Model.Vo;
 using Syrenix.Biz.Support;
 using Syrenix.Biz.Utils;
-using Syrenix.SDK;
+using Future = Syrenix.SDK.Future;
 using Syrenix.Skin.Windows.Controls;
 using Syrenix.Support;
 using Syrenix.ViewModels;

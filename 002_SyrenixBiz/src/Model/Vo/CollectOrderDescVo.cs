@@ -1,5 +1,4 @@
 using Syrenix.SDK.Common.Decorator.For_Print;
-using Syrenix.SDK.Common.Decorator.For_Printer;
 using System;
 
 namespace Syrenix.Biz.Model.Vo

@@ -1,4 +1,5 @@
 using Syrenix.SDK.Future;
+using Action = System.Action;
 using Syrenix.Skin.Windows.Controls;
 using Syrenix.Support;
 using System;

@@ -1,4 +1,5 @@
 using Syrenix.SDK.Future;
+using Action = System.Action;
 using Syrenix.Biz.Model.Vo;
 using Syrenix.Biz.Support;
 using Syrenix.Skin.Windows.Controls;

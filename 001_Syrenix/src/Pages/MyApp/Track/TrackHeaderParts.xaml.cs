@@ -1,5 +1,4 @@
 using Syrenix.Biz.Support;
-using Syrenix.SDK.Common;
 using Syrenix.SDK.Future;
 using Syrenix.Support;
 using System.Windows;

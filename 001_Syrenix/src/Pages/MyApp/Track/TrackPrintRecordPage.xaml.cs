@@ -1,6 +1,5 @@
 using Syrenix.Biz.Model.Vo;
 using Syrenix.Biz.Support;
-using Syrenix.SDK.Common;
 using Syrenix.SDK.Future;
 using Syrenix.Support;
 using Syrenix.Support.Util;

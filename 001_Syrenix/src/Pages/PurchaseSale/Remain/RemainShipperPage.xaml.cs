@@ -9,6 +9,7 @@ using Syrenix.Pages.PurchaseSale.Collect;
 using Syrenix.Skin.Windows.Controls;
 using Syrenix.Support;
 using Syrenix.SDK.Future;
+using Action = System.Action;
 using Syrenix.Skin.Helper;
 using Syrenix.ViewModels;
 using Syrenix.ViewModels.PurchaseSale;

@@ -5,6 +5,7 @@ using Syrenix.Biz.Support;
 using Syrenix.Biz.Utils;
 using Syrenix.Skin.Windows.Controls;
 using Syrenix.SDK.Future;
+using Action = System.Action;
 using Syrenix.Support;
 using Syrenix.ViewModels;
 using Syrenix.ViewModels.PurchaseSale.Statistics;

@@ -20,7 +20,6 @@ using Syrenix.Views.PurchaseSale.Sale;
 using Syrenix.EF.Model;
 using Syrenix.BaseX;
 using Syrenix.Biz.DataModel.CloudObj;
-using Syrenix.SDK.CloudObj.Request;
 using Syrenix.Biz.CloudObj;
 
 namespace Syrenix.ViewModels.PurchaseSale.Sale
