@@ -22,7 +22,6 @@ namespace Syrenix.Tests
     /// The remote contracts, called through the container's proxy against a listener that
     /// records one request and sends a given reply.
     /// </summary>
-    [Collection("Remote")]
     public class RemoteTests
     {
         private static int FreePort()

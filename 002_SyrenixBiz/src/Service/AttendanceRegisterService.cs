@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Syrenix.Biz.Model.Remote;
 using Syrenix.Biz.Model.Remote.RBO;
-using Syrenix.Biz.Model.User;
 using Syrenix.Biz.Model.Vo;
 using Syrenix.Biz.Support;
 using Syrenix.Biz.Utils;

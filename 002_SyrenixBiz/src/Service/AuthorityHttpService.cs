@@ -130,7 +130,7 @@ namespace Syrenix.Biz.Service
         /// <param name="reqRo"></param>
         /// <returns></returns>
         [PostMapping("findNewPassword", ContentType = "application/json")]
-        RemoteResponse<HttpRemote> FindNewPassword(FindNewPasswordReqRO reqRo);
+        RemoteResponse<HttpRemote> FindNewPassword(RegisterPasswordReqRO reqRo);
 
         /// <summary>
         /// 找回账号--输入密码

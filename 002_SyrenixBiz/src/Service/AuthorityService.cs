@@ -5,8 +5,6 @@ using Syrenix.Biz.Model.Remote;
 using Syrenix.Biz.Model.Remote.Auth;
 using Syrenix.Biz.Model.Vo;
 using Syrenix.Biz.Support;
-using Syrenix.Biz.Support.Constants;
-using Syrenix.Biz.Support.GBiz;
 using Syrenix.Biz.Utils;
 using Syrenix.SDK.Inject.Annotation;
 using Syrenix.SDK.Remote;
@@ -325,7 +323,7 @@ namespace Syrenix.Biz.Service
                 var colAuthority = db.GetCollection<AuthorityLite>("Authority");
                 // Every Authority row is removed first, so the collection holds exactly one row:
                 // the account that signed in last.
-                colAuthority.Delete(Query.All(1));
+                colAuthority.DeleteAll();
                 var loginClient = loginRespRo.LoginClient;
                 // Nullable server fields get defaults here: ClientType null becomes 1, MemberType
                 // null becomes 0 and Gender null becomes 1.
@@ -367,7 +365,7 @@ namespace Syrenix.Biz.Service
                 // The company collection is always emptied. It is refilled only when the response
                 // carries a company with an Id. Otherwise no company row remains, and the company
                 // fields on the authority row stay unset.
-                purchaserCompanyCol.Delete(Query.All(1));
+                purchaserCompanyCol.DeleteAll();
                 var loginCompany = loginRespRo.LoginCompany;
                 PurchaserCompanyLite purchaserCompanyLite = null;
                 if (loginCompany != null && loginCompany.Id!=null)
@@ -399,7 +397,7 @@ namespace Syrenix.Biz.Service
                 // Permissions are cleared even when the response has no list. A null
                 // PermissionList leaves the account with no stored permissions, not the previous
                 // account's.
-                colPermisison.Delete(Query.All(1));
+                colPermisison.DeleteAll();
                 var loginPermissions = loginRespRo.PermissionList;
                 if (loginPermissions != null)
                 {
@@ -758,7 +756,7 @@ namespace Syrenix.Biz.Service
         /// <returns></returns>
         public BizVo FindNewPassword(string ticket, string password, string confirmPassword)
         {
-            var findNewPasswordReqRo = new FindNewPasswordReqRO();
+            var findNewPasswordReqRo = new RegisterPasswordReqRO();
             findNewPasswordReqRo.Ticket = ticket;
             findNewPasswordReqRo.Password = password;
             findNewPasswordReqRo.ConfirmPassword = confirmPassword;
@@ -902,7 +900,7 @@ namespace Syrenix.Biz.Service
                 // is deleted just before the insert, so the list never holds more than one
                 // remembered name.
                 rememberNames.EnsureIndex<string>((x => x.AccountName), true);
-                rememberNames.Delete(Query.All(1));
+                rememberNames.DeleteAll();
                 var rememberNameLite = new RememberNameLite();
                 rememberNameLite.Id = Guid.NewGuid();
                 rememberNameLite.AccountName = accountName;
@@ -925,7 +923,7 @@ namespace Syrenix.Biz.Service
                 var rememberNameLite = rememberNames.FindOne(x => x.AccountName == accountName);
                 if (rememberNameLite != null)
                 {
-                    rememberNames.Delete(x => x.AccountName == rememberNameLite.AccountName);
+                    rememberNames.DeleteMany(x => x.AccountName == rememberNameLite.AccountName);
                 }
                 return rememberNameLite;
             }

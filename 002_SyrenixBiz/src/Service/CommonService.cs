@@ -9,7 +9,6 @@ using Syrenix.SDK.Inject.Annotation;
 using Syrenix.SDK.Remote;
 using Syrenix.Biz.Model;
 using Syrenix.Biz.Model.Vo;
-using Syrenix.Biz.Model.RBO;
 using Syrenix.Biz.Model.Entity;
 using Syrenix.Biz.Model.Remote;
 using Syrenix.Biz.Support;
@@ -51,7 +50,7 @@ namespace Syrenix.Biz.Service
             {
                 return BizVo.Failure<List<RegionVo>>("服务器发生错了,原因：无效数据");
             }
-            else if (httpRemote.Code != CommonHttpService.A1000)
+            else if (httpRemote.Code != 1000)
             {
                 return BizVo.Failure<List<RegionVo>>(httpRemote.Code, httpRemote.Mistake);
             }
@@ -104,7 +103,7 @@ namespace Syrenix.Biz.Service
             {
                 return BizVo.Failure<List<RegionVo>>("服务器发生错了,原因：无效数据");
             }
-            else if (httpRemote.Code != CommonHttpService.A1000)
+            else if (httpRemote.Code != 1000)
             {
                 return BizVo.Failure<List<RegionVo>>(httpRemote.Code, httpRemote.Mistake);
             }
@@ -153,7 +152,7 @@ namespace Syrenix.Biz.Service
             {
                 return BizVo.Failure<List<RegionVo>>("服务器发生错了,原因：无效数据");
             }
-            else if (httpRemote.Code != CommonHttpService.A1000)
+            else if (httpRemote.Code != 1000)
             {
                 return BizVo.Failure<List<RegionVo>>(httpRemote.Code, httpRemote.Mistake);
             }
@@ -268,7 +267,7 @@ namespace Syrenix.Biz.Service
             {
                 return BizVo.Failure<List<DocUrlVO>>("服务器发生错了,原因：无效数据");
             }
-            else if (httpRemote.Code != CommonHttpService.A1000)
+            else if (httpRemote.Code != 1000)
             {
                 return BizVo.Failure<List<DocUrlVO>>(httpRemote.Code, httpRemote.Mistake);
             }

@@ -5,23 +5,8 @@ using LiteDB;
 using Syrenix.Biz.Model.Vo;
 using Syrenix.Biz.Model.Lite;
 using Syrenix.Biz.Support;
-using Syrenix.Biz.Model.Bean;
 using Syrenix.Biz.Utils;
-using Syrenix.Biz.Exception;
-using Syrenix.Biz.Model.Ext.Setting;
-using Syrenix.Biz.Model.Ext.Bean;
-using Syrenix.Biz.Model.Ext.Widget;
-using Syrenix.Biz.Model.Ext.Pojo;
-using Syrenix.Biz.Model.Ext.Vo;
-using Syrenix.Biz.Model.Ext.Widget.Default;
-using Syrenix.Biz.Mapper;
-using Syrenix.Biz.Model.Lite.Ext;
-using Syrenix.Biz.Model.Bean.Ext;
-using Syrenix.Biz.Model.Vo.Tomato;
-using Syrenix.Biz.Service.Report;
-using Syrenix.Biz.Model.Enum;
 using Syrenix.SDK.Utils;
-using Syrenix.Biz.Model.Vo.Tomato.Visitor;
 using Newtonsoft.Json;
 
 namespace Syrenix.Biz.Service

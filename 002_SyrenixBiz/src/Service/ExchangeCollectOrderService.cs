@@ -9,7 +9,6 @@ using Syrenix.Biz.Model.Remote.RBO;
 using Syrenix.Biz.Model.Remote.RDTO;
 using Syrenix.Biz.Model.Vo;
 using Syrenix.Biz.Support;
-using Syrenix.Biz.Support.GBiz;
 using Syrenix.Biz.Utils;
 using Syrenix.Framework.Stamp;
 using Syrenix.SDK.Extension;
@@ -418,14 +417,14 @@ namespace Syrenix.Biz.Service
             string orderId = httpRemote.Data;
 
             // 更新配置
-            DataConfigService.SetCollectLastShipperId(collectOrderVo.ShipperId);
+            GBiz.DataConfigService.SetCollectLastShipperId(collectOrderVo.ShipperId);
             // The last-used values are saved only after the server accepts the order, so a failed
             // add leaves the form defaults unchanged. The unit price is stored as text.
-            DataConfigService.SetCollectLastProductId(collectOrderVo.ProductId);
-            DataConfigService.SetCollectLastAccountId(collectOrderVo.AccountId);
-            DataConfigService.SetCollectLastCarChar(collectOrderVo.CarChar);
-            DataConfigService.SetCollectLastCarRegion(collectOrderVo.CarRegion);
-            DataConfigService.SetCollectLastUnitPrice(Convert.ToString(collectOrderVo.UnitPrice));
+            GBiz.DataConfigService.SetCollectLastProductId(collectOrderVo.ProductId);
+            GBiz.DataConfigService.SetCollectLastAccountId(collectOrderVo.AccountId);
+            GBiz.DataConfigService.SetCollectLastCarChar(collectOrderVo.CarChar);
+            GBiz.DataConfigService.SetCollectLastCarRegion(collectOrderVo.CarRegion);
+            GBiz.DataConfigService.SetCollectLastUnitPrice(Convert.ToString(collectOrderVo.UnitPrice));
 
             return BizVo.Success(orderId);
         }
@@ -529,8 +528,8 @@ namespace Syrenix.Biz.Service
             // 更新配置            
             if (collectOrderVo.TraderType == 2)
             {
-                DataConfigService.SetCollectLastCarChar(collectOrderVo.CarChar);
-                DataConfigService.SetCollectLastCarRegion(collectOrderVo.CarRegion);
+                GBiz.DataConfigService.SetCollectLastCarChar(collectOrderVo.CarChar);
+                GBiz.DataConfigService.SetCollectLastCarRegion(collectOrderVo.CarRegion);
             }
 
             return BizVo.Success();
@@ -1250,7 +1249,7 @@ namespace Syrenix.Biz.Service
         {
             // The printer settings must name both a small printer and a driver type. Otherwise
             // printing stops with a message before anything is laid out.
-            BizVo<PurchaserConfigPrinterVo> printerBizVo = PurchaserConfigService.GetPrinter();
+            BizVo<PurchaserConfigPrinterVo> printerBizVo = GBiz.PurchaserConfigService.GetPrinter();
             if (!printerBizVo.Flag)
             {
                 return BizVo.Failure(printerBizVo.Code, printerBizVo.Mistake);

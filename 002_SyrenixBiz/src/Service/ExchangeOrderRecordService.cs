@@ -1,10 +1,6 @@
-using Syrenix.Biz.Model.Constant;
 using Syrenix.Biz.Model.Entity;
 using Syrenix.Biz.Model.Vo;
 using Syrenix.SDK.Inject.Annotation;
-using Syrenix.Biz.Model.Form;
-using Syrenix.Biz.Model.Remote.Form;
-using Syrenix.Biz.Model.RemoteFrom;
 using LiteDB;
 using Syrenix.Biz.Model;
 using System.Collections.Generic;

@@ -1,11 +1,9 @@
 using Syrenix.Biz.Model.Vo;
 using Syrenix.SDK.Inject.Annotation;
-using Syrenix.ViewModels.PurchaseSale;
 using System.Collections.Generic;
 using Syrenix.Biz.Model.Remote.RBO;
 using Syrenix.Biz.Model.Remote.RDTO;
 using Syrenix.Biz.Model.Remote;
-using Syrenix.ViewModels.PurchaseSale.Remain;
 
 namespace Syrenix.Biz.Service
 {
@@ -81,19 +79,19 @@ namespace Syrenix.Biz.Service
 
                 // Every nullable number from the server becomes 0 here, so a missing value and a
                 // real zero look the same on screen.
-                vo.CollectVolume = (item.CollectVolume == null ? default(decimal) : item.CollectVolume.Value);
+                vo.CollectVolume = (item.CollectVolume == null ? default(double) : item.CollectVolume.Value);
                 vo.CollectPrice = (item.CollectPrice == null ? default(decimal) : item.CollectPrice.Value);
                 vo.CollectAvgPrice = (item.CollectAvgPrice == null ? default(decimal) : item.CollectAvgPrice.Value);
 
-                vo.SaleVolume = (item.SaleVolume == null ? default(decimal) : item.SaleVolume.Value);
+                vo.SaleVolume = (item.SaleVolume == null ? default(double) : item.SaleVolume.Value);
                 vo.SalePrice = (item.SalePrice == null ? default(decimal) : item.SalePrice.Value);
                 vo.SaleAvgPrice = (item.SaleAvgPrice == null ? default(decimal) : item.SaleAvgPrice.Value);
 
-                vo.RemainVolume = (item.RemainVolume == null ? default(decimal) : item.RemainVolume.Value);
+                vo.RemainVolume = (item.RemainVolume == null ? default(double) : item.RemainVolume.Value);
                 vo.RemainPrice = (item.RemainPrice == null ? default(decimal) : item.RemainPrice.Value);
                 // The reply field RemainTonnage is written to the display property RemainTunnage;
                 // the two names differ but hold the same value.
-                vo.RemainTunnage = (item.RemainTonnage == null ? default(decimal) : item.RemainTonnage.Value);
+                vo.RemainTunnage = (item.RemainTonnage == null ? default(double) : item.RemainTonnage.Value);
                 vo.RemainAvgPrice = (item.RemainAvgPrice == null ? default(decimal) : item.RemainAvgPrice.Value);
 
                 resultList.Add(vo);
@@ -205,8 +203,8 @@ namespace Syrenix.Biz.Service
                 vo.ProductNumber = item.ProductCount == null ? 0 : item.ProductCount.Value;
                 vo.FeatureNumber = item.FeatureCount == null ? 0 : item.FeatureCount.Value;
 
-                vo.RemainVolume = (item.RemainVolume == null ? default(decimal) : item.RemainVolume.Value);
-                vo.RemainTunnage = (item.RemainTonnage == null ? default(decimal) : item.RemainTonnage.Value);
+                vo.RemainVolume = (item.RemainVolume == null ? default(double) : item.RemainVolume.Value);
+                vo.RemainTunnage = (item.RemainTonnage == null ? default(double) : item.RemainTonnage.Value);
 
                 resultList.Add(vo);
             }
@@ -355,10 +353,10 @@ namespace Syrenix.Biz.Service
                     customVo.ProductId = item.ProductId;
                     customVo.ProductName = item.ProductName;
 
-                    customVo.CollectVolume = item.CollectVolume == null ? default(decimal) : item.CollectVolume.Value;
-                    customVo.SaleVolume = item.SaleVolume == null ? default(decimal) : item.SaleVolume.Value;
-                    customVo.RemainVolume = item.RemainVolume == null ? default(decimal) : item.RemainVolume.Value;
-                    customVo.RemainTunnage = item.RemainTonnage == null ? default(decimal) : item.RemainTonnage.Value;
+                    customVo.CollectVolume = item.CollectVolume == null ? default(double) : item.CollectVolume.Value;
+                    customVo.SaleVolume = item.SaleVolume == null ? default(double) : item.SaleVolume.Value;
+                    customVo.RemainVolume = item.RemainVolume == null ? default(double) : item.RemainVolume.Value;
+                    customVo.RemainTunnage = item.RemainTonnage == null ? default(double) : item.RemainTonnage.Value;
 
                     resultList.Add(customVo);
                 }
@@ -461,9 +459,9 @@ namespace Syrenix.Biz.Service
                     customVo.OrderType = item.OrderType == null ? default(int) : item.OrderType.Value;
                     customVo.OrderTime = item.OrderTime;
                     // The server's Volume field is shown as TotalVolume.
-                    customVo.TotalVolume = item.Volume == null ? default(decimal) : item.Volume.Value;
-                    customVo.RemainVolume = item.RemainVolume == null ? default(decimal) : item.RemainVolume.Value;
-                    customVo.RemainTonnage = item.RemainTonnage == null ? default(decimal) : item.RemainTonnage.Value;
+                    customVo.TotalVolume = item.Volume == null ? default(double) : item.Volume.Value;
+                    customVo.RemainVolume = item.RemainVolume == null ? default(double) : item.RemainVolume.Value;
+                    customVo.RemainTonnage = item.RemainTonnage == null ? default(double) : item.RemainTonnage.Value;
 
                     resultList.Add(customVo);
                 }
@@ -568,8 +566,8 @@ namespace Syrenix.Biz.Service
                 vo.ProductNumber = item.ProductCount == null ? 0 : item.ProductCount.Value;
                 vo.ShipperNumber = item.ShipperCount == null ? 0 : item.ShipperCount.Value;
 
-                vo.RemainVolume = (item.RemainVolume == null ? default(decimal) : item.RemainVolume.Value);
-                vo.RemainTunnage = (item.RemainTonnage == null ? default(decimal) : item.RemainTonnage.Value);
+                vo.RemainVolume = (item.RemainVolume == null ? default(double) : item.RemainVolume.Value);
+                vo.RemainTunnage = (item.RemainTonnage == null ? default(double) : item.RemainTonnage.Value);
 
                 resultList.Add(vo);
             }
@@ -667,10 +665,10 @@ namespace Syrenix.Biz.Service
                     customVo.ShipperId = item.ShipperId;
                     customVo.ShipperName = item.ShipperName;
 
-                    customVo.CollectVolume = item.CollectVolume == null ? default(decimal) : item.CollectVolume.Value;
-                    customVo.SaleVolume = item.SaleVolume == null ? default(decimal) : item.SaleVolume.Value;
-                    customVo.RemainVolume = item.RemainVolume == null ? default(decimal) : item.RemainVolume.Value;
-                    customVo.RemainTunnage = item.RemainTonnage == null ? default(decimal) : item.RemainTonnage.Value;
+                    customVo.CollectVolume = item.CollectVolume == null ? default(double) : item.CollectVolume.Value;
+                    customVo.SaleVolume = item.SaleVolume == null ? default(double) : item.SaleVolume.Value;
+                    customVo.RemainVolume = item.RemainVolume == null ? default(double) : item.RemainVolume.Value;
+                    customVo.RemainTunnage = item.RemainTonnage == null ? default(double) : item.RemainTonnage.Value;
 
                     resultList.Add(customVo);
                 }
@@ -815,9 +813,9 @@ namespace Syrenix.Biz.Service
 
                     customVo.OrderType = item.OrderType == null ? default(int) : item.OrderType.Value;
                     customVo.OrderTime = item.OrderTime;
-                    customVo.TotalVolume = item.Volume == null ? default(decimal) : item.Volume.Value;
-                    customVo.RemainVolume = item.RemainVolume == null ? default(decimal) : item.RemainVolume.Value;
-                    customVo.RemainTonnage = item.RemainTonnage == null ? default(decimal) : item.RemainTonnage.Value;
+                    customVo.TotalVolume = item.Volume == null ? default(double) : item.Volume.Value;
+                    customVo.RemainVolume = item.RemainVolume == null ? default(double) : item.RemainVolume.Value;
+                    customVo.RemainTonnage = item.RemainTonnage == null ? default(double) : item.RemainTonnage.Value;
 
                     resultList.Add(customVo);
                 }
@@ -934,10 +932,10 @@ namespace Syrenix.Biz.Service
                 vo.ShipperName = item.ShipperName;
                 // Volume and Tonnage are shown as the Total properties. The Remain properties keep
                 // their own names here, with no Tunnage spelling.
-                vo.TotalVolume = item.Volume == null ? default(decimal) : item.Volume.Value;
-                vo.TotalTonnage = item.Tonnage == null ? default(decimal) : item.Tonnage.Value;
-                vo.RemainVolume = item.RemainVolume == null ? default(decimal) : item.RemainVolume.Value;
-                vo.RemainTonnage = item.RemainTonnage == null ? default(decimal) : item.RemainTonnage.Value;
+                vo.TotalVolume = item.Volume == null ? default(double) : item.Volume.Value;
+                vo.TotalTonnage = item.Tonnage == null ? default(double) : item.Tonnage.Value;
+                vo.RemainVolume = item.RemainVolume == null ? default(double) : item.RemainVolume.Value;
+                vo.RemainTonnage = item.RemainTonnage == null ? default(double) : item.RemainTonnage.Value;
                 resultList.Add(vo);
             }
             return BizVo.Success<List<ExchangeOrderTraderVo>>(resultList);

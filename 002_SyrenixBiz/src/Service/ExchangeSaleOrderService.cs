@@ -5,7 +5,6 @@ using Syrenix.Biz.Model.Remote.RBO;
 using Syrenix.Biz.Model.Remote.RDTO;
 using Syrenix.Biz.Model.Vo;
 using Syrenix.Biz.Support;
-using Syrenix.Biz.Support.GBiz;
 using Syrenix.Biz.Utils;
 using Syrenix.Framework.Stamp;
 using Syrenix.SDK.Extension;
@@ -569,16 +568,16 @@ namespace Syrenix.Biz.Service
 
             //保存最后一次使用的数据
 
-            DataConfigService.SetSaleLastShipperId(saleOrderVo.ShipperId);
-            DataConfigService.SetSaleLastProductId(saleOrderVo.ProductId);
-            DataConfigService.SetSaleLastAccountId(saleOrderVo.AccountId);
+            GBiz.DataConfigService.SetSaleLastShipperId(saleOrderVo.ShipperId);
+            GBiz.DataConfigService.SetSaleLastProductId(saleOrderVo.ProductId);
+            GBiz.DataConfigService.SetSaleLastAccountId(saleOrderVo.AccountId);
 
-            DataConfigService.SetSaleLastCarChar(saleOrderVo.CarChar);
-            DataConfigService.SetSaleLastCarRegion(saleOrderVo.CarRegion);
+            GBiz.DataConfigService.SetSaleLastCarChar(saleOrderVo.CarChar);
+            GBiz.DataConfigService.SetSaleLastCarRegion(saleOrderVo.CarRegion);
 
             // The unit price is stored as a string through Convert.ToString, so the value read
             // back later must be parsed.
-            DataConfigService.SetSaleLastUnitPrice(Convert.ToString(saleOrderVo.UnitPrice));
+            GBiz.DataConfigService.SetSaleLastUnitPrice(Convert.ToString(saleOrderVo.UnitPrice));
 
 
             //添加成功
@@ -652,8 +651,8 @@ namespace Syrenix.Biz.Service
             //判断是否保存
             if (saleOrderVo.TraderType == 2)
             {
-                DataConfigService.SetSaleLastCarChar(saleOrderVo.CarChar);
-                DataConfigService.SetSaleLastCarRegion(saleOrderVo.CarRegion);
+                GBiz.DataConfigService.SetSaleLastCarChar(saleOrderVo.CarChar);
+                GBiz.DataConfigService.SetSaleLastCarRegion(saleOrderVo.CarRegion);
             }
 
             return BizVo.Success();
@@ -1704,7 +1703,7 @@ namespace Syrenix.Biz.Service
         /// <returns></returns>
         public BizVo PrintOrder(ExchangeSaleOrderPrintVo saleOrderPrintVo)
         {
-            var getPrinter = PurchaserConfigService.GetPrinter();
+            var getPrinter = GBiz.PurchaserConfigService.GetPrinter();
             if (!getPrinter.Flag)
             {
                 return BizVo.Failure(getPrinter.Code, getPrinter.Mistake);

@@ -64,10 +64,10 @@ namespace Syrenix.Biz.Service
                 collect.ProductName = item.ProductName;
                 // Missing numeric fields become 0, so a product with no recorded volume prints as
                 // 0 rather than blank.
-                collect.TotalVolume = item.TotalVolume ?? default(decimal);
+                collect.TotalVolume = item.TotalVolume ?? default(double);
                 collect.TotalPrice = item.TotalPrice ?? default(decimal);
                 collect.AvgPrice = item.AvgPrice ?? default(decimal);
-                collect.Tonnage = item.Tonnage ?? default(decimal);
+                collect.Tonnage = item.Tonnage ?? default(double);
                 statisticsCollectOrderList.Add(collect);
             }
             List<ExchangeStatisticsProductRespRO> SaleList = exchangeStatisticsRespRo.SaleList;
@@ -77,10 +77,10 @@ namespace Syrenix.Biz.Service
                 StatisticsSaleOrderVo saleOrder = new StatisticsSaleOrderVo();
                 saleOrder.ProductId = item.ProductId;
                 saleOrder.ProductName = item.ProductName;
-                saleOrder.TotalVolume = item.TotalVolume ?? default(decimal);
+                saleOrder.TotalVolume = item.TotalVolume ?? default(double);
                 saleOrder.TotalPrice = item.TotalPrice ?? default(decimal);
                 saleOrder.AvgPrice = item.AvgPrice ?? default(decimal);
-                saleOrder.Tonnage = item.Tonnage ?? default(decimal);
+                saleOrder.Tonnage = item.Tonnage ?? default(double);
                 statisticsSaleOrderList.Add(saleOrder);
             }
             StatisticsOrderVo statisticsOrder = new StatisticsOrderVo();
@@ -124,10 +124,10 @@ namespace Syrenix.Biz.Service
                 StatisticsCollectOrderVo collect = new StatisticsCollectOrderVo();
                 collect.ProductId = item.ProductId;
                 collect.ProductName = item.ProductName;
-                collect.TotalVolume = item.TotalVolume ?? default(decimal);
+                collect.TotalVolume = item.TotalVolume ?? default(double);
                 collect.TotalPrice = item.TotalPrice ?? default(decimal);
                 collect.AvgPrice = item.AvgPrice ?? default(decimal);
-                collect.Tonnage = item.Tonnage ?? default(decimal);
+                collect.Tonnage = item.Tonnage ?? default(double);
                 statisticsCollectOrderList.Add(collect);
             }
             return BizVo.Success<List<StatisticsCollectOrderVo>>(statisticsCollectOrderList);
@@ -168,10 +168,10 @@ namespace Syrenix.Biz.Service
                 StatisticsSaleOrderVo saleOrder = new StatisticsSaleOrderVo();
                 saleOrder.ProductId = item.ProductId;
                 saleOrder.ProductName = item.ProductName;
-                saleOrder.TotalVolume = item.TotalVolume ?? default(decimal);
+                saleOrder.TotalVolume = item.TotalVolume ?? default(double);
                 saleOrder.TotalPrice = item.TotalPrice ?? default(decimal);
                 saleOrder.AvgPrice = item.AvgPrice ?? default(decimal);
-                saleOrder.Tonnage = item.Tonnage ?? default(decimal);
+                saleOrder.Tonnage = item.Tonnage ?? default(double);
                 statisticsSaleOrderList.Add(saleOrder);
             }
             return BizVo.Success<List<StatisticsSaleOrderVo>>(statisticsSaleOrderList);

@@ -5,7 +5,7 @@ using Syrenix.SDK.Inject.Annotation;
 using Syrenix.Biz.Model.Remote.RDTO;
 using Syrenix.Biz.Model.Remote;
 using Syrenix.SDK.Remote;
-using Syrenix.Biz.Support.GBiz;
+using Syrenix.Biz.Support;
 
 namespace Syrenix.Biz.Service
 {
@@ -181,11 +181,11 @@ namespace Syrenix.Biz.Service
             // other type, including 0, updates the income account.
             if (expenseVo.Type == 1)
             {
-                DataConfigService.SetExpenseExpendAccountId(expenseVo.AccountId);
+                GBiz.DataConfigService.SetExpenseExpendAccountId(expenseVo.AccountId);
             }
             else
             {
-                DataConfigService.SetExpenseIncomeAccountId(expenseVo.AccountId);
+                GBiz.DataConfigService.SetExpenseIncomeAccountId(expenseVo.AccountId);
             }
             return BizVo.Success();
         }

@@ -7,7 +7,6 @@ using Syrenix.Biz.Model.Remote.RBO;
 using Syrenix.Biz.Model.Remote.RDTO;
 using Syrenix.Biz.Model.Vo;
 using Syrenix.Biz.Support;
-using Syrenix.Biz.Support.GBiz;
 using Syrenix.Biz.Utils;
 using Syrenix.SDK.Inject.Annotation;
 using Syrenix.SDK.Remote;

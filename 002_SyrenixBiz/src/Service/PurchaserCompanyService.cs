@@ -84,7 +84,7 @@ namespace Syrenix.Biz.Service
                     purchaserCompanyVo.Phone = purchaserCompanyRespRO.Phone;
                     purchaserCompanyVo.Avatar = purchaserCompanyRespRO.Avatar;
 
-                    LiteCollection<PurchaserCompanyLite> purchaserCompanyLiteCollection = localDatabase.GetCollection<PurchaserCompanyLite>("PurchaserCompany");
+                    ILiteCollection<PurchaserCompanyLite> purchaserCompanyLiteCollection = localDatabase.GetCollection<PurchaserCompanyLite>("PurchaserCompany");
                     // The collection is treated as holding a single company record: the first
                     // document in ascending order is read and then inserted or updated.
                     PurchaserCompanyLite purchaserCompanyLite = purchaserCompanyLiteCollection.FindOne(LiteDB.Query.All(LiteDB.Query.Ascending));
@@ -117,7 +117,7 @@ namespace Syrenix.Biz.Service
                         purchaserCompanyLiteCollection.Update(purchaserCompanyLite);
                     }
 
-                    LiteCollection<AuthorityLite> authorityRigsterLiteCollection = localDatabase.GetCollection<AuthorityLite> ("Authority");
+                    ILiteCollection<AuthorityLite> authorityRigsterLiteCollection = localDatabase.GetCollection<AuthorityLite> ("Authority");
                     // The login record is read the same way, as the single first document. The
                     // code has no null branch here, so a login record is expected to exist by the
                     // time company info is loaded.
@@ -151,7 +151,7 @@ namespace Syrenix.Biz.Service
         {
             using (LiteDatabase localDatabase = DbCenterUtils.Open())
             {
-                LiteCollection<PurchaserCompanyLite> purchaserCompanyLiteCollection = localDatabase.GetCollection<PurchaserCompanyLite>("PurchaserCompany");
+                ILiteCollection<PurchaserCompanyLite> purchaserCompanyLiteCollection = localDatabase.GetCollection<PurchaserCompanyLite>("PurchaserCompany");
                 PurchaserCompanyLite purchaserCompanyLite = purchaserCompanyLiteCollection.FindOne(LiteDB.Query.All(LiteDB.Query.Ascending));
                 int affectedRows = 0;
                 if(purchaserCompanyLite == null)
@@ -242,7 +242,7 @@ namespace Syrenix.Biz.Service
                 purchaserCompanyLite.Avatar = purchaserCompanyRespRO.Avatar;
                 affectedRows = purchaserCompanyLiteCollection.Update(purchaserCompanyLite) ? 1 : 0;
 
-                LiteCollection<AuthorityLite> authorityRigsterLiteCollection = localDatabase.GetCollection<AuthorityLite> ("Authority");
+                ILiteCollection<AuthorityLite> authorityRigsterLiteCollection = localDatabase.GetCollection<AuthorityLite> ("Authority");
                 AuthorityLite authorityRigsterLite = authorityRigsterLiteCollection.FindOne(LiteDB.Query.All(LiteDB.Query.Ascending));
                 authorityRigsterLite.CompanyAvatar = purchaserCompanyRespRO.Avatar;
                 authorityRigsterLite.CompanyName = purchaserCompanyRespRO.CompanyName;

@@ -1,4 +1,3 @@
-using Grape.Biz.Model.Remote.RBO;
 using Syrenix.Biz.Model.Remote;
 using Syrenix.Biz.Model.Remote.RBO;
 using Syrenix.Biz.Model.Remote.RDTO;
@@ -38,7 +37,7 @@ namespace Syrenix.Biz.Service
         /// Returns remaining quantities per product for the given request.
         /// </summary>
         [PostMapping(MappingUrl = "listProductRemain", ContentType = ContentTypeEnum.ApplicationJson)]
-        RemoteResponse<HttpRemote<List<StockProductRespRO>>> ListProductRemain(StockProductRemainReqRO stockProductRemainReqRo);
+        RemoteResponse<HttpRemote<List<StockProductRBO>>> ListProductRemain(StockProductRemainReqRO stockProductRemainReqRo);
         /// <summary>
         /// View, fetch, copy and back post a single id as a plain parameter.
         /// </summary>

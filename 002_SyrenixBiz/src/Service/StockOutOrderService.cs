@@ -202,7 +202,7 @@ namespace Syrenix.Biz.Service
             r.StockId = stockId;
             r.StockCustomerId = customerId;
             r.ProductIdList = productIdList;
-            RemoteResponse<HttpRemote<List<Grape.Biz.Model.Remote.RBO.StockProductRespRO>>> httpResponse = StockOutOrderHttpService.ListProductRemain(r);
+            RemoteResponse<HttpRemote<List<StockProductRBO>>> httpResponse = StockOutOrderHttpService.ListProductRemain(r);
             // Only a null response maps to code 1500 here. A 408 status falls through to the
             // generic server error below.
             if (httpResponse is null)
@@ -213,7 +213,7 @@ namespace Syrenix.Biz.Service
             {
                 return BizVo.Failure<List<StockProductVo>>("服务器发生错了");
             }
-            HttpRemote<List<Grape.Biz.Model.Remote.RBO.StockProductRespRO>> httpRemote = httpResponse.Body;
+            HttpRemote<List<StockProductRBO>> httpRemote = httpResponse.Body;
             if (httpRemote is null)
             {
                 return BizVo.Failure<List<StockProductVo>>("服务器发生错了,原因：无效数据");
@@ -222,9 +222,9 @@ namespace Syrenix.Biz.Service
             {
                 return BizVo.Failure<List<StockProductVo>>(httpRemote.Code, httpRemote.Mistake);
             }
-            List<Grape.Biz.Model.Remote.RBO.StockProductRespRO> dataList = httpRemote.Data;
+            List<StockProductRBO> dataList = httpRemote.Data;
             List<StockProductVo> voList = new List<StockProductVo>();
-            foreach (Grape.Biz.Model.Remote.RBO.StockProductRespRO dataItem in dataList)
+            foreach (StockProductRBO dataItem in dataList)
             {
                 StockProductVo s = new StockProductVo();
                 s.ProductId = dataItem.ProductId;

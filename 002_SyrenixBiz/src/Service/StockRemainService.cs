@@ -1,7 +1,6 @@
 using Syrenix.Biz.Model.Entity;
 using Syrenix.Biz.Model.Remote.RBO;
 using Syrenix.Biz.Model.Remote.RDTO;
-using Syrenix.Biz.Model.Shared;
 using Syrenix.Biz.Model.Vo;
 using Syrenix.SDK.Inject.Annotation;
 using System.Collections.Generic;

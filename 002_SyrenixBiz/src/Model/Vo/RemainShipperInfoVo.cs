@@ -4,8 +4,6 @@ using Syrenix.SDK.Common.Decorator.For_Export;
 using Syrenix.SDK.Common.Decorator.For_Print;
 using Syrenix.SDK.Common.Decorator.For_Track;
 using Syrenix.SDK.Common.Decorator.For_Table;
-using Syrenix.Biz.Model.Dao;
-using Syrenix.Biz.Model.Attr;
 
 namespace Syrenix.Biz.Model.Vo
 {

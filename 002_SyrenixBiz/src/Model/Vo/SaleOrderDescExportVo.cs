@@ -1,4 +1,3 @@
-using Syrenix.Biz.Model.Attr;
 using Syrenix.SDK.Common.Decorator.For_Export;
 using Syrenix.SDK.Common.Decorator.For_Print;
 using Syrenix.SDK.Common.Decorator.For_Table;

@@ -1,5 +1,4 @@
 using System;
-using Syrenix.Biz.Model.Attr;
 using Syrenix.SDK.Common.Decorator.For_Export;
 using Syrenix.SDK.Common.Decorator.For_Table;
 using Syrenix.SDK.Common.Decorator.For_Track;

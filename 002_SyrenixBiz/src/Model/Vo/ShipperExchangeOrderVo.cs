@@ -3,8 +3,6 @@ using Syrenix.SDK.Common.Decorator;
 using Syrenix.SDK.Common.Decorator.For_Export;
 using Syrenix.SDK.Common.Decorator.For_Track;
 using Syrenix.SDK.Common.Decorator.For_Table;
-using Syrenix.Biz.Model.Attr;
-using Syrenix.Biz.Model.Dao;
 
 namespace Syrenix.Biz.Model.Vo
 {

@@ -351,7 +351,7 @@ namespace Syrenix.Pages.PurchaseSale.Collect
 
             FutureUtils.QueueWorkItem(() =>
             {
-                BizVo<List<ProductVo>> bizVo = GBiz.ProductService.GetSimpleList(pageSize: -1);
+                BizVo<List<ProductVo>> bizVo = GBiz.ProductService.GetSimpleList(enabled: -1);
 
                 // BeginInvoke lets the worker finish without waiting. The loading state is cleared
                 // before the result check, so it also stops after a failure.
@@ -428,7 +428,7 @@ namespace Syrenix.Pages.PurchaseSale.Collect
             ChkCboShippers.IsLoading = true;
             FutureUtils.QueueWorkItem(() =>
             {
-                BizVo<List<ShipperVo>> bizVo = GBiz.ShipperService.GetSimpleList(pageSize: -1);
+                BizVo<List<ShipperVo>> bizVo = GBiz.ShipperService.GetSimpleList(enabled: -1);
 
                 Dispatcher.BeginInvoke(new System.Action(() =>
                 {
@@ -493,7 +493,7 @@ namespace Syrenix.Pages.PurchaseSale.Collect
 
             FutureUtils.QueueWorkItem(() =>
             {
-                BizVo<List<AccountVo>> bizVo = GBiz.AccountService.GetSimpleList(pageSize: -1);
+                BizVo<List<AccountVo>> bizVo = GBiz.AccountService.GetSimpleList(enabled: -1);
 
                 Dispatcher.BeginInvoke(new System.Action(() =>
                 {

@@ -54,7 +54,7 @@ namespace Syrenix.Biz.Model.Remote.Auth
         /// </summary>
         public LoginClientRespRO LoginClient { get; set; }
 
-        public LoginCompanyRespRO LoginCompany { get; set; }
+        public PurchaserCompanyRespRO LoginCompany { get; set; }
 
         public List<LoginPermissionRespRO> PermissionList { get; set; }
     }

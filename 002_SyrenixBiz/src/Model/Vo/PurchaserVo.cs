@@ -1,0 +1,17 @@
+namespace Syrenix.Biz.Model.Vo
+{
+    public class PurchaserVo
+    {
+        public string Address { get; set; }
+
+        public string Description { get; set; }
+
+        public int Gender { get; set; }
+
+        public string Nickname { get; set; }
+
+        public string Phone { get; set; }
+
+        public string Region { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Syrenix.Biz.Model.Vo
+{
+    public class ReportDayOfMonthCollectVolumeVo
+    {
+        public DateTime MonthDay { get; set; }
+
+        public double Volume { get; set; }
+    }
+}

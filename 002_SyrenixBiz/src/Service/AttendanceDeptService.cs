@@ -1,0 +1,36 @@
+namespace Syrenix.Biz.Service
+{
+    using System.Collections.Generic;
+    using Syrenix.SDK.Inject.Annotation;
+    using Syrenix.Biz.Model.Vo;
+
+    /// <summary>
+    /// Wraps the attendance department remote service and turns its responses into BizVo results.
+    /// </summary>
+    [InjectService]
+    public class AttendanceDeptService
+    {
+        [InjectProperty]
+        public AttendanceDeptHttpService AttendanceDeptHttpService { get; set; }
+
+        /**
+         * 部门简单列表 - 不分页
+         */
+        public BizVo<List<DeptVo>> GetSimpleList()
+        {
+            return RemoteResults.MapList(this.AttendanceDeptHttpService.SimpleList(null), item => new DeptVo
+            {
+                Id = item.Id,
+                Name = item.Name,
+                StaffCount = item.StaffCount,
+                AllTimeSalary = item.AllTimeSalary,
+                PartTimeSalary = item.PartTimeSalary,
+                EarlyTimeSalary = item.EarlyTimeSalary,
+                Status = item.Status,
+                Remark = item.Remark,
+                AddTime = item.AddTime,
+                LastUpdateTime = item.LastUpdateTime
+            });
+        }
+    }
+}

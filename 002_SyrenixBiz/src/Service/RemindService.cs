@@ -1,0 +1,39 @@
+namespace Syrenix.Biz.Service
+{
+    using System.Collections.Generic;
+    using Syrenix.SDK.Inject.Annotation;
+    using Syrenix.Biz.Model.Vo;
+
+    /// <summary>
+    /// Wraps the reminder remote service and turns its responses into BizVo results.
+    /// </summary>
+    [InjectService]
+    public class RemindService
+    {
+        [InjectProperty]
+        public RemindHttpService RemindHttpService { get; set; }
+
+        /**
+         * 置顶提醒列表
+         */
+        public BizVo<List<RemindVo>> GetTopList()
+        {
+            return RemoteResults.MapList(this.RemindHttpService.topList(), item => new RemindVo
+            {
+                Id = item.Id,
+                RegTime = item.RegTime,
+                Title = item.Title,
+                Content = item.Content,
+                RemindLevel = item.RemindLevel,
+                RemindOpen = item.RemindOpen,
+                RemindMinute = item.RemindMinute,
+                RemindFrequency = item.RemindFrequency,
+                Status = item.Status,
+                UserId = item.UserId,
+                UserName = item.UserName,
+                AddTime = item.AddTime,
+                LastUpdateTime = item.LastUpdateTime
+            });
+        }
+    }
+}
