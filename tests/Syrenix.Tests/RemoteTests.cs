@@ -61,6 +61,7 @@ namespace Syrenix.Tests
                 context.Response.OutputStream.Write(data, 0, data.Length);
                 context.Response.Close();
             });
+            string baseUrl = RemoteMainExecutor.BaseUrl, token = RemoteMainExecutor.AccessToken;
             RemoteMainExecutor.BaseUrl = "http://127.0.0.1:" + port + "/";
             try
             {
@@ -70,6 +71,8 @@ namespace Syrenix.Tests
             finally
             {
                 listener.Close();
+                RemoteMainExecutor.BaseUrl = baseUrl;
+                RemoteMainExecutor.AccessToken = token;
             }
             return recorded;
         }
@@ -117,8 +120,10 @@ namespace Syrenix.Tests
         [Fact]
         public void RefusedConnectionGivesTimeoutStatusNotException()
         {
+            string baseUrl = RemoteMainExecutor.BaseUrl;
             RemoteMainExecutor.BaseUrl = "http://127.0.0.1:" + FreePort() + "/";
             RemoteResponse<HttpRemote<List<RemindRBO>>> response = InjectContainer.Resolve<RemindHttpService>().topList();
+            RemoteMainExecutor.BaseUrl = baseUrl;
             Assert.True(null == response || 408 == response.StatusCode);
         }
     }
