@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Controls;
 using Syrenix.Skin.Windows.Controls;
 using Syrenix.Support;
-using MessageBox = Syrenix.Skin.Windows.Controls.MessageBox;
 
 namespace Syrenix.Pages.Setting {
     /// <summary>

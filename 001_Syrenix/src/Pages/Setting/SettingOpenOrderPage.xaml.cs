@@ -5,7 +5,6 @@ using Syrenix.Biz.Support;
 using Syrenix.SDK.Future;
 using Syrenix.Skin.Windows.Controls;
 using Syrenix.Support;
-using MessageBox = Syrenix.Skin.Windows.Controls.MessageBox;
 
 namespace Syrenix.Pages.Setting {
     /// <summary>

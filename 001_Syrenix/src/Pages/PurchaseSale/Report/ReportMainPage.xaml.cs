@@ -17,21 +17,15 @@ using Syrenix.ViewModels.PurchaseSale.Deal;
 using Syrenix.ViewModels.PurchaseSale.Report;
 using Syrenix.ViewModels.PurchaseSale.Track;
 using Syrenix.Skin.Helper;
-using Syrenix.Skin.Resources;
 using Syrenix.Skin.Windows.Controls;
-using Syrenix.Skin.Windows.Markup;
 using Syrenix.ViewModels.PurchaseSale;
 using Syrenix.ViewModels.PurchaseSale.Finance;
 using LiveCharts;
 using LiveCharts.Configurations;
 using LiveCharts.Defaults;
-using LiveCharts.Definitions.Points;
 using LiveCharts.Definitions.Series;
-using LiveCharts.Helpers;
 using LiveCharts.Wpf;
 using LiveCharts.Wpf.Charts.Base;
-using LiveCharts.Wpf.Components;
-using LiveCharts.Wpf.Points;
 using Syrenix.SDK.Future;
 
 namespace Syrenix.Pages.PurchaseSale.Report

@@ -1,5 +1,4 @@
 using Syrenix.Bizvs.OtherApp;
-using Syrenix.Skin.TempClass;
 using System;
 
 namespace Syrenix.ViewModels.MyApp.Order

@@ -2,7 +2,6 @@ using Syrenix.Bizvs.OtherApp;
 using Syrenix.Entities;
 using Syrenix.Entities.OtherApp;
 using Syrenix.Models.OtherApp;
-using Syrenix.Skin.TempClass;
 using System.Collections.ObjectModel;
 
 namespace Syrenix.ViewModels.MyApp.Order
