@@ -61,6 +61,11 @@ namespace Syrenix.Biz.Service
             }));
         }
 
+        public BizVo RemoveBuyer(string id)
+        {
+            return RemoteResults.ToBizVo(this.BuyerHttpService.Del(id));
+        }
+
         private static BuyerVo ToBuyerVo(BuyerRBO item)
         {
             return new BuyerVo

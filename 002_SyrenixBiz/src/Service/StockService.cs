@@ -56,6 +56,14 @@ namespace Syrenix.Biz.Service
         }
 
         /**
+         * 发送删除验证码
+         */
+        public BizVo SendDelValidCode()
+        {
+            return RemoteResults.ToBizVo(this.StockHttpService.SendDelValidCode());
+        }
+
+        /**
          * 删除仓库，需要短信验证码
          */
         public BizVo RemoveStock(string id, string validCode)
