@@ -132,7 +132,7 @@ namespace Syrenix.Pages.Common
                 {
                     // Only a failed result is passed on, and on the UI thread; on success the
                     // dialog simply stays hidden.
-                    UI.MainForm.Dispatcher.Invoke(() => { UI.HandleRemoteResult(result); });
+                    UI.MainForm.Dispatcher.Invoke(() => { UIHelper.HandleRemoteResult(result); });
 
                     return;
                 }

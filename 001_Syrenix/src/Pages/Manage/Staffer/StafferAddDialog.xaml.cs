@@ -185,7 +185,7 @@ namespace Syrenix.Pages.Manage.Staffer
                 if (!bizVo.Flag)
                 {
                     // 错误处理
-                    Dispatcher.Invoke(() => { return UI.HandleRemoteResult(bizVo); });
+                    Dispatcher.Invoke(() => { return UIHelper.HandleRemoteResult(bizVo); });
                     return;
                 }
 

@@ -1,0 +1,28 @@
+using System.Collections.ObjectModel;
+
+namespace Syrenix.ViewModels.Manage.Product
+{
+    /// <summary>
+    /// 视图模型：ProductAddDialog
+    /// </summary>
+    public class ProductDetailViewModel : PropertyChangedBase
+    {
+        string productId;
+        public string ProductId { get { return productId; } set { productId = value; NotifyPropertyChanged("ProductId"); } }
+
+        string productName;
+        public string ProductName { get { return productName; } set { productName = value; NotifyPropertyChanged("ProductName"); } }
+
+        string enabled;
+        public string Enabled { get { return enabled; } set { enabled = value; NotifyPropertyChanged("Enabled"); } }
+
+        string imageUrl;
+        public string ImageUrl { get { return imageUrl; } set { imageUrl = value; NotifyPropertyChanged("ImageUrl"); } }
+
+        int actionMode;
+        public int ActionMode { get { return actionMode; } set { actionMode = value; NotifyPropertyChanged("ActionMode"); } }
+
+        ObservableCollection<DataValueViewModel> enabledCollection = new ObservableCollection<DataValueViewModel>();
+        public ObservableCollection<DataValueViewModel> EnabledCollection { get { return enabledCollection; } set { enabledCollection = value; NotifyPropertyChanged("EnabledCollection"); } }
+    }
+}

@@ -1,0 +1,14 @@
+namespace Syrenix.ViewModels.MyApp.Track
+{
+    /// <summary>
+    /// 视图模型：TrackStartPrintRoutePage
+    /// </summary>
+    public class TrackRouteTextViewModel : PropertyChangedBase
+    {
+        string id;
+        public string Id { get { return id; } set { id = value; NotifyPropertyChanged("Id"); } }
+
+        string docText;
+        public string DocText { get { return docText; } set { docText = value; NotifyPropertyChanged("DocText"); } }
+    }
+}

@@ -1,0 +1,23 @@
+namespace Syrenix.ViewModels.PurchaseSale.Report
+{
+    /// <summary>
+    /// 视图模型：ReportMainViewModel
+    /// </summary>
+    public class SeriesViewModel : PropertyChangedBase
+    {
+        object pointGeometry;
+        public object PointGeometry { get { return pointGeometry; } set { pointGeometry = value; NotifyPropertyChanged("PointGeometry"); } }
+
+        object fill;
+        public object Fill { get { return fill; } set { fill = value; NotifyPropertyChanged("Fill"); } }
+
+        object stroke;
+        public object Stroke { get { return stroke; } set { stroke = value; NotifyPropertyChanged("Stroke"); } }
+
+        object strokeThickness;
+        public object StrokeThickness { get { return strokeThickness; } set { strokeThickness = value; NotifyPropertyChanged("StrokeThickness"); } }
+
+        string title;
+        public string Title { get { return title; } set { title = value; NotifyPropertyChanged("Title"); } }
+    }
+}
