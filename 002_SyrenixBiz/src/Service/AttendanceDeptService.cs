@@ -2,6 +2,7 @@ namespace Syrenix.Biz.Service
 {
     using System.Collections.Generic;
     using Syrenix.SDK.Inject.Annotation;
+    using Syrenix.Biz.Model.Remote.RDTO;
     using Syrenix.Biz.Model.Vo;
 
     /// <summary>
@@ -31,6 +32,22 @@ namespace Syrenix.Biz.Service
                 AddTime = item.AddTime,
                 LastUpdateTime = item.LastUpdateTime
             });
+        }
+
+        /**
+         * 新增部门
+         */
+        public BizVo Add(DeptVo deptVo)
+        {
+            return RemoteResults.ToBizVo(this.AttendanceDeptHttpService.Add(new AddDeptRDTO
+            {
+                Name = deptVo.Name,
+                AllTimeSalary = deptVo.AllTimeSalary ?? 0,
+                PartTimeSalary = deptVo.PartTimeSalary ?? 0,
+                EarlyTimeSalary = deptVo.EarlyTimeSalary ?? 0,
+                Status = deptVo.Status ?? 0,
+                Remark = deptVo.Remark
+            }));
         }
     }
 }

@@ -2,6 +2,7 @@ namespace Syrenix.Biz.Service
 {
     using System.Collections.Generic;
     using Syrenix.SDK.Inject.Annotation;
+    using Syrenix.Biz.Model.Remote.RDTO;
     using Syrenix.Biz.Model.Vo;
 
     /// <summary>
@@ -26,6 +27,14 @@ namespace Syrenix.Biz.Service
                 Icon = item.Icon,
                 Sort = item.Sort ?? 0
             });
+        }
+
+        /**
+         * 新增收支项目
+         */
+        public BizVo AddExpenseConfig(string name, int expenseType, string iconId)
+        {
+            return RemoteResults.ToBizVo(this.ExpenseConfigHttpService.Add(new AddExpenseConfigRDTO { Name = name, Type = expenseType, IconId = iconId }));
         }
 
         /**

@@ -2,6 +2,7 @@ namespace Syrenix.Biz.Service
 {
     using System.Collections.Generic;
     using Syrenix.SDK.Inject.Annotation;
+    using Syrenix.Biz.Model.Remote.RDTO;
     using Syrenix.Biz.Model.Vo;
 
     /// <summary>
@@ -34,6 +35,30 @@ namespace Syrenix.Biz.Service
                 AddTime = item.AddTime,
                 LastUpdateTime = item.LastUpdateTime
             });
+        }
+
+        /**
+         * 新增提醒
+         */
+        public BizVo AddRemind(RemindVo vo)
+        {
+            return RemoteResults.ToBizVo(this.RemindHttpService.Add(new AddRemindRDTO
+            {
+                RegTime = vo.RegTime,
+                Content = vo.Content,
+                RemindLevel = vo.RemindLevel.GetValueOrDefault(),
+                RemindOpen = vo.RemindOpen.GetValueOrDefault(),
+                RemindMinute = vo.RemindMinute.GetValueOrDefault(),
+                RemindFrequency = vo.RemindFrequency.GetValueOrDefault()
+            }));
+        }
+
+        /**
+         * 提醒已完成
+         */
+        public BizVo Done(string id)
+        {
+            return RemoteResults.ToBizVo(this.RemindHttpService.Done(id));
         }
     }
 }

@@ -1,7 +1,9 @@
 namespace Syrenix.Biz.Service
 {
+    using System.Collections.Generic;
     using System.Linq;
     using Syrenix.SDK.Inject.Annotation;
+    using Syrenix.Biz.Model.Remote.RBO.MyApp;
     using Syrenix.Biz.Model.Remote.RDTO;
     using Syrenix.Biz.Model.Vo;
 
@@ -13,6 +15,14 @@ namespace Syrenix.Biz.Service
     {
         [InjectProperty]
         public TrackTemplateHttpService TrackTemplateHttpService { get; set; }
+
+        /**
+         * 追溯模板分页列表
+         */
+        public BizVo<List<TrackTemplateRBO>> GetAllByPage(string keyword, int pageIndex, int pageSize)
+        {
+            return RemoteResults.MapList(this.TrackTemplateHttpService.List(keyword, pageIndex, pageSize), item => item);
+        }
 
         /**
          * 新增追溯模板

@@ -233,9 +233,19 @@ namespace Syrenix.Biz.Support
             get { return GetService<TallyTraderService>(); }
         }
 
+        public static TrackDataService TrackDataService
+        {
+            get { return GetService<TrackDataService>(); }
+        }
+
         public static TrackPrintService TrackPrintService
         {
             get { return GetService<TrackPrintService>(); }
+        }
+
+        public static TrackScanService TrackScanService
+        {
+            get { return GetService<TrackScanService>(); }
         }
 
         public static TrackSysService TrackSysService
