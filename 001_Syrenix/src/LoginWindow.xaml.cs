@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Input;
+using Syrenix.Biz.Model.Vo;
 using Syrenix.Pages.Login;
 using Syrenix.ViewModels.Login;
 using System.ComponentModel;
@@ -316,6 +317,30 @@ namespace Syrenix
 
             _newDeviceVerifyPage.TopObject = LoginContentControl.Content;
             LoginContentControl.Content = _newDeviceVerifyPage;
+        }
+
+        /// <summary>
+        /// Goes to the step a login reply asks for, else to the main window. The page shown keeps
+        /// the reply's tickets in its view model, where the next page reads them.
+        /// </summary>
+        public void RedirectLoginResult(LoginResultVo result)
+        {
+            if (result.NeedRegister == 1)
+            {
+                RedirectRegisterPasswordPage(LoginContentControl.Content);
+            }
+            else if (result.NeedDeviceVerify == 1)
+            {
+                RedirectNewDeviceVerifyPage(result.DeviceVerifyPhone);
+            }
+            else if (result.NeedScanLogin == 1)
+            {
+                RedirectScanCodeLoginPage();
+            }
+            else
+            {
+                TransferMainPage();
+            }
         }
 
         public void TransferMainPage()

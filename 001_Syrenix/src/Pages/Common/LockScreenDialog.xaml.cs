@@ -42,7 +42,7 @@ namespace Syrenix.Pages.Common
             }
             FutureUtils.QueueWorkItem(() =>
             {
-                BizVo bizVo = GBiz.AuthorityService.CheckValidLogin(username, password);
+                BizVo bizVo = GBiz.AuthorityService.CheckValidLogin(username, Syrenix.Biz.Utils.DESUtils.EncryptDES(password));
                 Dispatcher.Invoke(() =>
                 {
                     if (!bizVo.Flag)

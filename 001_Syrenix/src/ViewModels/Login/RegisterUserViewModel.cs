@@ -19,5 +19,8 @@ namespace Syrenix.ViewModels.Login
 
         bool validCodeLoading;
         public bool ValidCodeLoading { get { return validCodeLoading; } set { validCodeLoading = value; NotifyPropertyChanged("ValidCodeLoading"); } }
+
+        string registerTicket;
+        public string RegisterTicket { get { return registerTicket; } set { registerTicket = value; NotifyPropertyChanged("RegisterTicket"); } }
     }
 }
