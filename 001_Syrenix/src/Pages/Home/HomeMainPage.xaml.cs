@@ -1,16 +1,13 @@
 using System.Windows.Controls;
 using Syrenix.Biz.Model.Vo;
 using Syrenix.Pages.Main;
-using Syrenix.Pages.Order;
 using Syrenix.Skin.Windows.Controls;
-using Syrenix.Deploy;
 using Syrenix.ViewModels;
 using Syrenix.ViewModels.Home;
 using Syrenix.Biz.Support;
 using Syrenix.Biz.Model.Remote.RBO;
 using Syrenix.SDK.Future;
 using System.Collections.Generic;
-using Syrenix.Model.Global;
 using System.Windows;
 
 namespace Syrenix.Pages.Home

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Syrenix.Skin.Windows.Controls;
 using Syrenix.Support.DialogHandler;
-using Syrenix.ViewModels.LoginRegister;
 
 namespace Syrenix.Pages.Profile
 {

@@ -10,10 +10,10 @@ namespace Syrenix.ViewModels.Profile
         int sysInfoType;
         public int SysInfoType { get { return sysInfoType; } set { sysInfoType = value; NotifyPropertyChanged("SysInfoType"); } }
 
-        int pageIndex;
+        int pageIndex = 1;
         public int PageIndex { get { return pageIndex; } set { pageIndex = value; NotifyPropertyChanged("PageIndex"); } }
 
-        int pageSize;
+        int pageSize = 50;
         public int PageSize { get { return pageSize; } set { pageSize = value; NotifyPropertyChanged("PageSize"); } }
 
         ObservableCollection<SysInfoViewModel> sysInfos = new ObservableCollection<SysInfoViewModel>();
