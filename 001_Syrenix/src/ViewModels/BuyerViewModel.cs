@@ -26,7 +26,7 @@ namespace Syrenix.ViewModels
         string exchangeLastTime;
         public string ExchangeLastTime { get { return exchangeLastTime; } set { exchangeLastTime = value; NotifyPropertyChanged("ExchangeLastTime"); } }
 
-        decimal? exchangeOrderPrice;
-        public decimal? ExchangeOrderPrice { get { return exchangeOrderPrice; } set { exchangeOrderPrice = value; NotifyPropertyChanged("ExchangeOrderPrice"); } }
+        double? exchangeOrderPrice;
+        public double? ExchangeOrderPrice { get { return exchangeOrderPrice; } set { exchangeOrderPrice = value; NotifyPropertyChanged("ExchangeOrderPrice"); } }
     }
 }

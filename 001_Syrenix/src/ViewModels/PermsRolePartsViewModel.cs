@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using Syrenix.ViewModels.Manage.Permission;
 
 namespace Syrenix.ViewModels
 {

@@ -1,6 +1,5 @@
 using Syrenix.Biz.Model.Vo;
 using Syrenix.Biz.Support;
-using Syrenix.Resources;
 using Syrenix.Support;
 using Syrenix.ViewModels;
 using Syrenix.ViewModels.Manage.Product;

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using Syrenix.Biz.Model.Vo;
 using Syrenix.Biz.Support;
 using Syrenix.Pages.Manage.Stock;
-using Syrenix.Resources;
 using Syrenix.Skin.Windows.Controls;
 using Syrenix.SDK.Future;
 using Syrenix.Support;

@@ -226,7 +226,16 @@ namespace Syrenix.Pages.Manage.Stock
                 }
             }
 
-            DialogHost.Show(this.stockDeleteDialog);
+            // 删除需要发送到主账号手机的验证码
+            Task.Run(() => GBiz.StockService.SendDelValidCode()).ContinueWith(t =>
+            {
+                if (!t.Result.Flag)
+                {
+                    UIHelper.HandleRemoteResult(t.Result);
+                    return;
+                }
+                DialogHost.Show(this.stockDeleteDialog);
+            }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         // 用户界面滚动条滚动事件

@@ -19,5 +19,16 @@ namespace Syrenix.ViewModels.Manage.Buyer
 
         string phone;
         public string Phone { get { return phone; } set { phone = value; NotifyPropertyChanged("Phone"); } }
+
+        /// <summary>
+        /// Clears the fields of the last buyer; ActionMode is left as it is.
+        /// </summary>
+        public void Reset()
+        {
+            Id = null;
+            Name = null;
+            Description = null;
+            Phone = null;
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using System.Linq;
 
 namespace Syrenix.ViewModels.Manage.Permission
 {
@@ -7,6 +8,11 @@ namespace Syrenix.ViewModels.Manage.Permission
     /// </summary>
     public class PermissionRoleEditPartsViewModel : PropertyChangedBase
     {
+        public PermissionRoleEditPartsViewModel()
+        {
+            permissionTypes.CollectionChanged += (sender, e) => Summary();
+        }
+
         ObservableCollection<PermsTypePartsViewModel> permissionTypes = new ObservableCollection<PermsTypePartsViewModel>();
         public ObservableCollection<PermsTypePartsViewModel> PermissionTypes { get { return permissionTypes; } set { permissionTypes = value; NotifyPropertyChanged("PermissionTypes"); } }
 
@@ -15,5 +21,16 @@ namespace Syrenix.ViewModels.Manage.Permission
 
         string roleName;
         public string RoleName { get { return roleName; } set { roleName = value; NotifyPropertyChanged("RoleName"); } }
+
+        bool isAllSelected;
+        public bool IsAllSelected { get { return isAllSelected; } set { isAllSelected = value; NotifyPropertyChanged("IsAllSelected"); } }
+
+        /// <summary>
+        /// "All" is ticked when every group is.
+        /// </summary>
+        public void Summary()
+        {
+            IsAllSelected = permissionTypes.Count > 0 && permissionTypes.All(t => t.IsSelected);
+        }
     }
 }

@@ -5,6 +5,20 @@ namespace Syrenix.ViewModels.Manage.Permission
     /// </summary>
     public class PermsPartsViewModel : PropertyChangedBase
     {
+        /// <summary>
+        /// The group whose tick follows this permission's; null where no group tick is shown.
+        /// </summary>
+        readonly PermsTypePartsViewModel owner;
+
+        public PermsPartsViewModel()
+        {
+        }
+
+        public PermsPartsViewModel(PermsTypePartsViewModel owner)
+        {
+            this.owner = owner;
+        }
+
         string id;
         public string Id { get { return id; } set { id = value; NotifyPropertyChanged("Id"); } }
 
@@ -12,6 +26,6 @@ namespace Syrenix.ViewModels.Manage.Permission
         public string PermissionName { get { return permissionName; } set { permissionName = value; NotifyPropertyChanged("PermissionName"); } }
 
         bool isSelected;
-        public bool IsSelected { get { return isSelected; } set { isSelected = value; NotifyPropertyChanged("IsSelected"); } }
+        public bool IsSelected { get { return isSelected; } set { isSelected = value; NotifyPropertyChanged("IsSelected"); owner?.Summary(); } }
     }
 }

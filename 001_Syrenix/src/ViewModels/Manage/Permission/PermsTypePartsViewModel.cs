@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using System.Linq;
 
 namespace Syrenix.ViewModels.Manage.Permission
 {
@@ -7,6 +8,21 @@ namespace Syrenix.ViewModels.Manage.Permission
     /// </summary>
     public class PermsTypePartsViewModel : PropertyChangedBase
     {
+        /// <summary>
+        /// The edit view whose "all" tick follows this group's; null outside the edit view.
+        /// </summary>
+        readonly PermissionRoleEditPartsViewModel owner;
+
+        public PermsTypePartsViewModel()
+        {
+            permissions.CollectionChanged += (sender, e) => Summary();
+        }
+
+        public PermsTypePartsViewModel(PermissionRoleEditPartsViewModel owner) : this()
+        {
+            this.owner = owner;
+        }
+
         ObservableCollection<PermsPartsViewModel> permissions = new ObservableCollection<PermsPartsViewModel>();
         public ObservableCollection<PermsPartsViewModel> Permissions { get { return permissions; } set { permissions = value; NotifyPropertyChanged("Permissions"); } }
 
@@ -17,6 +33,17 @@ namespace Syrenix.ViewModels.Manage.Permission
         public string PermissionTypeName { get { return permissionTypeName; } set { permissionTypeName = value; NotifyPropertyChanged("PermissionTypeName"); } }
 
         bool isSelected;
-        public bool IsSelected { get { return isSelected; } set { isSelected = value; NotifyPropertyChanged("IsSelected"); } }
+        public bool IsSelected { get { return isSelected; } set { isSelected = value; NotifyPropertyChanged("IsSelected"); owner?.Summary(); } }
+
+        /// <summary>
+        /// A group with permissions is ticked when all of them are.
+        /// </summary>
+        public void Summary()
+        {
+            if (permissions.Count > 0)
+            {
+                IsSelected = permissions.All(p => p.IsSelected);
+            }
+        }
     }
 }

@@ -24,5 +24,16 @@ namespace Syrenix.ViewModels.Manage.Product
 
         ObservableCollection<DataValueViewModel> enabledCollection = new ObservableCollection<DataValueViewModel>();
         public ObservableCollection<DataValueViewModel> EnabledCollection { get { return enabledCollection; } set { enabledCollection = value; NotifyPropertyChanged("EnabledCollection"); } }
+
+        /// <summary>
+        /// Clears the fields of the last product, enabled by default; ActionMode is left as it is.
+        /// </summary>
+        public void Reset()
+        {
+            ProductId = null;
+            ProductName = null;
+            Enabled = "1";
+            ImageUrl = null;
+        }
     }
 }

@@ -42,5 +42,20 @@ namespace Syrenix.ViewModels.Manage.Shipper
 
         ObservableCollection<RoleViewModel> roles = new ObservableCollection<RoleViewModel>();
         public ObservableCollection<RoleViewModel> Roles { get { return roles; } set { roles = value; NotifyPropertyChanged("Roles"); } }
+
+        /// <summary>
+        /// Clears the fields of the last staff member; ActionMode is left as it is.
+        /// </summary>
+        public void Reset()
+        {
+            Id = null;
+            Username = null;
+            StaffName = null;
+            Description = null;
+            StaffPhone = null;
+            StaffCode = null;
+            RoleId = null;
+            Status = null;
+        }
     }
 }

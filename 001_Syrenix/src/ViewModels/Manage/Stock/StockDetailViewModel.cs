@@ -24,5 +24,16 @@ namespace Syrenix.ViewModels.Manage.Stock
 
         ObservableCollection<DataValueViewModel> enabledCollection = new ObservableCollection<DataValueViewModel>();
         public ObservableCollection<DataValueViewModel> EnabledCollection { get { return enabledCollection; } set { enabledCollection = value; NotifyPropertyChanged("EnabledCollection"); } }
+
+        /// <summary>
+        /// Clears the fields of the last stock point; ActionMode is left as it is.
+        /// </summary>
+        public void Reset()
+        {
+            Id = null;
+            Name = null;
+            Description = null;
+            Enabled = null;
+        }
     }
 }

@@ -13,10 +13,10 @@ namespace Syrenix.ViewModels.Manage.Stock
         string keyword;
         public string Keyword { get { return keyword; } set { keyword = value; NotifyPropertyChanged("Keyword"); } }
 
-        int pageIndex;
+        int pageIndex = 1;
         public int PageIndex { get { return pageIndex; } set { pageIndex = value; NotifyPropertyChanged("PageIndex"); } }
 
-        int pageSize;
+        int pageSize = 50;
         public int PageSize { get { return pageSize; } set { pageSize = value; NotifyPropertyChanged("PageSize"); } }
     }
 }
