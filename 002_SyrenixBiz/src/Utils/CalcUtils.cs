@@ -52,6 +52,16 @@ namespace Syrenix.Biz.Utils
             return 0 == b ? 0 : a / b;
         }
 
+        public static decimal Div(decimal a, double b)
+        {
+            return Div(a, (decimal)b);
+        }
+
+        public static decimal Div(decimal a, decimal b, int digits)
+        {
+            return Round(Div(a, b), digits);
+        }
+
         public static double Div(double a, double b)
         {
             return 0 == b ? 0 : a / b;
@@ -68,6 +78,11 @@ namespace Syrenix.Biz.Utils
         }
 
         public static double Round(double value, int digits)
+        {
+            return Math.Round(value, digits, MidpointRounding.AwayFromZero);
+        }
+
+        public static decimal Round(decimal value, int digits)
         {
             return Math.Round(value, digits, MidpointRounding.AwayFromZero);
         }

@@ -3,8 +3,6 @@ using System.Windows.Controls;
 using Syrenix.Biz.Model.Lite;
 using Syrenix.Skin.Windows;
 using Syrenix.Skin.Windows.Controls;
-using Syrenix.Support.Messages;
-using Syrenix.ViewModels.Supplier;
 
 namespace Syrenix.Pages.PurchaseSale.Remain {
     /// <summary>
@@ -65,6 +63,10 @@ namespace Syrenix.Pages.PurchaseSale.Remain {
 
         private void RioBtnOrder_Click(object sender, RoutedEventArgs e) {
             RedirectOrder();
+        }
+
+        private void RioBtnForm_Click(object sender, RoutedEventArgs e) {
+            RemainPageFrame.GoToPage("/Pages/PurchaseSale/Remain/RemainFormPage.xaml", null);
         }
 
         #endregion

@@ -23,8 +23,8 @@ namespace Syrenix.ViewModels.PurchaseSale.Remain
         string productName;
         public string ProductName { get { return productName; } set { productName = value; NotifyPropertyChanged("ProductName"); } }
 
-        long? collectAmount;
-        public long? CollectAmount { get { return collectAmount; } set { collectAmount = value; NotifyPropertyChanged("CollectAmount"); } }
+        double? collectAmount;
+        public double? CollectAmount { get { return collectAmount; } set { collectAmount = value; NotifyPropertyChanged("CollectAmount"); } }
 
         double? collectVolume;
         public double? CollectVolume { get { return collectVolume; } set { collectVolume = value; NotifyPropertyChanged("CollectVolume"); } }
@@ -38,8 +38,8 @@ namespace Syrenix.ViewModels.PurchaseSale.Remain
         decimal? collectAvgPrice;
         public decimal? CollectAvgPrice { get { return collectAvgPrice; } set { collectAvgPrice = value; NotifyPropertyChanged("CollectAvgPrice"); } }
 
-        long? saleAmount;
-        public long? SaleAmount { get { return saleAmount; } set { saleAmount = value; NotifyPropertyChanged("SaleAmount"); } }
+        double? saleAmount;
+        public double? SaleAmount { get { return saleAmount; } set { saleAmount = value; NotifyPropertyChanged("SaleAmount"); } }
 
         double? saleVolume;
         public double? SaleVolume { get { return saleVolume; } set { saleVolume = value; NotifyPropertyChanged("SaleVolume"); } }
@@ -53,8 +53,8 @@ namespace Syrenix.ViewModels.PurchaseSale.Remain
         double? saleTunnage;
         public double? SaleTunnage { get { return saleTunnage; } set { saleTunnage = value; NotifyPropertyChanged("SaleTunnage"); } }
 
-        long? remainAmount;
-        public long? RemainAmount { get { return remainAmount; } set { remainAmount = value; NotifyPropertyChanged("RemainAmount"); } }
+        double? remainAmount;
+        public double? RemainAmount { get { return remainAmount; } set { remainAmount = value; NotifyPropertyChanged("RemainAmount"); } }
 
         double? remainVolume;
         public double? RemainVolume { get { return remainVolume; } set { remainVolume = value; NotifyPropertyChanged("RemainVolume"); } }

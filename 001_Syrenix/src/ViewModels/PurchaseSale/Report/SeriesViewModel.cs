@@ -1,3 +1,5 @@
+using System.Windows.Media;
+
 namespace Syrenix.ViewModels.PurchaseSale.Report
 {
     /// <summary>
@@ -5,17 +7,17 @@ namespace Syrenix.ViewModels.PurchaseSale.Report
     /// </summary>
     public class SeriesViewModel : PropertyChangedBase
     {
-        object pointGeometry;
-        public object PointGeometry { get { return pointGeometry; } set { pointGeometry = value; NotifyPropertyChanged("PointGeometry"); } }
+        Geometry pointGeometry;
+        public Geometry PointGeometry { get { return pointGeometry; } set { pointGeometry = value; NotifyPropertyChanged("PointGeometry"); } }
 
-        object fill;
-        public object Fill { get { return fill; } set { fill = value; NotifyPropertyChanged("Fill"); } }
+        Brush fill;
+        public Brush Fill { get { return fill; } set { fill = value; NotifyPropertyChanged("Fill"); } }
 
-        object stroke;
-        public object Stroke { get { return stroke; } set { stroke = value; NotifyPropertyChanged("Stroke"); } }
+        Brush stroke;
+        public Brush Stroke { get { return stroke; } set { stroke = value; NotifyPropertyChanged("Stroke"); } }
 
-        object strokeThickness;
-        public object StrokeThickness { get { return strokeThickness; } set { strokeThickness = value; NotifyPropertyChanged("StrokeThickness"); } }
+        double strokeThickness;
+        public double StrokeThickness { get { return strokeThickness; } set { strokeThickness = value; NotifyPropertyChanged("StrokeThickness"); } }
 
         string title;
         public string Title { get { return title; } set { title = value; NotifyPropertyChanged("Title"); } }

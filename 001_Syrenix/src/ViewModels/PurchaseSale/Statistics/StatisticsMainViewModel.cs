@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using Syrenix.ViewModels.PurchaseSale.Remain;
 
 namespace Syrenix.ViewModels.PurchaseSale.Statistics
 {
