@@ -8,7 +8,6 @@ using Syrenix.Biz.Model.Vo;
 using Syrenix.Biz.Support;
 using Syrenix.Biz.Utils;
 using Syrenix.Pages.Manage.Account;
-using Syrenix.Pages.Sales;
 using Syrenix.Skin.Windows.Controls;
 using Syrenix.Support;
 using Syrenix.ViewModels.Stock;
@@ -83,7 +82,7 @@ namespace Syrenix.Pages.Stock
                     viewModel.StockCustomerName = stockInOrderVo.StockCustomerName;
                     viewModel.StockCustomerPhone = stockInOrderVo.StockCustomerPhone;
                     viewModel.OrderTime = stockInOrderVo.OrderTime;
-                    viewModel.AccountId = stockInOrderVo.Id;
+                    viewModel.AccountId = stockInOrderVo.AccountId;
                     viewModel.AccountName = stockInOrderVo.AccountName;
                     viewModel.Source = stockInOrderVo.Source;
                     viewModel.Remark = stockInOrderVo.Remark;

@@ -151,6 +151,7 @@ namespace Syrenix.Pages.Stock
         private void StockInPage_OnLoaded(object sender, RoutedEventArgs e)
         {
             haveInput = false;
+            UI.MainForm.LeftMenuContent.PreviewMenuClick += OnPreviewMenuClick;
         }
 
         /// <summary>
@@ -160,6 +161,13 @@ namespace Syrenix.Pages.Stock
         /// <param name="e">The <see cref="RoutedEventArgs"/> instance containing the event data.</param>
         private void StockInPage_OnUnloaded(object sender, RoutedEventArgs e)
         {
+            UI.MainForm.LeftMenuContent.PreviewMenuClick -= OnPreviewMenuClick;
+        }
+
+        // The main window's left menu, while this page is shown; a click it refused stays refused.
+        private void OnPreviewMenuClick(LeftMenuContent leftMenuContent, MenuDataViewModel menuDataViewModel, LeftMenuEventArgs leftMenuEventArgs)
+        {
+            if (!leftMenuEventArgs.Handled) LeftMenuContentOnPreviewMenuClick(leftMenuContent, leftMenuEventArgs);
         }
 
         /// <summary>

@@ -77,7 +77,7 @@ namespace Syrenix.Pages.Stock
                     viewModel.StockCustomerName = stockOutOrderVo.StockCustomerName;
                     viewModel.StockCustomerPhone = stockOutOrderVo.StockCustomerPhone;
                     viewModel.OrderTime = stockOutOrderVo.OrderTime;
-                    viewModel.AccountId = stockOutOrderVo.Id;
+                    viewModel.AccountId = stockOutOrderVo.AccountId;
                     viewModel.AccountName = stockOutOrderVo.AccountName;
                     viewModel.Source = stockOutOrderVo.Source;
                     viewModel.Remark = stockOutOrderVo.Remark;

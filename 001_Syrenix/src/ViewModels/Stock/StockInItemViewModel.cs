@@ -5,6 +5,14 @@ namespace Syrenix.ViewModels.Stock
     /// </summary>
     public class StockInItemViewModel : PropertyChangedBase
     {
+        // The order whose totals follow this line.
+        readonly StockInViewModel owner;
+
+        public StockInItemViewModel(StockInViewModel owner)
+        {
+            this.owner = owner;
+        }
+
         string sequence;
         public string Sequence { get { return sequence; } set { sequence = value; NotifyPropertyChanged("Sequence"); } }
 
@@ -18,12 +26,18 @@ namespace Syrenix.ViewModels.Stock
         public string ProductName { get { return productName; } set { productName = value; NotifyPropertyChanged("ProductName"); } }
 
         long? amount;
-        public long? Amount { get { return amount; } set { amount = value; NotifyPropertyChanged("Amount"); } }
+        public long? Amount { get { return amount; } set { amount = value; NotifyPropertyChanged("Amount"); Weigh(); } }
 
         double? volume;
-        public double? Volume { get { return volume; } set { volume = value; NotifyPropertyChanged("Volume"); } }
+        public double? Volume { get { return volume; } set { volume = value; NotifyPropertyChanged("Volume"); owner.Summary(); } }
 
         double? singleVolume;
-        public double? SingleVolume { get { return singleVolume; } set { singleVolume = value; NotifyPropertyChanged("SingleVolume"); } }
+        public double? SingleVolume { get { return singleVolume; } set { singleVolume = value; NotifyPropertyChanged("SingleVolume"); Weigh(); } }
+
+        // The weight of a line is its pieces times the weight of one.
+        void Weigh()
+        {
+            Volume = (amount ?? 0) * (singleVolume ?? 0);
+        }
     }
 }

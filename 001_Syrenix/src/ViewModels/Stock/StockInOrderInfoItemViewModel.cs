@@ -17,14 +17,14 @@ namespace Syrenix.ViewModels.Stock
         string productName;
         public string ProductName { get { return productName; } set { productName = value; NotifyPropertyChanged("ProductName"); } }
 
-        long amount;
-        public long Amount { get { return amount; } set { amount = value; NotifyPropertyChanged("Amount"); } }
+        long? amount;
+        public long? Amount { get { return amount; } set { amount = value; NotifyPropertyChanged("Amount"); } }
 
-        double singleVolume;
-        public double SingleVolume { get { return singleVolume; } set { singleVolume = value; NotifyPropertyChanged("SingleVolume"); } }
+        double? singleVolume;
+        public double? SingleVolume { get { return singleVolume; } set { singleVolume = value; NotifyPropertyChanged("SingleVolume"); } }
 
-        double volume;
-        public double Volume { get { return volume; } set { volume = value; NotifyPropertyChanged("Volume"); } }
+        double? volume;
+        public double? Volume { get { return volume; } set { volume = value; NotifyPropertyChanged("Volume"); } }
 
         double tunnage;
         public double Tunnage { get { return tunnage; } set { tunnage = value; NotifyPropertyChanged("Tunnage"); } }

@@ -34,8 +34,8 @@ namespace Syrenix.ViewModels.Stock
         string id;
         public string Id { get { return id; } set { id = value; NotifyPropertyChanged("Id"); } }
 
-        object sumStockInOrderInfoItems;
-        public object SumStockInOrderInfoItems { get { return sumStockInOrderInfoItems; } set { sumStockInOrderInfoItems = value; NotifyPropertyChanged("SumStockInOrderInfoItems"); } }
+        ObservableCollection<StockOrderInfoSumViewModel> sumStockInOrderInfoItems = new ObservableCollection<StockOrderInfoSumViewModel>();
+        public ObservableCollection<StockOrderInfoSumViewModel> SumStockInOrderInfoItems { get { return sumStockInOrderInfoItems; } set { sumStockInOrderInfoItems = value; NotifyPropertyChanged("SumStockInOrderInfoItems"); } }
 
         string companyName;
         public string CompanyName { get { return companyName; } set { companyName = value; NotifyPropertyChanged("CompanyName"); } }
@@ -66,5 +66,17 @@ namespace Syrenix.ViewModels.Stock
 
         string workerName;
         public string WorkerName { get { return workerName; } set { workerName = value; NotifyPropertyChanged("WorkerName"); } }
+
+        /// <summary>
+        /// Empties the order for the next one, with a blank totals row.
+        /// </summary>
+        public void Reset()
+        {
+            Sn = StockName = StockCustomerName = StockCustomerPhone = OrderTime = Remark = null;
+            OtherPrice = 0m;
+            StockInOrderInfoItems.Clear();
+            SumStockInOrderInfoItems.Clear();
+            SumStockInOrderInfoItems.Add(new StockOrderInfoSumViewModel());
+        }
     }
 }

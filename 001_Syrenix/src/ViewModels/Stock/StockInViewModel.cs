@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Linq;
 
 namespace Syrenix.ViewModels.Stock
 {
@@ -23,8 +24,8 @@ namespace Syrenix.ViewModels.Stock
         string sn;
         public string Sn { get { return sn; } set { sn = value; NotifyPropertyChanged("Sn"); } }
 
-        DateTime orderTime;
-        public DateTime OrderTime { get { return orderTime; } set { orderTime = value; NotifyPropertyChanged("OrderTime"); } }
+        DateTime? orderTime;
+        public DateTime? OrderTime { get { return orderTime; } set { orderTime = value; NotifyPropertyChanged("OrderTime"); } }
 
         string remark;
         public string Remark { get { return remark; } set { remark = value; NotifyPropertyChanged("Remark"); } }
@@ -61,5 +62,20 @@ namespace Syrenix.ViewModels.Stock
 
         ObservableCollection<ProductViewModel> products = new ObservableCollection<ProductViewModel>();
         public ObservableCollection<ProductViewModel> Products { get { return products; } set { products = value; NotifyPropertyChanged("Products"); } }
+
+        long totalAmount;
+        public long TotalAmount { get { return totalAmount; } set { totalAmount = value; NotifyPropertyChanged("TotalAmount"); } }
+
+        double totalVolume;
+        public double TotalVolume { get { return totalVolume; } set { totalVolume = value; NotifyPropertyChanged("TotalVolume"); } }
+
+        /// <summary>
+        /// Totals the pieces and the weight of the lines.
+        /// </summary>
+        public void Summary()
+        {
+            TotalAmount = StockProductItems.Sum(x => x.Amount ?? 0);
+            TotalVolume = StockProductItems.Sum(x => x.Volume ?? 0);
+        }
     }
 }

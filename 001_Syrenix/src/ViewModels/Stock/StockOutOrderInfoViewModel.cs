@@ -43,8 +43,8 @@ namespace Syrenix.ViewModels.Stock
         string id;
         public string Id { get { return id; } set { id = value; NotifyPropertyChanged("Id"); } }
 
-        object sumStockOutOrderInfoItems;
-        public object SumStockOutOrderInfoItems { get { return sumStockOutOrderInfoItems; } set { sumStockOutOrderInfoItems = value; NotifyPropertyChanged("SumStockOutOrderInfoItems"); } }
+        ObservableCollection<StockOrderInfoSumViewModel> sumStockOutOrderInfoItems = new ObservableCollection<StockOrderInfoSumViewModel>();
+        public ObservableCollection<StockOrderInfoSumViewModel> SumStockOutOrderInfoItems { get { return sumStockOutOrderInfoItems; } set { sumStockOutOrderInfoItems = value; NotifyPropertyChanged("SumStockOutOrderInfoItems"); } }
 
         string stockId;
         public string StockId { get { return stockId; } set { stockId = value; NotifyPropertyChanged("StockId"); } }
@@ -66,5 +66,17 @@ namespace Syrenix.ViewModels.Stock
 
         string workerName;
         public string WorkerName { get { return workerName; } set { workerName = value; NotifyPropertyChanged("WorkerName"); } }
+
+        /// <summary>
+        /// Empties the order for the next one, with a blank totals row.
+        /// </summary>
+        public void Reset()
+        {
+            Sn = StockName = StockCustomerName = StockCustomerPhone = OrderTime = Remark = null;
+            OtherPrice = 0m;
+            StockOutOrderInfoItems.Clear();
+            SumStockOutOrderInfoItems.Clear();
+            SumStockOutOrderInfoItems.Add(new StockOrderInfoSumViewModel());
+        }
     }
 }
