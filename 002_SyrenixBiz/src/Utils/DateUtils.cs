@@ -32,9 +32,12 @@ namespace Syrenix.Biz.Utils
             return dateTime.ToString(format, CultureInfo.InvariantCulture);
         }
 
-        public static string FormatYmh(DateTime dateTime)
+        /// <summary>
+        /// Null for no date.
+        /// </summary>
+        public static string FormatYmh(DateTime? dateTime)
         {
-            return Format(dateTime, Ymh);
+            return null == dateTime ? null : Format(dateTime.Value, Ymh);
         }
 
         public static DateTime ToDateTime(string text, string format)

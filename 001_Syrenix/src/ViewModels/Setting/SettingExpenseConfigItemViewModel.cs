@@ -7,5 +7,8 @@ namespace Syrenix.ViewModels.Setting
     {
         string id;
         public string Id { get { return id; } set { id = value; NotifyPropertyChanged("Id"); } }
+
+        string name;
+        public string Name { get { return name; } set { name = value; NotifyPropertyChanged("Name"); } }
     }
 }

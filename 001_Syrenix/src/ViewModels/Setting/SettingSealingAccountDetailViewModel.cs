@@ -1,3 +1,5 @@
+using System;
+
 namespace Syrenix.ViewModels.Setting
 {
     /// <summary>
@@ -5,8 +7,8 @@ namespace Syrenix.ViewModels.Setting
     /// </summary>
     public class SettingSealingAccountDetailViewModel : PropertyChangedBase
     {
-        string sealingTime;
-        public string SealingTime { get { return sealingTime; } set { sealingTime = value; NotifyPropertyChanged("SealingTime"); } }
+        DateTime? sealingTime;
+        public DateTime? SealingTime { get { return sealingTime; } set { sealingTime = value; NotifyPropertyChanged("SealingTime"); } }
 
         string description;
         public string Description { get { return description; } set { description = value; NotifyPropertyChanged("Description"); } }

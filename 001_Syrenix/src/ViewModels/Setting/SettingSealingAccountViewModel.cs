@@ -13,7 +13,7 @@ namespace Syrenix.ViewModels.Setting
         int pageIndex;
         public int PageIndex { get { return pageIndex; } set { pageIndex = value; NotifyPropertyChanged("PageIndex"); } }
 
-        int pageSize;
+        int pageSize = 50;
         public int PageSize { get { return pageSize; } set { pageSize = value; NotifyPropertyChanged("PageSize"); } }
     }
 }
