@@ -3,13 +3,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Syrenix.Biz.Model.Vo;
-using Syrenix.Biz.Model.Constants;
 using Syrenix.Biz.Exceptions;
 using Syrenix.ViewModels.PurchaseSale.Collect;
 using Syrenix.Pages.Manage.Account;
-using Syrenix.Pages.Manage.Order;
-using Syrenix.Pages.PurchaseSale.LoanManage;
-using Syrenix.Pages.PurchaseSale.PolicyApply;
 using Syrenix.Pages.PurchaseSale.Remain;
 using Syrenix.Skin.Windows.Controls;
 using Syrenix.Support;
@@ -88,7 +84,7 @@ namespace Syrenix.Pages.PurchaseSale.Collect
           vm.FarmerPhone = vo.FarmerPhone;
           vm.FarmerId = vo.FarmerId;
 
-          vm.ClearingMoneyMode = vo.ClearingVolumeMode.GetValueOrDefault();                // 挂账金额计算方式(1尾税量 2毛税量)
+          vm.ClearingMoneyMode = vo.ClearingMoneyMode.GetValueOrDefault();                // 挂账金额计算方式(1尾税量 2毛税量)
           vm.ClearingVolumeMode = vo.ClearingVolumeMode.GetValueOrDefault();               // 挂账计量方式(1尾税量 2毛税量)
 
           vm.OrderTime = vo.OrderTime;

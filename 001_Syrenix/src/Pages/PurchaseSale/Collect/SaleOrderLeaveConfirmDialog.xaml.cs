@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Syrenix.Pages.PurchaseSale.Sale;
 using Syrenix.Skin.Windows.Controls;
-using Syrenix.ViewModels.Baseinfo;
 using Syrenix.ViewModels.PurchaseSale.Collect;
 using Syrenix.ViewModels.PurchaseSale.Sale;
 

@@ -599,7 +599,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
             double? roughVolume = vm.RoughVolume.ToDoubleNull();
             double? tareVolume = vm.TareVolume.ToDoubleNull();
             double netVolume = vm.NetVolume.ToDouble();
-            double totalPrice = vm.TotalPrice;
+            decimal totalPrice = vm.TotalPrice;
             // The same doubling of net weight is printed as TotalVolume. For example, a net of 150
             // gives 300. The check below rejects a total of zero or less.
             double weight = netVolume * 2;
@@ -801,7 +801,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
             double? roughVolume = vm.RoughVolume.ToDoubleNull();
             double? tareVolume = vm.TareVolume.ToDoubleNull();
             double? netVolume = vm.NetVolume.ToDoubleNull();
-            double? totalPrice = vm.TotalPrice;
+            decimal? totalPrice = vm.TotalPrice;
 
             SaleOrderHangVo saleOrderVo = new SaleOrderHangVo();
             saleOrderVo.Id = hangId;

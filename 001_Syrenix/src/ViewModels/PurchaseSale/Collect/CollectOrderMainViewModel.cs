@@ -1,6 +1,3 @@
-using Syrenix.Biz.Domain;
-using Syrenix.Biz.Request;
-using Syrenix.Biz.Response;
 using Syrenix.Biz.Service;
 using Syrenix.SDK;
 using System;

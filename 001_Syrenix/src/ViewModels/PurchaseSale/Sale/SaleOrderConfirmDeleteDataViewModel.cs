@@ -1,13 +1,5 @@
-using Syrenix.EF;
-using Syrenix.EF.DataModel.Common;
-using Syrenix.EF.DataModel.PurchaseSale;
-using Syrenix.EF.Model;
-using Syrenix.Helpers;
 using System.Windows;
 using NLog;
-using Syrenix.Views.PurchaseSale.Sale;
-using Syrenix.Exceptions;
-using Syrenix.BaseX;
 
 namespace Syrenix.ViewModels.PurchaseSale.Sale
 {

@@ -1,12 +1,3 @@
-using Syrenix.BaseX;
-using Syrenix.EF;
-using Syrenix.EF.DataModel.Sale;
-using Syrenix.EF.Model;
-using Syrenix.Exceptions;
-using Syrenix.Helpers;
-using Syrenix.Helpers.SQL;
-using Syrenix.Msg;
-using Syrenix.Views.PurchaseSale.Sale;
 using NLog;
 using System.Windows;
 

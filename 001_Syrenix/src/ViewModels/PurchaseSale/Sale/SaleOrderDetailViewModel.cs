@@ -1,26 +1,11 @@
 using System.Collections.ObjectModel;
 using Syrenix.Biz;
-using Syrenix.Biz.DataModel.Dto;
-using Syrenix.EF;
-using Syrenix.EF.DataModel.PurchaseSale;
-using Syrenix.EF.DataModel.Sale;
-using Syrenix.Helpers;
 using System;
 using System.Windows;
 using Syrenix.Biz.Support;
-using Syrenix.Biz.Task.Sale;
 using NLog;
-using Syrenix.Biz.Task;
-using Syrenix.Tasker;
-using Syrenix.Helpers.SQL;
 using Syrenix.Biz.Utils;
 using Syrenix.SDK.Extension;
-using Syrenix.Exceptions;
-using Syrenix.Views.PurchaseSale.Sale;
-using Syrenix.EF.Model;
-using Syrenix.BaseX;
-using Syrenix.Biz.DataModel.CloudObj;
-using Syrenix.Biz.CloudObj;
 
 namespace Syrenix.ViewModels.PurchaseSale.Sale
 {

@@ -1,9 +1,4 @@
-using Syrenix.BaseX;
-using Syrenix.Biz.DataModel.CloudObj;
 using Syrenix.Biz.Support;
-using Syrenix.EF.DataModel.Common;
-using Syrenix.Exceptions;
-using Syrenix.Msg;
 using System.Windows;
 
 namespace Syrenix.ViewModels.PurchaseSale.Sale

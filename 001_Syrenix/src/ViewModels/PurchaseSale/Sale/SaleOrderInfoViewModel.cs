@@ -1,12 +1,4 @@
-using Syrenix.BaseX;
-using Syrenix.EF;
-using Syrenix.EF.DataModel.Sale;
-using Syrenix.Exceptions;
-using Syrenix.Helpers;
-using Syrenix.Helpers.SQL;
-using Syrenix.Msg;
 using Syrenix.SDK.Extension;
-using Syrenix.Views.PurchaseSale.Sale;
 using NLog;
 using System.Windows;
 using Syrenix.Biz.Support;
