@@ -178,7 +178,7 @@ namespace SyrenixServer
             return rows.Where(x =>
             {
                 string value = (string)x[field] ?? string.Empty;
-                return (string.IsNullOrWhiteSpace(start) || string.CompareOrdinal(value, start) >= 0)
+                return (string.IsNullOrWhiteSpace(start) || string.CompareOrdinal(value, start.Substring(0, Math.Min(value.Length, start.Length))) >= 0)
                        && (string.IsNullOrWhiteSpace(end) || string.CompareOrdinal(value.Substring(0, Math.Min(value.Length, end.Length)), end) <= 0);
             });
         }

@@ -323,7 +323,14 @@ namespace SyrenixServer.Controllers
                 Func<string, decimal> sum = field => rows.Sum(x => (decimal)x[field]);
                 decimal stock = r.Between(r.T(StockOrders.In.Table).All().Concat(r.T(StockOrders.Out.Table).All()), "OrderTime", "StartTime", "EndTime")
                     .Where(x => 2 == (int)x["Status"] && Trade.In(r, "ShipperIdList", x["StockCustomerId"])).Sum(x => (decimal?)x["OtherPrice"] ?? 0m);
-                decimal gross = sum("ProfitLossPrice"), business = gross + stock;
+                Func<string, string, string, Func<JObject, bool>, decimal> total = (table, time, money, keep) =>
+                    r.Between(r.T(table).All(), time, "StartTime", "EndTime").Where(keep).Sum(x => (decimal?)x[money] ?? 0m);
+                decimal salary = total("AttendanceRegister", "RegTime", "SalaryPrice", x => true);
+                decimal expenseIncome = total("Expense", "CostTime", "Money", x => 2 == (int)x["Type"]);
+                decimal expenseOutcome = total("Expense", "CostTime", "Money", x => 1 == (int)x["Type"]);
+                decimal tallyIncome = total("TallyPayee", "TraderTime", "Money", x => true);
+                decimal tallyOutcome = total("TallyPayer", "TraderTime", "Money", x => true);
+                decimal gross = sum("ProfitLossPrice"), business = gross + stock - salary;
                 return new JObject
                 {
                     ["ExchangeSalePrice"] = sum("ExchangeSalePrice"),
@@ -332,8 +339,13 @@ namespace SyrenixServer.Controllers
                     ["RemainActualCost"] = sum("RemainActualCost"),
                     ["GrossProfitPrice"] = gross,
                     ["StockOtherPrice"] = stock,
+                    ["AttendanceSalaryPrice"] = salary,
                     ["BusinessProfitPrice"] = business,
-                    ["RetainedProfitPrice"] = business,
+                    ["ExpenseIncomePrice"] = expenseIncome,
+                    ["ExpenseOutcomePrice"] = expenseOutcome,
+                    ["TallyBookIncomePrice"] = tallyIncome,
+                    ["TallyBookOutcomePrice"] = tallyOutcome,
+                    ["RetainedProfitPrice"] = business + expenseIncome + tallyIncome - expenseOutcome - tallyOutcome,
                     ["ProductProfitRate"] = Rate(gross, sum("ExchangeSalePrice")),
                     ["InvestmentRate"] = Rate(business, sum("ExchangeCollectPrice"))
                 };
