@@ -3,6 +3,7 @@ namespace Syrenix.Biz.Service
     using System.Collections.Generic;
     using Syrenix.SDK.Inject.Annotation;
     using Syrenix.Biz.Model.Vo;
+    using Syrenix.Biz.Model.Remote.RDTO;
 
     /// <summary>
     /// Wraps the attendance department remote service and turns its responses into BizVo results.
@@ -31,6 +32,51 @@ namespace Syrenix.Biz.Service
                 AddTime = item.AddTime,
                 LastUpdateTime = item.LastUpdateTime
             });
+        }
+
+        /// <summary>
+        /// 添加部门
+        /// </summary>
+        public BizVo Add(DeptVo deptVo)
+        {
+            if (string.IsNullOrWhiteSpace(deptVo.Name))
+                return BizVo.Failure("部门名称不能为空");
+            return RemoteResults.ToBizVo(this.AttendanceDeptHttpService.Add(new AddDeptRDTO
+            {
+                Name = deptVo.Name,
+                AllTimeSalary = deptVo.AllTimeSalary ?? 0,
+                PartTimeSalary = deptVo.PartTimeSalary ?? 0,
+                EarlyTimeSalary = deptVo.EarlyTimeSalary ?? 0,
+                Status = deptVo.Status ?? 0,
+                Remark = deptVo.Remark
+            }));
+        }
+
+        /// <summary>
+        /// 修改部门
+        /// </summary>
+        public BizVo Edit(DeptVo deptVo)
+        {
+            if (string.IsNullOrWhiteSpace(deptVo.Name))
+                return BizVo.Failure("部门名称不能为空");
+            return RemoteResults.ToBizVo(this.AttendanceDeptHttpService.Edit(new EditDeptRDTO
+            {
+                Id = deptVo.Id,
+                Name = deptVo.Name,
+                AllTimeSalary = deptVo.AllTimeSalary ?? 0,
+                PartTimeSalary = deptVo.PartTimeSalary ?? 0,
+                EarlyTimeSalary = deptVo.EarlyTimeSalary ?? 0,
+                Status = deptVo.Status,
+                Remark = deptVo.Remark
+            }));
+        }
+
+        /// <summary>
+        /// 删除部门
+        /// </summary>
+        public BizVo Remove(string id)
+        {
+            return RemoteResults.ToBizVo(this.AttendanceDeptHttpService.Del(id));
         }
     }
 }

@@ -13,5 +13,14 @@ namespace Syrenix.ViewModels.MyApp.Attendance
 
         string phone;
         public string Phone { get { return phone; } set { phone = value; NotifyPropertyChanged("Phone"); } }
+
+        string deptName;
+        public string DeptName { get { return deptName; } set { deptName = value; NotifyPropertyChanged("DeptName"); } }
+
+        string address;
+        public string Address { get { return address; } set { address = value; NotifyPropertyChanged("Address"); } }
+
+        long registerCount;
+        public long RegisterCount { get { return registerCount; } set { registerCount = value; NotifyPropertyChanged("RegisterCount"); } }
     }
 }

@@ -1,3 +1,5 @@
+using System.Collections.ObjectModel;
+
 namespace Syrenix.ViewModels.MyApp.Attendance
 {
     /// <summary>
@@ -13,5 +15,8 @@ namespace Syrenix.ViewModels.MyApp.Attendance
 
         string staffPhone;
         public string StaffPhone { get { return staffPhone; } set { staffPhone = value; NotifyPropertyChanged("StaffPhone"); } }
+
+        ObservableCollection<AttendRegisterViewModel> registers = new ObservableCollection<AttendRegisterViewModel>();
+        public ObservableCollection<AttendRegisterViewModel> Registers { get { return registers; } set { registers = value; NotifyPropertyChanged("Registers"); } }
     }
 }

@@ -10,5 +10,20 @@ namespace Syrenix.ViewModels.MyApp.Attendance
 
         string name;
         public string Name { get { return name; } set { name = value; NotifyPropertyChanged("Name"); } }
+
+        int staffCount;
+        public int StaffCount { get { return staffCount; } set { staffCount = value; NotifyPropertyChanged("StaffCount"); } }
+
+        decimal? allTimeSalary;
+        public decimal? AllTimeSalary { get { return allTimeSalary; } set { allTimeSalary = value; NotifyPropertyChanged("AllTimeSalary"); } }
+
+        decimal? partTimeSalary;
+        public decimal? PartTimeSalary { get { return partTimeSalary; } set { partTimeSalary = value; NotifyPropertyChanged("PartTimeSalary"); } }
+
+        decimal? earlyTimeSalary;
+        public decimal? EarlyTimeSalary { get { return earlyTimeSalary; } set { earlyTimeSalary = value; NotifyPropertyChanged("EarlyTimeSalary"); } }
+
+        string remark;
+        public string Remark { get { return remark; } set { remark = value; NotifyPropertyChanged("Remark"); } }
     }
 }

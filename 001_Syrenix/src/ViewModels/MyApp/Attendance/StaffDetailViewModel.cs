@@ -25,13 +25,28 @@ namespace Syrenix.ViewModels.MyApp.Attendance
         string address;
         public string Address { get { return address; } set { address = value; NotifyPropertyChanged("Address"); } }
 
-        int gender;
-        public int Gender { get { return gender; } set { gender = value; NotifyPropertyChanged("Gender"); } }
+        int? gender;
+        public int? Gender { get { return gender; } set { gender = value; NotifyPropertyChanged("Gender"); } }
 
         int status;
         public int Status { get { return status; } set { status = value; NotifyPropertyChanged("Status"); } }
 
         string remark;
         public string Remark { get { return remark; } set { remark = value; NotifyPropertyChanged("Remark"); } }
+
+        /// <summary>
+        /// 清空表单；部门列表保留
+        /// </summary>
+        public void Reset()
+        {
+            Id = null;
+            Name = null;
+            DeptId = null;
+            Phone = null;
+            Address = null;
+            Gender = 1;
+            Status = 0;
+            Remark = null;
+        }
     }
 }

@@ -43,5 +43,23 @@ namespace Syrenix.ViewModels.MyApp.Tally
 
         string lastUpdateTime;
         public string LastUpdateTime { get { return lastUpdateTime; } set { lastUpdateTime = value; NotifyPropertyChanged("LastUpdateTime"); } }
+
+        /// <summary>
+        /// 清空表单，日期取今天；账户列表保留
+        /// </summary>
+        public void Reset()
+        {
+            Id = 0;
+            TraderId = null;
+            TraderName = null;
+            TraderPhone = null;
+            Money = null;
+            AccountId = null;
+            AccountName = null;
+            Remark = null;
+            TraderTime = DateTime.Today;
+            AddTime = null;
+            LastUpdateTime = null;
+        }
     }
 }

@@ -1,0 +1,65 @@
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using Syrenix.Biz.Support;
+using Syrenix.SDK.Future;
+using Syrenix.Skin.Windows.Controls;
+using Syrenix.Support;
+using Syrenix.ViewModels.MyApp.Attendance;
+
+namespace Syrenix.Pages.MyApp.Attendance
+{
+    /// <summary>
+    /// AttendanceStatisticsMonthPage.xaml 的交互逻辑：员工月考勤统计
+    /// </summary>
+    public partial class AttendanceStatisticsMonthPage : Border
+    {
+        public AttendanceStatisticsMonthPage()
+        {
+            InitializeComponent();
+        }
+
+        private void AttendanceStatisticsPage_OnLoaded(object sender, RoutedEventArgs e)
+        {
+            RefreshData();
+        }
+
+        private void BtnSearch_Click(object sender, RoutedEventArgs e)
+        {
+            RefreshData();
+        }
+
+        private void RefreshData()
+        {
+            var viewModel = DataContext as AttendanceStatisticsViewModel;
+            var scanTime = viewModel.ScanTime;
+            string keyword = viewModel.Keyword;
+            BusyIndicator.Show();
+            FutureUtils.QueueWorkItem(() =>
+            {
+                var bizVo = GBiz.AttendanceRegisterService.GetStaListByMonth(scanTime, keyword);
+                Dispatcher.Invoke(() =>
+                {
+                    BusyIndicator.Hide();
+                    if (!bizVo.Flag)
+                    {
+                        bizVo.HandleRemoteResult();
+                        return;
+                    }
+                    viewModel.Staffs.Clear();
+                    foreach (var vo in bizVo.Data)
+                    {
+                        viewModel.Staffs.Add(new StaffAttendStaViewModel
+                        {
+                            StaffName = vo.StaffName,
+                            AllTimeNumber = vo.AllTimeNumber,
+                            PartTimeNumber = vo.PartTimeNumber,
+                            EarlyTimeNumber = vo.EarlyTimeNumber,
+                            Detail = string.Join(" ", vo.StaffAttendDateList.Select(x => x.RegTime + AttendanceRegisterPage.SalaryTypeName(x.SalaryType)))
+                        });
+                    }
+                });
+            });
+        }
+    }
+}
