@@ -49,5 +49,30 @@ namespace Syrenix.Biz.Service
                 Remark = deptVo.Remark
             }));
         }
+
+        /**
+         * 修改部门
+         */
+        public BizVo Edit(DeptVo deptVo)
+        {
+            return RemoteResults.ToBizVo(this.AttendanceDeptHttpService.Edit(new EditDeptRDTO
+            {
+                Id = deptVo.Id,
+                Name = deptVo.Name,
+                AllTimeSalary = deptVo.AllTimeSalary ?? 0,
+                PartTimeSalary = deptVo.PartTimeSalary ?? 0,
+                EarlyTimeSalary = deptVo.EarlyTimeSalary ?? 0,
+                Status = deptVo.Status,
+                Remark = deptVo.Remark
+            }));
+        }
+
+        /**
+         * 删除部门
+         */
+        public BizVo Remove(string id)
+        {
+            return RemoteResults.ToBizVo(this.AttendanceDeptHttpService.Del(id));
+        }
     }
 }
