@@ -2,6 +2,7 @@ namespace Syrenix.Biz.Service
 {
     using System.Collections.Generic;
     using Syrenix.SDK.Inject.Annotation;
+    using Syrenix.Biz.Model.Remote.RBO;
     using Syrenix.Biz.Model.Remote.RDTO;
     using Syrenix.Biz.Model.Vo;
 
@@ -19,7 +20,20 @@ namespace Syrenix.Biz.Service
          */
         public BizVo<List<RemindVo>> GetTopList()
         {
-            return RemoteResults.MapList(this.RemindHttpService.topList(), item => new RemindVo
+            return RemoteResults.MapList(this.RemindHttpService.topList(), ToVo);
+        }
+
+        /**
+         * 某月的提醒列表（level 0=全部；status 0=全部，1=已完成，2=未完成；month 为 yyyy-MM）
+         */
+        public BizVo<List<RemindVo>> GetListByMonth(int level, int status, string month)
+        {
+            return RemoteResults.MapList(this.RemindHttpService.ListByMonth(level, status, month), ToVo);
+        }
+
+        private static RemindVo ToVo(RemindRBO item)
+        {
+            return new RemindVo
             {
                 Id = item.Id,
                 RegTime = item.RegTime,
@@ -34,7 +48,7 @@ namespace Syrenix.Biz.Service
                 UserName = item.UserName,
                 AddTime = item.AddTime,
                 LastUpdateTime = item.LastUpdateTime
-            });
+            };
         }
 
         /**
@@ -59,6 +73,14 @@ namespace Syrenix.Biz.Service
         public BizVo Done(string id)
         {
             return RemoteResults.ToBizVo(this.RemindHttpService.Done(id));
+        }
+
+        /**
+         * 删除提醒
+         */
+        public BizVo Remove(string id)
+        {
+            return RemoteResults.ToBizVo(this.RemindHttpService.Del(id));
         }
     }
 }

@@ -216,7 +216,18 @@ namespace Syrenix.Pages.MyApp.Calc
             if (!string.IsNullOrWhiteSpace(inputStr))
             {
                 // The parser gets the joined ASCII form, e.g. "12*3".
-                decimal result = mathParser.Calculate(inputStr);
+                decimal result;
+                try
+                {
+                    result = mathParser.Calculate(inputStr);
+                }
+                catch (Exception)
+                {
+                    // Division by zero, overflow or a malformed number: show it and start over.
+                    inputs.Clear();
+                    this.DisplayCalcText.Text = "错误";
+                    return;
+                }
 
                 StringBuilder stb = new StringBuilder();
                 foreach (string input in inputs1)

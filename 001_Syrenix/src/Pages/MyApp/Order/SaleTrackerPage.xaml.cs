@@ -115,7 +115,7 @@ namespace Syrenix.Pages.MyApp.Order
                             exchangeOrderTrackerViewModel.OrderWorkerName = item.OrderWorkerName;
                             exchangeOrderTrackerViewModel.UnitPrice = item.UnitPrice;
                             // A missing flag is shown as false.
-                            exchangeOrderTrackerViewModel.PoundBottom = item.PoundBottom ?? false;
+                            exchangeOrderTrackerViewModel.PoundBottom = item.PoundBottom ?? 0;
                             exchangeOrderTrackerViewModel.RoughVolume = item.RoughVolume;
                             exchangeOrderTrackerViewModel.TareVolume = item.TareVolume;
                             exchangeOrderTrackerViewModel.NetVolume = item.NetVolume;
@@ -124,7 +124,7 @@ namespace Syrenix.Pages.MyApp.Order
                             // A null total volume becomes 0. This line must stay before
                             // TotalTonnage, which is computed from the view model value rather
                             // than from item, so it never receives null.
-                            exchangeOrderTrackerViewModel.TotalVolume = item.TotalVolume ?? 0.0m;
+                            exchangeOrderTrackerViewModel.TotalVolume = item.TotalVolume ?? 0;
                             exchangeOrderTrackerViewModel.TotalPrice = item.TotalPrice;
                             exchangeOrderTrackerViewModel.TotalTonnage = CalcUtils.Ton(exchangeOrderTrackerViewModel.TotalVolume);
                             exchangeOrderTrackerViewModel.TraderPhoneChanged = item.TraderPhoneChanged;

@@ -7,8 +7,8 @@ namespace Syrenix.ViewModels.MyApp.Contacts
     /// </summary>
     public class PhoneBookMoveViewModel : PropertyChangedBase
     {
-        ObservableCollection<?> of choosePhoneBooks = new ObservableCollection<?> of();
-        public ObservableCollection<?> of ChoosePhoneBooks { get { return choosePhoneBooks; } set { choosePhoneBooks = value; NotifyPropertyChanged("ChoosePhoneBooks"); } }
+        ObservableCollection<PhoneBookViewModel> choosePhoneBooks = new ObservableCollection<PhoneBookViewModel>();
+        public ObservableCollection<PhoneBookViewModel> ChoosePhoneBooks { get { return choosePhoneBooks; } set { choosePhoneBooks = value; NotifyPropertyChanged("ChoosePhoneBooks"); } }
 
         string phoneBookGroupId;
         public string PhoneBookGroupId { get { return phoneBookGroupId; } set { phoneBookGroupId = value; NotifyPropertyChanged("PhoneBookGroupId"); } }

@@ -41,7 +41,26 @@ namespace Syrenix.ViewModels.MyApp.Expense
         string name;
         public string Name { get { return name; } set { name = value; NotifyPropertyChanged("Name"); } }
 
-        object icon;
-        public object Icon { get { return icon; } set { icon = value; NotifyPropertyChanged("Icon"); } }
+        string icon;
+        public string Icon { get { return icon; } set { icon = value; NotifyPropertyChanged("Icon"); } }
+
+        /// <summary>
+        /// Clears the values of a previous use; the business time starts at today.
+        /// </summary>
+        public void Reset()
+        {
+            Type = 0;
+            Id = null;
+            Code = null;
+            CostTime = DateTime.Today;
+            Money = null;
+            Description = null;
+            AccountId = null;
+            AccountName = null;
+            Name = null;
+            Icon = null;
+            ExpenseConfigs.Clear();
+            Accounts.Clear();
+        }
     }
 }

@@ -1,4 +1,3 @@
-using Syrenix.Bizvs.OtherApp;
 using System;
 
 namespace Syrenix.ViewModels.MyApp.Order

@@ -1,7 +1,3 @@
-using Syrenix.Bizvs.OtherApp;
-using Syrenix.Entities;
-using Syrenix.Entities.OtherApp;
-using Syrenix.Models.OtherApp;
 using System.Collections.ObjectModel;
 
 namespace Syrenix.ViewModels.MyApp.Order

@@ -1,4 +1,3 @@
-using Syrenix.Bizvs.OtherApp;
 
 namespace Syrenix.ViewModels.MyApp.Order
 {

@@ -1,6 +1,3 @@
-using Syrenix.Bizvs.OtherApp;
-using Syrenix.Modules.UIAdjustHelper;
-using Syrenix.Models.OtherApp;
 using System.Collections.ObjectModel;
 using System.Windows;
 

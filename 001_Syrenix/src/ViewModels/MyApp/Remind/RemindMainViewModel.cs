@@ -1,5 +1,3 @@
-using Syrenix.Bizvs.OtherApp;
-using Syrenix.Models.OtherApp;
 using System.Collections.ObjectModel;
 using System.Windows.Controls;
 
