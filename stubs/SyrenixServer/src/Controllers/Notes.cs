@@ -156,7 +156,9 @@ namespace SyrenixServer.Controllers
                     r.T("PhoneBookGroup").Get(r.S("PhoneBookGroupId"));
                 }
             };
-            Func<Request, List<JObject>> inGroup = r => book.Rows(r).Where(x => string.IsNullOrEmpty(r.S("phoneBookGroupId")) || (string)x["PhoneBookGroupId"] == r.S("phoneBookGroupId")).ToList();
+            // Group "0" is the contacts in no group.
+            Func<Request, List<JObject>> inGroup = r => book.Rows(r).Where(x => string.IsNullOrEmpty(r.S("phoneBookGroupId"))
+                || ("0" == r.S("phoneBookGroupId") ? string.IsNullOrEmpty((string)x["PhoneBookGroupId"]) : (string)x["PhoneBookGroupId"] == r.S("phoneBookGroupId"))).ToList();
             book.Map("list", r => r.Page(inGroup(r))).List("listSimple", false).View("view", "id")
                 .Add("add", (r, x) =>
                 {
@@ -166,7 +168,7 @@ namespace SyrenixServer.Controllers
                 .Edit("edit", "Id", check).Del("del", "id")
                 .Map("move", r =>
                 {
-                    string group = (string)r.T("PhoneBookGroup").Get(r.S("phoneBookGroupId"))["Id"];
+                    string group = "0" == r.S("phoneBookGroupId") ? null : (string)r.T("PhoneBookGroup").Get(r.S("phoneBookGroupId"))["Id"];
                     foreach (string id in Applets.Ids(r, "ids"))
                     {
                         book.T(r).Edit(id, new JObject { ["PhoneBookGroupId"] = group });
@@ -272,7 +274,7 @@ namespace SyrenixServer.Controllers
 
     /// <summary>
     /// Main/Remind: reminders with Status 1 (open) or 0 (done). Lists filter by level (0 = all),
-    /// status (-1 = all) and month ("yyyy-MM" of RegTime), in RegTime order; topList gives the
+    /// status (0 = all, 1 = done, 2 = open) and month ("yyyy-MM" of RegTime), in RegTime order; topList gives the
     /// five nearest open reminders from today on. A reminder added without a title takes the
     /// start of its content.
     /// </summary>
@@ -282,7 +284,7 @@ namespace SyrenixServer.Controllers
         {
             Crud reminds = new Crud(s, "Main/Remind", "Remind", "RegTime,Title,Content,RemindLevel,RemindOpen,RemindMinute,RemindFrequency", "Title,Content");
             Func<Request, IEnumerable<JObject>> filter = r => reminds.Rows(r)
-                .Where(x => (r.I("level") <= 0 || (int?)x["RemindLevel"] == r.I("level")) && (r.I("status", -1) < 0 || (int?)x["Status"] == r.I("status", -1))
+                .Where(x => (r.I("level") <= 0 || (int?)x["RemindLevel"] == r.I("level")) && (0 == r.I("status") || (1 == r.I("status") ? 0 : 1) == (int?)x["Status"])
                             && ((string)x["RegTime"] ?? string.Empty).StartsWith(r.S("month") ?? string.Empty))
                 .OrderBy(x => (string)x["RegTime"], StringComparer.Ordinal);
             reminds.Map("list", r => r.Page(filter(r))).Map("listByMonth", r => filter(r).ToList())
