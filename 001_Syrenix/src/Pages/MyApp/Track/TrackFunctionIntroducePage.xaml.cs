@@ -10,6 +10,7 @@ using Syrenix.Biz.Support;
 using Syrenix.Biz.Utils;
 using Syrenix.SDK.Future;
 using Syrenix.Skin.Windows.Controls;
+using Syrenix.Support;
 
 namespace Syrenix.Pages.MyApp.Track
 {
@@ -55,6 +56,9 @@ namespace Syrenix.Pages.MyApp.Track
                         }
                     }
 
+                    // The player and buttons belong to the UI thread.
+                    Dispatcher.Invoke(() =>
+                    {
                     MeIntroduce.Source = new Uri(path);
                     MeIntroduce.Play();
                     
@@ -67,6 +71,7 @@ namespace Syrenix.Pages.MyApp.Track
                     {
                         timer.Start();
                     }
+                    });
                 }, WorkItemPriority.Normal);
             }
             else

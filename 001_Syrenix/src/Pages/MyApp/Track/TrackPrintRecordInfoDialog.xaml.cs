@@ -8,7 +8,6 @@ using Syrenix.SDK.Future;
 using System.ComponentModel;
 using Syrenix.Biz.Model.Vo;
 using Syrenix.Biz.Support;
-using Syrenix.Support.Util;
 using Syrenix.ViewModels;
 using Syrenix.ViewModels.MyApp.Track;
 

@@ -2,7 +2,6 @@ using Syrenix.Biz.Model.Vo;
 using Syrenix.Biz.Support;
 using Syrenix.SDK.Future;
 using Syrenix.Support;
-using Syrenix.Support.Util;
 using Syrenix.ViewModels.MyApp.Track;
 using Syrenix.ViewModels;
 using System;

@@ -5,11 +5,11 @@ namespace Syrenix.ViewModels.MyApp.Track
     /// </summary>
     public class TrackPrintItemViewModel : PropertyChangedBase
     {
-        long? id;
-        public long? Id { get { return id; } set { id = value; NotifyPropertyChanged("Id"); } }
+        long id;
+        public long Id { get { return id; } set { id = value; NotifyPropertyChanged("Id"); } }
 
-        int? qualityExpiration;
-        public int? QualityExpiration { get { return qualityExpiration; } set { qualityExpiration = value; NotifyPropertyChanged("QualityExpiration"); } }
+        int qualityExpiration;
+        public int QualityExpiration { get { return qualityExpiration; } set { qualityExpiration = value; NotifyPropertyChanged("QualityExpiration"); } }
 
         string printCode;
         public string PrintCode { get { return printCode; } set { printCode = value; NotifyPropertyChanged("PrintCode"); } }

@@ -7,8 +7,8 @@ namespace Syrenix.ViewModels.MyApp.Track
     /// </summary>
     public class TrackPrintRecordInfoViewModel : PropertyChangedBase
     {
-        string id;
-        public string Id { get { return id; } set { id = value; NotifyPropertyChanged("Id"); } }
+        long id;
+        public long Id { get { return id; } set { id = value; NotifyPropertyChanged("Id"); } }
 
         ObservableCollection<TrackPrintItemViewModel> trackPrintItems = new ObservableCollection<TrackPrintItemViewModel>();
         public ObservableCollection<TrackPrintItemViewModel> TrackPrintItems { get { return trackPrintItems; } set { trackPrintItems = value; NotifyPropertyChanged("TrackPrintItems"); } }

@@ -11,14 +11,14 @@ namespace Syrenix.ViewModels.MyApp.Track
         int pageIndex;
         public int PageIndex { get { return pageIndex; } set { pageIndex = value; NotifyPropertyChanged("PageIndex"); } }
 
-        int pageSize;
+        int pageSize = 50;
         public int PageSize { get { return pageSize; } set { pageSize = value; NotifyPropertyChanged("PageSize"); } }
 
-        DateTime startDateTime;
-        public DateTime StartDateTime { get { return startDateTime; } set { startDateTime = value; NotifyPropertyChanged("StartDateTime"); } }
+        DateTime? startDateTime;
+        public DateTime? StartDateTime { get { return startDateTime; } set { startDateTime = value; NotifyPropertyChanged("StartDateTime"); } }
 
-        DateTime endDateTime;
-        public DateTime EndDateTime { get { return endDateTime; } set { endDateTime = value; NotifyPropertyChanged("EndDateTime"); } }
+        DateTime? endDateTime;
+        public DateTime? EndDateTime { get { return endDateTime; } set { endDateTime = value; NotifyPropertyChanged("EndDateTime"); } }
 
         string keyword;
         public string Keyword { get { return keyword; } set { keyword = value; NotifyPropertyChanged("Keyword"); } }

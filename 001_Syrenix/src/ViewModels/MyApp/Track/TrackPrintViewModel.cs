@@ -5,8 +5,8 @@ namespace Syrenix.ViewModels.MyApp.Track
     /// </summary>
     public class TrackPrintViewModel : PropertyChangedBase
     {
-        long? id;
-        public long? Id { get { return id; } set { id = value; NotifyPropertyChanged("Id"); } }
+        long id;
+        public long Id { get { return id; } set { id = value; NotifyPropertyChanged("Id"); } }
 
         int serial;
         public int Serial { get { return serial; } set { serial = value; NotifyPropertyChanged("Serial"); } }
@@ -20,8 +20,8 @@ namespace Syrenix.ViewModels.MyApp.Track
         string productBatchNumber;
         public string ProductBatchNumber { get { return productBatchNumber; } set { productBatchNumber = value; NotifyPropertyChanged("ProductBatchNumber"); } }
 
-        int? printCount;
-        public int? PrintCount { get { return printCount; } set { printCount = value; NotifyPropertyChanged("PrintCount"); } }
+        int printCount;
+        public int PrintCount { get { return printCount; } set { printCount = value; NotifyPropertyChanged("PrintCount"); } }
 
         string addTime;
         public string AddTime { get { return addTime; } set { addTime = value; NotifyPropertyChanged("AddTime"); } }

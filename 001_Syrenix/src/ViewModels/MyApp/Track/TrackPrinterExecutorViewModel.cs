@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Syrenix.ViewModels.MyApp.Track
 {
     /// <summary>
@@ -7,5 +9,14 @@ namespace Syrenix.ViewModels.MyApp.Track
     {
         TrackTemplateViewModel trackTemplate;
         public TrackTemplateViewModel TrackTemplate { get { return trackTemplate; } set { trackTemplate = value; NotifyPropertyChanged("TrackTemplate"); } }
+
+        List<string> printers;
+        public List<string> Printers { get { return printers; } set { printers = value; NotifyPropertyChanged("Printers"); } }
+
+        string printName;
+        public string PrintName { get { return printName; } set { printName = value; NotifyPropertyChanged("PrintName"); } }
+
+        int printCount = 1;
+        public int PrintCount { get { return printCount; } set { printCount = value; NotifyPropertyChanged("PrintCount"); } }
     }
 }

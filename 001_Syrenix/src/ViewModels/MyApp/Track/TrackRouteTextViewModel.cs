@@ -5,8 +5,8 @@ namespace Syrenix.ViewModels.MyApp.Track
     /// </summary>
     public class TrackRouteTextViewModel : PropertyChangedBase
     {
-        string id;
-        public string Id { get { return id; } set { id = value; NotifyPropertyChanged("Id"); } }
+        int id;
+        public int Id { get { return id; } set { id = value; NotifyPropertyChanged("Id"); } }
 
         string docText;
         public string DocText { get { return docText; } set { docText = value; NotifyPropertyChanged("DocText"); } }

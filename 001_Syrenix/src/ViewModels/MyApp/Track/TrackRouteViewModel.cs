@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Syrenix.ViewModels.MyApp.Track
 {
@@ -11,14 +12,19 @@ namespace Syrenix.ViewModels.MyApp.Track
         Dictionary<string, string> translationDocTexts;
         public Dictionary<string, string> TranslationDocTexts { get { return translationDocTexts; } set { translationDocTexts = value; NotifyPropertyChanged("TranslationDocTexts"); } }
 
-        int id;
-        public int Id { get { return id; } set { id = value; NotifyPropertyChanged("Id"); } }
+        long id;
+        public long Id { get { return id; } set { id = value; NotifyPropertyChanged("Id"); } }
 
         string docName;
-        public string DocName { get { return docName; } set { docName = value; NotifyPropertyChanged("DocName"); } }
+        public string DocName { get { return docName; } set { docName = value; NotifyPropertyChanged("DocName"); NotifyPropertyChanged("TranslatedDocName"); } }
 
-        DateTime trackTime;
-        public DateTime TrackTime { get { return trackTime; } set { trackTime = value; NotifyPropertyChanged("TrackTime"); } }
+        /// <summary>
+        /// 显示的节点文本：DocName 中的 #省市县镇、#公司名称 换成 TranslationDocTexts 里模板的地区与企业
+        /// </summary>
+        public string TranslatedDocName { get { return TranslationDocTexts == null || DocName == null ? DocName : TranslationDocTexts.Aggregate(DocName, (text, x) => text.Replace(x.Key, x.Value)); } }
+
+        DateTime? trackTime;
+        public DateTime? TrackTime { get { return trackTime; } set { trackTime = value; NotifyPropertyChanged("TrackTime"); } }
 
         int sequence;
         public int Sequence { get { return sequence; } set { sequence = value; NotifyPropertyChanged("Sequence"); } }

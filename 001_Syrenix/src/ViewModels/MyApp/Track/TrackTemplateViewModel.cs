@@ -8,8 +8,8 @@ namespace Syrenix.ViewModels.MyApp.Track
     /// </summary>
     public class TrackTemplateViewModel : PropertyChangedBase
     {
-        int id;
-        public int Id { get { return id; } set { id = value; NotifyPropertyChanged("Id"); } }
+        long id;
+        public long Id { get { return id; } set { id = value; NotifyPropertyChanged("Id"); } }
 
         string name;
         public string Name { get { return name; } set { name = value; NotifyPropertyChanged("Name"); } }

@@ -17,6 +17,8 @@ namespace Syrenix.Biz.Model.Remote.RBO.MyApp
 
         public string AntiFakeNumber { get; set; }
 
+        public string Description { get; set; }
+
         public string PurchaserId { get; set; }
 
         public string AddTime { get; set; }
