@@ -1,5 +1,6 @@
 // Stand-in for the remote server of Syrenix.Biz: its records, kept in memory per run.
 using System;
+using System.Globalization;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
@@ -48,6 +49,15 @@ namespace SyrenixServer
         }
 
         public static string Now => DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+
+        /// <summary>
+        /// A time as the server keeps it ("yyyy-MM-dd HH:mm:ss"), now when none or none readable is sent.
+        /// </summary>
+        public static string Time(string sent)
+        {
+            DateTime time;
+            return DateTime.TryParse(sent, CultureInfo.InvariantCulture, DateTimeStyles.None, out time) ? time.ToString("yyyy-MM-dd HH:mm:ss") : Now;
+        }
 
         public JObject Add(JObject row)
         {

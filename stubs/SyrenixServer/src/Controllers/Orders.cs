@@ -296,7 +296,7 @@ namespace SyrenixServer.Controllers
             string party = kind.Party;
             JObject row = r.Pick("TraderType," + party + "Name," + party + "Phone,ShipperId,ProductId,AccountId,OrderTime,ClearingMoneyMode,ClearingVolumeMode,UnitPrice,PoundBottom,PoundBottomStatus,RoughVolume,TareVolume,NetVolume,Remark");
             double? net = (double?)row["NetVolume"];
-            row["OrderTime"] = r.S("OrderTime") ?? Table.Now;
+            row["OrderTime"] = Table.Time(r.S("OrderTime"));
             row["PoundBottomStatus"] = r.I("PoundBottomStatus");
             if (!draft)
             {

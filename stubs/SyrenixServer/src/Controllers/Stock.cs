@@ -228,7 +228,7 @@ namespace SyrenixServer.Controllers
             JObject order = r.Pick("StockId,StockCustomerId,Remark,AccountId,OtherPrice");
             order["Id"] = Guid.NewGuid().ToString("N");
             order["Sn"] = Trade.Sn(kind);
-            order["OrderTime"] = r.S("OrderTime") ?? Table.Now;
+            order["OrderTime"] = Table.Time(r.S("OrderTime"));
             JObject customer = string.IsNullOrEmpty(r.S("StockCustomerId")) ? null : r.T("Shipper").Get(r.S("StockCustomerId"));
             order["StockName"] = Trade.Name(r, "Stock", r.S("StockId"));
             order["StockCustomerName"] = customer?["Name"];

@@ -252,7 +252,7 @@ namespace SyrenixServer.Controllers
             ["StockClear"] = "Stock",
             ["ProductClear"] = "Product,ProductFeature",
             ["ShipperClear"] = "Shipper",
-            ["UsernameClear"] = "Farmer,Buyer"
+            ["UsernameClear"] = "PurchaserStaff"
         };
 
         public void Map(Server s)
