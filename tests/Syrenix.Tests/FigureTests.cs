@@ -118,8 +118,11 @@ namespace Syrenix.Tests
             Assert.Equal(120m, profit.RemainPrice);
             Assert.Equal(80m, profit.RemainActualCost);
             Assert.Equal(40m, profit.ProfitLossPrice);
-            Assert.Equal(0.3333, profit.ProfitRate);
-            Assert.Equal(40m, GBiz.ProfitService.StatisticsReport(null, null, null, null).Data.GrossProfitPrice);
+            Assert.Equal(50d, profit.ProfitLossRate);
+            Assert.Equal(20d, profit.ProfitRate);
+            ProfitStatisticsReportVo report = GBiz.ProfitService.StatisticsReport(null, null, null, null).Data;
+            Assert.Equal(40m, report.GrossProfitPrice);
+            Assert.Equal(20d, report.ProductProfitRate);
         }
 
         [Fact]

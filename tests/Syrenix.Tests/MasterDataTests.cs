@@ -73,6 +73,10 @@ namespace Syrenix.Tests
             Assert.True(GBiz.BuyerService.EditBuyer(buyer).Flag);
             Assert.Equal("13800000009", GBiz.BuyerService.GetBuyerDetail(buyer.Id).Data.Phone);
 
+            Seed.Sell(Seed.Product("Pear"), Seed.Shipper("Sun"), Seed.Account("Cash"), 10, 2m);
+            Assert.Equal(new[] { "Market Co" }, GBiz.BuyerService.GetAllByPage(null, 0, 0, 1, 50).Data.Select(x => x.Name));
+            Assert.Equal(new[] { "李四" }, GBiz.BuyerService.GetAllByPage(null, 1, 10, 1, 50).Data.Select(x => x.Name));
+
             Assert.True(GBiz.BuyerService.RemoveBuyer(buyer.Id).Flag);
             Assert.Empty(GBiz.BuyerService.GetAllByPage("Market", -1, -1, 1, 50).Data);
         }

@@ -71,6 +71,22 @@ namespace Syrenix.Tests
         }
 
         [Fact]
+        public void ChangedPhoneSignsInAndGetsTheCodesOfLaterChanges()
+        {
+            string phone = fixture.SignUp("my-pass"), newPhone = fixture.NewPhone();
+            GBiz.AuthorityService.SendEditPhoneCode(LocalSession.Username);
+            GBiz.AuthorityService.SendEditPhoneCode(newPhone);
+            BizVo<ProfileEditPhoneRespVO> changed = GBiz.ProfileService.EditPhone(fixture.Server.Codes[phone], newPhone, fixture.Server.Codes[newPhone]);
+            Assert.True(changed.Flag, changed.Mistake);
+
+            Assert.True(GBiz.AuthorityService.Login(newPhone, "my-pass").Flag);
+            GBiz.AuthorityService.SendEditPasswordCode(LocalSession.PurchaserUsername);
+            BizVo<ProfileEditPasswordRespVO> password = GBiz.ProfileService.EditPassword(fixture.Server.Codes[newPhone], "new-pass", "new-pass");
+            Assert.True(password.Flag, password.Mistake);
+            Assert.True(GBiz.AuthorityService.Login(newPhone, "new-pass").Flag);
+        }
+
+        [Fact]
         public void LogoutEndsTheSessionAndReLoginResumesIt()
         {
             fixture.SignUp();

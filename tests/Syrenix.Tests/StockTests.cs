@@ -61,6 +61,27 @@ namespace Syrenix.Tests
             StockInOrderDescVo line = GBiz.StockInOrderService.GetAllByPage(null, null, null, 0, null, null, null).Data.Single();
             Assert.Equal(200d, line.Volume);
             Assert.Equal(0.1, line.Tonnage);
+            Assert.Single(GBiz.StockInOrderService.GetAllByPage(null, null, "苹果", 0, null, null, null).Data);
+            Assert.Empty(GBiz.StockInOrderService.GetAllByPage(null, null, "梨", 0, null, null, null).Data);
+        }
+
+        [Fact]
+        public void HungStockInIsListedAsADraftAndContinuedIntoAnOrder()
+        {
+            BizVo<string> hung = GBiz.StockInOrderService.HangStockInOrder(new StockInOrderVo
+            {
+                StockId = stock, StockCustomerId = customer,
+                StockInOrderItemList = new List<StockInOrderItemVo> { new StockInOrderItemVo { ProductId = product, Amount = 3, SingleVolume = 20 } }
+            });
+            Assert.True(hung.Flag, hung.Mistake);
+            StockInOrderDescVo draft = GBiz.StockInOrderService.GetAllByPage(null, null, null, 1, null, null, null).Data.Single();
+
+            StockInOrderVo fetched = GBiz.StockInOrderService.FetchStockInOrder(draft.Id).Data;
+            Assert.Equal(3L, fetched.StockInOrderItemList.Single().Amount);
+            Assert.True(GBiz.StockInOrderService.AddStockInOrder(fetched).Flag);
+
+            Assert.Empty(GBiz.StockInOrderService.GetAllByPage(null, null, null, 1, null, null, null).Data);
+            Assert.Equal(3L, GBiz.StockRemainService.GetAllByPage(null, null, null, null, null).Data.Single().Amount);
         }
 
         [Fact]

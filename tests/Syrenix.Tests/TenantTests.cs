@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Syrenix.Biz.Model.Remote;
@@ -39,11 +40,12 @@ namespace Syrenix.Tests
         {
             fixture.SignUp();
 
-            BizVo<PurchaserCompanyVo> saved = GBiz.PurchaserCompanyService.Save("Liu Produce", "0571-000", "Liu", "330106", "1 Market Rd", null, null);
+            BizVo<PurchaserCompanyVo> saved = GBiz.PurchaserCompanyService.Save("Liu Produce", "0571-000", "Liu", "330000/330100/330106", "1 Market Rd", null, null);
             Assert.True(saved.Flag, saved.Mistake);
 
             Assert.Equal("1 Market Rd", GBiz.PurchaserCompanyService.Info().Data.Address);
             Assert.Equal("Liu Produce", LocalSession.CompanyName);
+            Assert.Equal("浙江省杭州市西湖区1 Market Rd", LocalSession.Authority.CompanyFullAddress);
         }
 
         [Fact]
@@ -59,6 +61,11 @@ namespace Syrenix.Tests
             PurchaserConfigStockVo stock = GBiz.PurchaserConfigService.GetStockConfig().Data;
             Assert.Equal(2, stock.ModeType);
             Assert.Equal("2024-01-01 00:00:00", stock.UsedStartTime);
+
+            Assert.True(GBiz.PurchaserConfigService.SaveStockConfig(1, 2, null, null).Flag);
+            stock = GBiz.PurchaserConfigService.GetStockConfig().Data;
+            Assert.Equal(DateTime.Today.AddDays(-6).ToString("yyyy-MM-dd"), stock.UsedStartTime);
+            Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd"), stock.UsedEndTime);
         }
 
         [Fact]

@@ -159,13 +159,14 @@ namespace SyrenixServer
         }
 
         /// <summary>
-        /// Rows whose field contains the keyword sent under keywordParam in one of the fields.
+        /// Rows whose field contains the keyword sent under keywordParam in one of the fields (JSON
+        /// paths, e.g. "Items[*].Name").
         /// </summary>
         public IEnumerable<JObject> Like(IEnumerable<JObject> rows, string keywordParam, string fields)
         {
             string keyword = S(keywordParam);
             return string.IsNullOrWhiteSpace(keyword) ? rows
-                : rows.Where(x => fields.Split(',').Any(f => ((string)x[f] ?? string.Empty).IndexOf(keyword.Trim(), StringComparison.OrdinalIgnoreCase) >= 0));
+                : rows.Where(x => fields.Split(',').Any(f => x.SelectTokens(f).Any(v => ((string)v ?? string.Empty).IndexOf(keyword.Trim(), StringComparison.OrdinalIgnoreCase) >= 0)));
         }
 
         /// <summary>

@@ -165,8 +165,8 @@ namespace SyrenixServer
     /// <summary>
     /// Maps the usual list/view/add/edit/del paths of a controller onto one tenant table. Lists
     /// filter by the keyword over KeyFields, by "enabled" (Enabled; -1 or absent = all) and by
-    /// "startOrderCount"/"endOrderCount" (ExchangeOrderCount, when above 0), as far as those are
-    /// sent; replies carry the derived fields (Server.Derive).
+    /// "startOrderCount"/"endOrderCount" (ExchangeOrderCount; 0 is a bound, -1 or absent none), as
+    /// far as those are sent; replies carry the derived fields (Server.Derive).
     /// </summary>
     public class Crud
     {
@@ -209,10 +209,10 @@ namespace SyrenixServer
         {
             IEnumerable<JObject> rows = r.Like(T(r).All().Select(x => Decorate(r, x)), keywordParam, KeyFields);
             int? enabled = r.N("enabled");
-            int from = r.I("startOrderCount"), to = r.I("endOrderCount");
+            int from = r.I("startOrderCount", -1), to = r.I("endOrderCount", -1);
             return rows.Where(x => (null == enabled || enabled < 0 || (int?)x["Enabled"] == enabled)
-                                   && (from <= 0 || ((long?)x["ExchangeOrderCount"] ?? 0) >= from)
-                                   && (to <= 0 || ((long?)x["ExchangeOrderCount"] ?? 0) <= to));
+                                   && (from < 0 || ((long?)x["ExchangeOrderCount"] ?? 0) >= from)
+                                   && (to < 0 || ((long?)x["ExchangeOrderCount"] ?? 0) <= to));
         }
 
         public Crud Map(string path, Handler handler)

@@ -276,18 +276,22 @@ namespace SyrenixServer.Controllers
                 .OrderByDescending(x => (double)x["SummaryVolume"]).Select((x, i) => With(x, "Rank", i + 1)).ToList());
         }
 
+        /// <summary>
+        /// The part as a percent of the whole (20 for 20%).
+        /// </summary>
         private static double Rate(decimal part, decimal whole)
         {
-            return 0m == whole ? 0d : Math.Round((double)(part / whole), 4);
+            return 0m == whole ? 0d : Math.Round((double)(part / whole * 100), 2);
         }
 
         /// <summary>
         /// Gather/Profit: per product, the remain valued at the average purchase price
         /// (RemainPrice = RemainProfitLossCost), the money still laid out (RemainActualCost =
         /// purchases less sales), the profit on what was sold (ProfitLossPrice = sales less their
-        /// cost at the average purchase price) over that cost (ProfitLossRate) and over the sales
-        /// (ProfitRate), and TotalAssetPrice = sales + remain. The report sums them; its
-        /// StockOtherPrice is the OtherPrice of the saved stock orders.
+        /// cost at the average purchase price) over that cost (ProfitLossRate) and over the purchases
+        /// (ProfitRate), both in percent, and TotalAssetPrice = sales + remain. The report sums
+        /// them, its rates over the purchases too; its StockOtherPrice is the OtherPrice of the
+        /// saved stock orders.
         /// </summary>
         private static void Profit(Server s)
         {
@@ -312,7 +316,7 @@ namespace SyrenixServer.Controllers
                     ["RemainActualCost"] = collect - sale,
                     ["ProfitLossPrice"] = profit,
                     ["ProfitLossRate"] = Rate(profit, cost),
-                    ["ProfitRate"] = Rate(profit, sale),
+                    ["ProfitRate"] = Rate(profit, collect),
                     ["TotalAssetPrice"] = sale + remain
                 };
             }).ToList();
@@ -346,7 +350,7 @@ namespace SyrenixServer.Controllers
                     ["TallyBookIncomePrice"] = tallyIncome,
                     ["TallyBookOutcomePrice"] = tallyOutcome,
                     ["RetainedProfitPrice"] = business + expenseIncome + tallyIncome - expenseOutcome - tallyOutcome,
-                    ["ProductProfitRate"] = Rate(gross, sum("ExchangeSalePrice")),
+                    ["ProductProfitRate"] = Rate(gross, sum("ExchangeCollectPrice")),
                     ["InvestmentRate"] = Rate(business, sum("ExchangeCollectPrice"))
                 };
             });

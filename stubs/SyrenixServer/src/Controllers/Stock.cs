@@ -162,7 +162,7 @@ namespace SyrenixServer.Controllers
                 };
             });
             s.Map(c + "view", r => Stocked(r, kind, r.T(kind.Table).Get(r.S("id"))));
-            s.Map(c + "fetch", r => Stocked(r, kind, r.T(kind.Hang).Get(r.S("id"))));
+            s.Map(c + "fetch", r => Stocked(r, kind, r.T(kind.Hang).Find(r.S("id")) ?? r.T(kind.Table).Get(r.S("id"))));
             s.Map(c + "copy", r =>
             {
                 JObject order = Stocked(r, kind, r.T(kind.Table).Get(r.S("id")));
@@ -193,6 +193,10 @@ namespace SyrenixServer.Controllers
             });
             s.Map(c + "del", r =>
             {
+                if (r.T(kind.Hang).Remove(x => (string)x["Id"] == r.S("Id")) > 0)
+                {
+                    return null;
+                }
                 JObject order = Revisable(r, kind, r.S("Id"));
                 r.T(kind.Table).Del((string)order["Id"]);
                 Keep(r, kind, order, 3);
@@ -201,12 +205,13 @@ namespace SyrenixServer.Controllers
         }
 
         /// <summary>
-        /// The orders of a kind that the list filters sent take in (Status 0 takes every status),
-        /// latest first; with ProductIdList only the items of those products.
+        /// The orders of a kind, hung ones (Status 1) too, that the list filters sent take in (Status
+        /// 0 takes every status; the keyword matches the items' product names too), latest first;
+        /// with ProductIdList only the items of those products.
         /// </summary>
         private static IEnumerable<JObject> Find(Request r, Kind kind)
         {
-            foreach (JObject order in r.Like(r.Between(r.T(kind.Table).All(), "OrderTime", "StartTime", "EndTime"), "Keyword", "Sn,StockName,StockCustomerName,Remark")
+            foreach (JObject order in r.Like(r.Between(r.T(kind.Table).All().Concat(r.T(kind.Hang).All()), "OrderTime", "StartTime", "EndTime"), "Keyword", "Sn,StockName,StockCustomerName,Remark,StockOrderItemList[*].ProductName")
                          .Where(x => (r.I("Status") <= 0 || (int)x["Status"] == r.I("Status")) && Trade.In(r, "StockIdList", x["StockId"])
                                      && Trade.In(r, "CustomIdList", x["StockCustomerId"]) && Trade.In(r, "AccountIdList", x["AccountId"]))
                          .Reverse().OrderByDescending(x => (string)x["OrderTime"]))

@@ -49,7 +49,8 @@ namespace SyrenixServer.Controllers
                 {
                     throw new Fail("该手机号已被使用");
                 }
-                clients.Edit(r.Session.AccountId, new JObject { ["Phone"] = phone });
+                // The main account signs in, and gets its codes, under its phone.
+                clients.Edit(r.Session.AccountId, new JObject { ["Username"] = phone, ["Phone"] = phone });
                 return new JObject { ["Phone"] = phone, ["ChangeTime"] = Table.Now };
             });
             s.Map(P + "loginLog", r => r.Page(r.Between(r.T("LoginLog").All(), "AddTime", "StartTime", "EndTime")
@@ -112,11 +113,21 @@ namespace SyrenixServer.Controllers
 
         public void Map(Server s)
         {
+            List<JObject> regions = Regions.Split(' ').Select((x, i) => new JObject
+            {
+                ["Id"] = i + 1,
+                ["Code"] = x.Substring(0, 6),
+                ["Name"] = x.Substring(6),
+                ["ShortName"] = x.Substring(6),
+                ["Level"] = x.Substring(2, 4) == "0000" ? 1 : x.Substring(4, 2) == "00" ? 2 : 3,
+                ["SuperCode"] = x.Substring(2, 4) == "0000" ? "0" : x.Substring(4, 2) == "00" ? x.Substring(0, 2) + "0000" : x.Substring(0, 4) + "00"
+            }).ToList();
             s.Map("Main/PurchaserCompany/info", r => r.T("PurchaserCompany").Get(r.Session.AccountId));
             s.Map("Main/PurchaserCompany/save", r =>
             {
                 JObject company = r.Pick("CompanyName,Contact,Phone,Avatar,Region,Address,Description");
-                company["FullAddress"] = r.S("Region") + r.S("Address");
+                // Region is the codes of province/city/county, e.g. "330000/330100/330106".
+                company["FullAddress"] = string.Concat((r.S("Region") ?? string.Empty).Split('/').Select(code => (string)regions.FirstOrDefault(x => (string)x["Code"] == code)?["Name"])) + r.S("Address");
                 return r.T("PurchaserCompany").Edit(r.Session.AccountId, company);
             });
 
@@ -138,15 +149,6 @@ namespace SyrenixServer.Controllers
                 return null;
             });
 
-            List<JObject> regions = Regions.Split(' ').Select((x, i) => new JObject
-            {
-                ["Id"] = i + 1,
-                ["Code"] = x.Substring(0, 6),
-                ["Name"] = x.Substring(6),
-                ["ShortName"] = x.Substring(6),
-                ["Level"] = x.Substring(2, 4) == "0000" ? 1 : x.Substring(4, 2) == "00" ? 2 : 3,
-                ["SuperCode"] = x.Substring(2, 4) == "0000" ? "0" : x.Substring(4, 2) == "00" ? x.Substring(0, 2) + "0000" : x.Substring(0, 4) + "00"
-            }).ToList();
             s.Map("Main/Common/provinceList", r => regions.Where(x => (string)x["SuperCode"] == "0"));
             s.Map("Main/Common/cityList", r => regions.Where(x => (string)x["SuperCode"] == r.S("provinceCode")));
             s.Map("Main/Common/countyList", r => regions.Where(x => (string)x["SuperCode"] == r.S("cityCode")));
@@ -165,7 +167,7 @@ namespace SyrenixServer.Controllers
             const string C = "Main/PurchaserConfig/";
             foreach (string key in "OpenOrder DefaultAccount Warning Printer LockScreen ClearingMode StockConfig".Split(' '))
             {
-                s.Map(C + "get" + key, r => JObject.Parse(Get(r, key) ?? "{}"));
+                s.Map(C + "get" + key, r => "StockConfig" == key ? Used(JObject.Parse(Get(r, key) ?? "{}")) : JObject.Parse(Get(r, key) ?? "{}"));
                 s.Map(C + "save" + key, r =>
                 {
                     JObject value = r.Json;
@@ -194,6 +196,23 @@ namespace SyrenixServer.Controllers
             });
             s.Map(C + "getPrepareSingleVolume", r => Featured(r, "PrepareSingleVolume"));
             s.Map(C + "savePrepareSingleVolume", r => Features(r, "PrepareSingleVolume,RankDifferPrice"));
+        }
+
+        /// <summary>
+        /// Sets the period a stock setting uses: in ModeType 1 the one NearTimeType gives up to
+        /// today (1 today, 2 a week, 3 a month, 4 all), else the dates it holds.
+        /// </summary>
+        private static JObject Used(JObject config)
+        {
+            int? mode = (int?)config.GetValue("ModeType", StringComparison.OrdinalIgnoreCase), near = (int?)config.GetValue("NearTimeType", StringComparison.OrdinalIgnoreCase);
+            if (1 == mode)
+            {
+                DateTime today = DateTime.Today;
+                DateTime? start = 1 == near ? today : 2 == near ? today.AddDays(-6) : 3 == near ? today.AddMonths(-1).AddDays(1) : (DateTime?)null;
+                config["UsedStartTime"] = start?.ToString("yyyy-MM-dd") ?? string.Empty;
+                config["UsedEndTime"] = today.ToString("yyyy-MM-dd");
+            }
+            return config;
         }
 
         private static string Get(Request r, string name)
