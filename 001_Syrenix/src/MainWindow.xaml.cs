@@ -96,6 +96,8 @@ namespace Syrenix {
         //锁屏状态  true：锁屏
         private bool lockScreenStatus;
 
+        public bool IsScreenLocked => lockScreenStatus;
+
         #endregion
 
         private BackgroundWorker checkSingleLoginBackgroundWorker;
@@ -700,6 +702,8 @@ namespace Syrenix {
 
             //注册F1快捷键
             UIHotKey.RegisterF1();
+
+            RedirectPage(UIPage.MENU_HOME, -1);
         }
         #endregion
 

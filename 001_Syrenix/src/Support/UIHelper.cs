@@ -1,5 +1,7 @@
 using System;
 using System.Reflection;
+using System.Windows;
+using System.Windows.Controls;
 using Syrenix.Biz.Model.Vo;
 using Syrenix.Support.DialogHandler;
 
@@ -40,6 +42,22 @@ namespace Syrenix.Support
                 }
             }
             return bizRemoteVo;
+        }
+
+        /// <summary>
+        /// A sign-in page's result, as the register and find pages show it: a failure's mistake in
+        /// the page's own mistake area (hidden again on success); only the site-maintain code
+        /// (8555) goes on to its dialog, for the login window has no main window behind it.
+        /// </summary>
+        public static void DisplayMistake(this BizRemoteVo bizRemoteVo, UIElement mistakeArea, TextBlock mistakeText)
+        {
+            bool shown = !bizRemoteVo.Flag && 8555 != bizRemoteVo.Code;
+            mistakeArea.Visibility = shown ? Visibility.Visible : Visibility.Hidden;
+            mistakeText.Text = shown ? bizRemoteVo.Mistake : string.Empty;
+            if (8555 == bizRemoteVo.Code)
+            {
+                HandleRemoteResult(bizRemoteVo);
+            }
         }
 
         /// <summary>

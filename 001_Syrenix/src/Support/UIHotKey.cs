@@ -7,7 +7,7 @@ namespace Syrenix.Support
 {
     /// <summary>
     /// The main window's hot keys. F1 opens a new order on the page that offers one (the page's
-    /// public AddOrder method, as on the purchase page).
+    /// public AddOrder method, as on the purchase page), unless the screen is locked.
     /// </summary>
     public static class UIHotKey
     {
@@ -15,7 +15,8 @@ namespace Syrenix.Support
 
         private static readonly Hotkey F3 = new Hotkey(3, Keys.F3, Modifiers.None);
 
-        private static HwndSource source;
+        // The main window whose messages are hooked; after signing in again it is a new one.
+        private static MainWindow hooked;
 
         public static void RegisterF1()
         {
@@ -34,15 +35,21 @@ namespace Syrenix.Support
 
         private static void Register(Hotkey hotkey)
         {
-            if (hotkey.Registered || null == UI.MainForm)
+            if (null == UI.MainForm)
             {
                 return;
             }
             IntPtr handle = new WindowInteropHelper(UI.MainForm).Handle;
-            if (null == source)
+            if (hooked != UI.MainForm)
             {
-                source = HwndSource.FromHwnd(handle);
-                source?.AddHook(WndProc);
+                // The keys of a closed window went with it.
+                hooked = UI.MainForm;
+                F1.Registered = F3.Registered = false;
+                HwndSource.FromHwnd(handle)?.AddHook(WndProc);
+            }
+            if (hotkey.Registered)
+            {
+                return;
             }
             hotkey.Registered = NativeMethods.RegisterHotKey(handle, hotkey.Id, (uint)hotkey.Modifiers, (uint)hotkey.Key);
         }
@@ -59,7 +66,7 @@ namespace Syrenix.Support
         private static IntPtr WndProc(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam, ref bool handled)
         {
             HotkeyInfo info = HotkeyInfo.GetFromMessage(msg, lParam);
-            if (null != info && F1.Key == info.Key)
+            if (null != info && F1.Key == info.Key && !UI.MainForm.IsScreenLocked)
             {
                 object page = UI.MainForm.MainPageFrame.Content;
                 page?.GetType().GetMethod("AddOrder", Type.EmptyTypes)?.Invoke(page, null);

@@ -16,8 +16,14 @@ namespace Syrenix.Pages.Common
 
         private void BtnReLogin_OnClick(object sender, RoutedEventArgs e)
         {
-            DialogHost.Hide("MainDialogHost");
             UI.ResetDialogState("Syrenix.Support.DialogHandler.SiteMaintainDialogHandler");
+            // On a sign-in page there is no session to leave: the notice just closes.
+            if (Window.GetWindow(this) is LoginWindow)
+            {
+                DialogHost.Hide("LoginDialogHost");
+                return;
+            }
+            DialogHost.Hide("MainDialogHost");
             UI.MainForm.LogoutWithoutServer();
         }
     }

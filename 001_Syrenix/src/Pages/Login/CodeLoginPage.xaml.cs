@@ -40,10 +40,10 @@ namespace Syrenix.Pages.Login
                 var bizVo = GBiz.AuthorityService.SendLoginValidCode(phone);
                 Dispatcher.Invoke(() =>
                 {
+                    bizVo.DisplayMistake(BrdMistake, TxtBlkMistake);
                     if (!bizVo.Flag)
                     {
                         viewModel.ValidCodeLoading = false;
-                        bizVo.HandleRemoteResult();
                         return;
                     }
                     var timer = new DispatcherTimer { Interval = TimeSpan.FromSeconds(1) };
@@ -78,9 +78,9 @@ namespace Syrenix.Pages.Login
                 Dispatcher.Invoke(() =>
                 {
                     viewModel.LoginLoading = false;
+                    bizVo.DisplayMistake(BrdMistake, TxtBlkMistake);
                     if (!bizVo.Flag)
                     {
-                        bizVo.HandleRemoteResult();
                         return;
                     }
                     viewModel.DeviceVerifyTicket = bizVo.Data.DeviceVerifyTicket;

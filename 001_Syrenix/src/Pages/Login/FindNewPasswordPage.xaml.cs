@@ -44,9 +44,9 @@ namespace Syrenix.Pages.Login
                 Dispatcher.Invoke(() =>
                 {
                     BtnSubmit.IsEnabled = true;
+                    bizVo.DisplayMistake(BrdMistake, TxtBlkMistake);
                     if (!bizVo.Flag)
                     {
-                        bizVo.HandleRemoteResult();
                         return;
                     }
                     PbxPassword.Clear();

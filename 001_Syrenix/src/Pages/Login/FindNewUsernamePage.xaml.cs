@@ -44,10 +44,10 @@ namespace Syrenix.Pages.Login
                 var bizVo = GBiz.AuthorityService.SendFindNewUsernameCode(phone);
                 Dispatcher.Invoke(() =>
                 {
+                    bizVo.DisplayMistake(BrdMistake, TxtBlkMistake);
                     if (!bizVo.Flag)
                     {
                         viewModel.ValidCodeLoading = false;
-                        bizVo.HandleRemoteResult();
                         return;
                     }
                     var timer = new DispatcherTimer { Interval = TimeSpan.FromSeconds(1) };
@@ -83,9 +83,9 @@ namespace Syrenix.Pages.Login
                 Dispatcher.Invoke(() =>
                 {
                     viewModel.LoginLoading = false;
+                    bizVo.DisplayMistake(BrdMistake, TxtBlkMistake);
                     if (!bizVo.Flag)
                     {
-                        bizVo.HandleRemoteResult();
                         return;
                     }
                     _loginWindow.RedirectFindUsernameSuccessPage();

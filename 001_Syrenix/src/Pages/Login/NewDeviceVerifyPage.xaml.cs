@@ -38,10 +38,10 @@ namespace Syrenix.Pages.Login
                 var bizVo = GBiz.AuthorityService.SendDeviceVerifyValidCode(phone);
                 Dispatcher.Invoke(() =>
                 {
+                    bizVo.DisplayMistake(BrdMistake, TxtBlkMistake);
                     if (!bizVo.Flag)
                     {
                         viewModel.ValidCodeLoading = false;
-                        bizVo.HandleRemoteResult();
                         return;
                     }
                     var timer = new DispatcherTimer { Interval = TimeSpan.FromSeconds(1) };
@@ -80,9 +80,9 @@ namespace Syrenix.Pages.Login
                 Dispatcher.Invoke(() =>
                 {
                     viewModel.LoginLoading = false;
+                    bizVo.DisplayMistake(BrdMistake, TxtBlkMistake);
                     if (!bizVo.Flag)
                     {
-                        bizVo.HandleRemoteResult();
                         return;
                     }
                     _loginWindow.TransferMainPage();

@@ -59,9 +59,9 @@ namespace Syrenix.Pages.Login
                 Dispatcher.Invoke(() =>
                 {
                     viewModel.LoginLoading = false;
+                    bizVo.DisplayMistake(BrdMistake, TxtBlkMistake);
                     if (!bizVo.Flag)
                     {
-                        bizVo.HandleRemoteResult();
                         return;
                     }
                     // The next page reads the tickets of a further step from this view model.

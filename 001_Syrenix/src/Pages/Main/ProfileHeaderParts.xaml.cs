@@ -1,8 +1,10 @@
 using System;
 using System.Windows;
+using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using Syrenix.Biz.Model.Lite;
 using Syrenix.Biz.Support;
+using Syrenix.Support;
 
 namespace Syrenix.Pages.Main
 {
@@ -19,6 +21,14 @@ namespace Syrenix.Pages.Main
         private void ProfileHeaderParts_OnLoaded(object sender, RoutedEventArgs e)
         {
             RefreshUserInfo();
+        }
+
+        /// <summary>
+        /// A click on the header opens the profile.
+        /// </summary>
+        private void ProfileHeaderParts_OnMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            UI.MainForm.RedirectProfile(0);
         }
 
         /// <summary>
