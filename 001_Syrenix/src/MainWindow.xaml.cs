@@ -688,7 +688,7 @@ namespace Syrenix {
             }
 
             //检测是否有版本更新
-            Thread tCheckSoftVersion = new Thread(new ThreadStart(CheckSoftVersion)) {
+            Thread tCheckSoftVersion = new Thread(() => CheckSoftVersion()) {
                 IsBackground = true
             };
             tCheckSoftVersion.Start();
@@ -759,13 +759,13 @@ namespace Syrenix {
 
         #region CheckSoftVersion
         /// <summary>
-        /// 检测软件版本
+        /// 检测软件版本; asked for (设置-关于我们) it starts at once and tells when there is none newer.
         /// </summary>
-        private void CheckSoftVersion() {
+        public void CheckSoftVersion(bool asked = false) {
             // The first version check waits 5 seconds. After each failed or unsuccessful reply the
             // wait grows by one second: 1 s, then 2 s, then 3 s. Three failures therefore add 6
             // seconds in total.
-            Thread.Sleep(5000);
+            Thread.Sleep(asked ? 0 : 5000);
             int seconds = 0;
             while (true) {
                 var svo = GBiz.SoftwareService.GetLatest();
@@ -810,6 +810,7 @@ namespace Syrenix {
                             upgradeSoftwareAlertViewModel.FileUrl = ssv.FileUrl;
 
                             //解析更多信息
+                            _upgradeSoftwareAlertDialog.UpgradeContent.Inlines.Clear();
                             if (!string.IsNullOrWhiteSpace(description)) {
                                 // The description is split on the literal text "&#13;". Each piece
                                 // becomes its own line in the dialog.
@@ -822,6 +823,8 @@ namespace Syrenix {
 
                             DialogHost.Show(_upgradeSoftwareAlertDialog);
                         });
+                    } else if (asked) {
+                        this.Dispatcher.Invoke(() => Growl.Success("当前已是最新版本"));
                     }
                     // A successful reply ends the loop whether or not a newer version was found.
                     break;

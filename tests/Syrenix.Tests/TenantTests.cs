@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Net;
 using Syrenix.Biz.Model.Remote;
 using Syrenix.Biz.Model.Vo;
 using Syrenix.Biz.Support;
@@ -85,6 +87,31 @@ namespace Syrenix.Tests
             Assert.Equal(apple, price.ProductList.Single().Id);
             Assert.Equal("fix", GBiz.PurchaserConfigService.GetPrepareSinglePrice().Data);
             Assert.Equal(pear, GBiz.PurchaserConfigService.GetPurchaserConfigSingleVolume().Data.Single().Id);
+        }
+
+        [Fact]
+        public void NewestPackageOfTheReleaseFolderIsOfferedAndDownloaded()
+        {
+            fixture.SignUp();
+            string folder = Path.Combine(Path.GetTempPath(), "syrenix-release-" + fixture.Port);
+            Directory.CreateDirectory(folder);
+            byte[] package = { 80, 75, 5, 6, 1, 2, 3 };
+            File.WriteAllBytes(Path.Combine(folder, "99.1.0.zip"), package);
+            File.WriteAllBytes(Path.Combine(folder, "99.0.5.zip"), new byte[] { 1 });
+            fixture.Server.ReleaseFolder = folder;
+            try
+            {
+                SysSoftwareVersionVo latest = GBiz.SoftwareService.GetLatest().Data;
+
+                Assert.True(new Version(latest.Version) > typeof(GBiz).Assembly.GetName().Version);
+                Assert.Equal("99.1.0", latest.Version);
+                Assert.Equal(package, new WebClient().DownloadData(latest.FileUrl));
+            }
+            finally
+            {
+                fixture.Server.ReleaseFolder = null;
+                Directory.Delete(folder, true);
+            }
         }
 
         [Fact]

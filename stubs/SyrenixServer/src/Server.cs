@@ -100,6 +100,11 @@ namespace SyrenixServer
         /// </summary>
         public Session Last { get; set; }
 
+        /// <summary>
+        /// The folder of the release packages ("&lt;version&gt;.zip") that Main/Software offers.
+        /// </summary>
+        public string ReleaseFolder { get; set; }
+
         public Server()
         {
             foreach (Type type in typeof(Server).Assembly.GetTypes().Where(t => typeof(IController).IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface))
@@ -336,12 +341,13 @@ namespace SyrenixServer
         }
 
         /// <summary>
-        /// Starts the server on the port given as first argument (default 8620) and waits.
+        /// Starts the server on the port given as first argument (default 8620), with the release
+        /// folder given as second, and waits.
         /// </summary>
         public static void Main(string[] args)
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 8620;
-            new Server().Start(port);
+            new Server { ReleaseFolder = args.Length > 1 ? args[1] : null }.Start(port);
             Console.WriteLine("SyrenixServer listening on http://127.0.0.1:" + port + "/");
             Thread.Sleep(Timeout.Infinite);
         }

@@ -2,6 +2,7 @@
 // settings, sealing, regions, software release and data clearing, business card).
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -256,8 +257,9 @@ namespace SyrenixServer.Controllers
     }
 
     /// <summary>
-    /// Main/Software: the latest release is the running version unless one has been stored (global
-    /// table "Release"); data clearing needs a code, then the ticket it gives and a confirm word.
+    /// Main/Software: the latest release is the highest "&lt;version&gt;.zip" of the release folder,
+    /// served without a token, else the running version; data clearing needs a code, then the
+    /// ticket it gives and a confirm word.
     /// </summary>
     public class Software : IController
     {
@@ -276,8 +278,27 @@ namespace SyrenixServer.Controllers
 
         public void Map(Server s)
         {
-            s.Map("Main/Software/release", r => s.Store.Global("Release").All().LastOrDefault()
-                                                ?? new JObject { ["Version"] = typeof(Server).Assembly.GetName().Version.ToString(), ["Forced"] = 0 });
+            s.Map("Main/Software/release", r =>
+            {
+                Version latest = null == s.ReleaseFolder || !Directory.Exists(s.ReleaseFolder) ? null
+                    : Directory.GetFiles(s.ReleaseFolder, "*.zip").Select(f => Version.TryParse(Path.GetFileNameWithoutExtension(f), out Version v) ? v : null).Max();
+                return null == latest
+                    ? new JObject { ["Version"] = typeof(Server).Assembly.GetName().Version.ToString(), ["Forced"] = 0 }
+                    : new JObject
+                    {
+                        ["Version"] = latest.ToString(), ["Forced"] = 0,
+                        ["FileUrl"] = r.Context.Request.Url.GetLeftPart(UriPartial.Authority) + "/Main/Software/file/" + latest + ".zip"
+                    };
+            });
+            s.Map("Main/Software/file/*", r =>
+            {
+                string file = Path.Combine(s.ReleaseFolder ?? string.Empty, Path.GetFileName(r.Path));
+                if (!file.EndsWith(".zip", StringComparison.OrdinalIgnoreCase) || !File.Exists(file))
+                {
+                    throw new Fail("文件不存在");
+                }
+                return new Raw { Bytes = File.ReadAllBytes(file), Type = "application/zip" };
+            }, true);
             s.Map("Main/Software/sendDataClearValidCode", r =>
             {
                 s.SendCode((string)r.Account["Phone"]);
