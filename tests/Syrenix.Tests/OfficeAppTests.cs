@@ -157,7 +157,7 @@ namespace Syrenix.Tests
         [Fact]
         public void ExpenseEntryTakesItsConfiguredTypeAndBooksOnItsAccount()
         {
-            fixture.SignUp();
+            string phone = fixture.SignUp();
             string accountId = AddAccount();
             Assert.True(GBiz.ExpenseConfigService.AddExpenseConfig("运费", 1, null).Flag);
             string code = GBiz.ExpenseConfigService.GetListSimple(1).Data.Single().Id;
@@ -168,6 +168,7 @@ namespace Syrenix.Tests
             ExpenseVo latest = GBiz.ExpenseService.GetAllByPage(null, null, null, 1, null).Data.First();
             Assert.Equal("运费", latest.Name);
             Assert.Equal(100m, latest.AccumulateMoney);
+            Assert.Equal(phone, latest.UserName);
             Assert.Equal(-100m, GBiz.AccountService.GetSimpleList().Data.Single().RemainPrice);
         }
 

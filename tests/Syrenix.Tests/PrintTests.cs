@@ -69,6 +69,26 @@ namespace Syrenix.Tests
             Assert.Contains("合计205000.25", text);
         }
 
+        [Fact]
+        public void ProfitTablePrintsTheCheckedProducts()
+        {
+            PrintedPdf.Setup("PDF");
+
+            string text = PrintedPdf.Print(() => GBiz.ProfitService.PrintProduct(new ProfitPrintVO
+            {
+                StartTime = "2024-01-01", EndTime = "2024-12-31", ShipperName = "老王",
+                ProfitProductList = new List<ProfitProductPrintVO>
+                {
+                    new ProfitProductPrintVO { ProductName = "苹果", ExchangeCollectPrice = 200, ExchangeSalePrice = 120, ProfitLossPrice = 40, ProfitLossRate = 50, ProfitRate = 20 }
+                }
+            }));
+
+            Assert.Contains("统计范围：2024-01-01-2024-12-31", text);
+            Assert.Contains("收购商：老王", text);
+            // Name, then the figures in the columns' order: 200 bought, 120 sold, 40 profit, 50% and 20%.
+            Assert.Contains("苹果020000120000004050200", text);
+        }
+
         [Theory]
         [InlineData(true)]
         [InlineData(false)]

@@ -85,6 +85,7 @@ namespace Syrenix.Biz.Service
                         Money = expenseRbo.Money,
                         AccountId = expenseRbo.AccountId,
                         AccountName = expenseRbo.AccountName,
+                        UserName = expenseRbo.UserName,
                         LastUpdateTime = expenseRbo.LastUpdateTime,
                         AccumulateMoney = expenseRbo.AccumulateMoney
                     };

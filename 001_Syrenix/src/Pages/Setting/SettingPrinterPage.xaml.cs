@@ -130,6 +130,7 @@ namespace Syrenix.Pages.Setting
 
                         settingPrinterViewModel.SmallPrinterName = purchaserConfigPrinterVo.SmallPrinterName;
                         settingPrinterViewModel.MarkPrinterName = purchaserConfigPrinterVo.MarkPrinterName;
+                        settingPrinterViewModel.MarkPrinterSize = purchaserConfigPrinterVo.MarkPageWidth;
                         settingPrinterViewModel.SmallPrinterType = purchaserConfigPrinterVo.SmallPageType;
                         // Only 110 and 80 are matched; any other width, including 0 from an unset
                         // value, checks the 58 mm button.

@@ -11,8 +11,7 @@ namespace Syrenix.ViewModels.Profit
     {
         private bool checkPrinted;
         /// <summary>
-        /// A flag that is bound to the row, for example for a print selection. Nothing in these
-        /// files reads it.
+        /// Whether the row is checked for printing in ProfitMainPrintDialog.
         /// </summary>
         public bool CheckPrinted
         {

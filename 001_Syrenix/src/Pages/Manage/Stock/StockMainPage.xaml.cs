@@ -223,6 +223,7 @@ namespace Syrenix.Pages.Manage.Stock
                     // The delete dialog is reused, so the Id must be set every time before showing
                     // it, or it would act on the previous row.
                     deleteViewModel.Id = StockViewModel.Id;
+                    deleteViewModel.ValidCode = null;
                 }
             }
 

@@ -19,6 +19,7 @@ namespace Syrenix.Pages.PurchaseSale.Profit
     {
         private readonly ProfitMainPage _profitMainPage;
         private ProfitDescDialog _profitDescDialog;
+        private ProfitMainPrintDialog _profitMainPrintDialog;
 
         public ProfitTablePage(ProfitMainPage profitMainPage)
         {
@@ -70,6 +71,19 @@ namespace Syrenix.Pages.PurchaseSale.Profit
         private void BtnStatistics_Click(object sender, RoutedEventArgs e)
         {
             BuildReport();
+        }
+
+        private void BtnPrint_Click(object sender, RoutedEventArgs e)
+        {
+            var viewModel = DataContext as ProfitTableViewModel;
+            if (_profitMainPrintDialog == null)
+            {
+                _profitMainPrintDialog = new ProfitMainPrintDialog();
+            }
+            var shipperNames = ChkCboShippers.SelectedItems.OfType<ShipperViewModel>().Select(s => s.Name).ToList();
+            _profitMainPrintDialog.Load(viewModel.ProfitInfoList, viewModel.StartDateTime?.ToString("yyyy-MM-dd"), viewModel.EndDateTime?.ToString("yyyy-MM-dd"),
+                                        shipperNames.Count > 0 ? string.Join("、", shipperNames) : "全部");
+            DialogHost.Show(_profitMainPrintDialog);
         }
 
         private void BtnDesc_Click(object sender, RoutedEventArgs e)

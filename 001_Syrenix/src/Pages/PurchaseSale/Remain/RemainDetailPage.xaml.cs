@@ -60,6 +60,23 @@ namespace Syrenix.Pages.PurchaseSale.Remain
             return dataGridScrollViewer;
         }
 
+        /// <summary>
+        /// A double-click on a row opens its 余货单 (grades, and printing).
+        /// </summary>
+        private void DgRemainDetails_OnMouseDoubleClick(object sender, MouseButtonEventArgs e)
+        {
+            if (!(DgRemainDetails.SelectedItem is ShipperProductViewModel row))
+            {
+                return;
+            }
+            if (remainInfoDialog == null)
+            {
+                remainInfoDialog = new RemainInfoDialog();
+            }
+            remainInfoDialog.LoadOrder(row.ShipperId, row.ProductId, row.ShipperName, row.ProductName);
+            DialogHost.Show(remainInfoDialog);
+        }
+
         #region 查询条件搜索
 
         private void ChkCboShippers_OnDropDownOpened(object sender, EventArgs e)

@@ -11,10 +11,10 @@ namespace Syrenix.ViewModels.Manage.Account
         string accountId;
         public string AccountId { get { return accountId; } set { accountId = value; NotifyPropertyChanged("AccountId"); } }
 
-        int pageIndex;
+        int pageIndex = 1;
         public int PageIndex { get { return pageIndex; } set { pageIndex = value; NotifyPropertyChanged("PageIndex"); } }
 
-        int pageSize;
+        int pageSize = 50;
         public int PageSize { get { return pageSize; } set { pageSize = value; NotifyPropertyChanged("PageSize"); } }
 
         DateTime? startDateTime;
