@@ -168,16 +168,14 @@ namespace SyrenixServer.Controllers
             const string C = "Main/PurchaserConfig/";
             foreach (string key in "OpenOrder DefaultAccount Warning Printer LockScreen ClearingMode StockConfig".Split(' '))
             {
-                s.Map(C + "get" + key, r => "StockConfig" == key ? Used(JObject.Parse(Get(r, key) ?? "{}")) : JObject.Parse(Get(r, key) ?? "{}"));
+                s.Map(C + "get" + key, r =>
+                {
+                    JObject value = JObject.Parse(Get(r, key) ?? "{}");
+                    return "StockConfig" == key ? Used(value) : value;
+                });
                 s.Map(C + "save" + key, r =>
                 {
-                    JObject value = r.Json;
-                    if ("StockConfig" == key)
-                    {
-                        value["UsedStartTime"] = value.GetValue("ConfigStartTime", StringComparison.OrdinalIgnoreCase);
-                        value["UsedEndTime"] = value.GetValue("ConfigEndTime", StringComparison.OrdinalIgnoreCase);
-                    }
-                    Set(r, key, value.ToString(Formatting.None));
+                    Set(r, key, r.Json.ToString(Formatting.None));
                     return null;
                 });
             }
@@ -212,6 +210,11 @@ namespace SyrenixServer.Controllers
                 DateTime? start = 1 == near ? today : 2 == near ? today.AddDays(-6) : 3 == near ? today.AddMonths(-1).AddDays(1) : (DateTime?)null;
                 config["UsedStartTime"] = start?.ToString("yyyy-MM-dd") ?? string.Empty;
                 config["UsedEndTime"] = today.ToString("yyyy-MM-dd");
+            }
+            else
+            {
+                config["UsedStartTime"] = config.GetValue("ConfigStartTime", StringComparison.OrdinalIgnoreCase);
+                config["UsedEndTime"] = config.GetValue("ConfigEndTime", StringComparison.OrdinalIgnoreCase);
             }
             return config;
         }
