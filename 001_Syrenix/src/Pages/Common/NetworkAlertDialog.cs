@@ -27,9 +27,13 @@ namespace Syrenix.Pages.Common
         {
             // Stops the countdown without disposing it, so the next Loaded can restart the same
             // timer with Change instead of creating a new one.
-            if (tryConnectTimer != null)
+            lock (timerLock)
             {
-                tryConnectTimer.Change(-1, -1);
+                tryConnectStopped = true;
+                if (tryConnectTimer != null)
+                {
+                    tryConnectTimer.Change(-1, -1);
+                }
             }
             DialogHost.Hide("MainDialogHost");
             TryConnect();
@@ -42,11 +46,15 @@ namespace Syrenix.Pages.Common
         {
             // Logging out ends the dialog for good, so the timer is stopped, disposed and cleared;
             // a callback still in flight could otherwise touch it.
-            if (tryConnectTimer != null)
+            lock (timerLock)
             {
-                tryConnectTimer.Change(-1, -1);
-                tryConnectTimer.Dispose();
-                tryConnectTimer = null;
+                tryConnectStopped = true;
+                if (tryConnectTimer != null)
+                {
+                    tryConnectTimer.Change(-1, -1);
+                    tryConnectTimer.Dispose();
+                    tryConnectTimer = null;
+                }
             }
 
             UI.ResetDialogState("Syrenix.Support.DialogHandler.NetworkAlertDialogHandler");
@@ -61,15 +69,19 @@ namespace Syrenix.Pages.Common
         {
             // Each Loaded restarts the countdown at 30 seconds, ticking once per second, whether
             // the timer is new or was stopped earlier.
-            if (tryConnectTimer == null)
+            lock (timerLock)
             {
-                tryConnectTime = 30;
-                tryConnectTimer = new Timer(CalcTryConnectTime, null, 1000, 1000);
-            }
-            else
-            {
-                tryConnectTime = 30;
-                tryConnectTimer.Change(1000, 1000);
+                tryConnectStopped = false;
+                if (tryConnectTimer == null)
+                {
+                    tryConnectTime = 30;
+                    tryConnectTimer = new Timer(CalcTryConnectTime, null, 1000, 1000);
+                }
+                else
+                {
+                    tryConnectTime = 30;
+                    tryConnectTimer.Change(1000, 1000);
+                }
             }
         }
 
@@ -80,6 +92,10 @@ namespace Syrenix.Pages.Common
         private Timer tryConnectTimer;
 
         private int tryConnectTime = 30;
+
+        private readonly object timerLock = new object();
+
+        private bool tryConnectStopped;
 
         #endregion
 
@@ -143,7 +159,14 @@ namespace Syrenix.Pages.Common
         {
             // The timer is paused while one tick runs, so a slow Dispatcher.Invoke cannot let
             // ticks overlap; it is restarted at the end unless the countdown has ended.
-            tryConnectTimer.Change(-1, -1);
+            lock (timerLock)
+            {
+                if (tryConnectStopped || tryConnectTimer == null)
+                {
+                    return;
+                }
+                tryConnectTimer.Change(-1, -1);
+            }
 
             tryConnectTime--;
 
@@ -156,16 +179,21 @@ namespace Syrenix.Pages.Common
             // connection is checked once.
             if (tryConnectTime <= 0)
             {
-                tryConnectTimer.Change(-1, -1);
-
                 Dispatcher.Invoke(() =>
                 {
-                    // A click on retry or exit may already have cleared the timer during this
-                    // tick, hence the null check.
-                    if (tryConnectTimer != null)
+                    // A click on retry or exit may already have stopped or cleared the timer
+                    // during this tick, hence the checks.
+                    lock (timerLock)
                     {
-                        tryConnectTimer.Dispose();
-                        tryConnectTimer = null;
+                        if (tryConnectStopped)
+                        {
+                            return;
+                        }
+                        if (tryConnectTimer != null)
+                        {
+                            tryConnectTimer.Dispose();
+                            tryConnectTimer = null;
+                        }
                     }
 
                     DialogHost.Hide("MainDialogHost");
@@ -174,7 +202,13 @@ namespace Syrenix.Pages.Common
             }
             else
             {
-                tryConnectTimer.Change(1000, 1000);
+                lock (timerLock)
+                {
+                    if (!tryConnectStopped && tryConnectTimer != null)
+                    {
+                        tryConnectTimer.Change(1000, 1000);
+                    }
+                }
             }
         }
 
