@@ -87,9 +87,9 @@ namespace Syrenix.Pages.Home
                 if (remindListVo.Flag)
                 {
                     List<RemindVo> remindVoList = remindListVo.Data;
-                    // A null or empty list leaves the previously shown reminders in place, because
-                    // Clear is only reached when there is at least one reminder.
-                    if (remindVoList != null && remindVoList.Count > 0)
+                    // A null list leaves the previously shown reminders in place, because
+                    // Clear is only reached when the service returns a list.
+                    if (remindVoList != null)
                     {
                         Dispatcher.Invoke(() =>
                         {
