@@ -68,14 +68,23 @@ namespace Syrenix.Pages.Login
 
             if (closeEffectiveTime <= 0)
             {
-                closeTimer.Change(-1, -1);
                 // After redirecting the timer stays stopped but is not disposed; the next Loaded
                 // re-arms it.
-                Dispatcher.Invoke(() => { loginWindow.RedirectPasswordLoginPage(); });
+                Dispatcher.Invoke(() =>
+                {
+                    if (closeTimer == null)
+                        return;
+                    closeTimer.Change(-1, -1);
+                    loginWindow.RedirectPasswordLoginPage();
+                });
                 return;
             }
 
-            closeTimer.Change(1000, 1000);
+            Dispatcher.Invoke(() =>
+            {
+                if (closeTimer != null)
+                    closeTimer.Change(1000, 1000);
+            });
         }
     }
 }
