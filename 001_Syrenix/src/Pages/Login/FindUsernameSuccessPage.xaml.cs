@@ -56,7 +56,7 @@ namespace Syrenix.Pages.Login
         /// </summary>
         private void CalcValidCodeTime(object state)
         {
-            closeTimer.Change(-1, -1);
+            Dispatcher.Invoke(() => { closeTimer?.Change(-1, -1); });
             closeEffectiveTime--;
             Dispatcher.Invoke(() =>
             {
@@ -66,14 +66,14 @@ namespace Syrenix.Pages.Login
 
             if (closeEffectiveTime <= 0)
             {
-                closeTimer.Change(-1, -1);
+                Dispatcher.Invoke(() => { closeTimer?.Change(-1, -1); });
                 // After redirecting the timer stays stopped but is not disposed; the next Loaded
                 // re-arms it.
-                Dispatcher.Invoke(() => { loginWindow.RedirectPasswordLoginPage(); });
+                Dispatcher.Invoke(() => { if (closeTimer != null) loginWindow.RedirectPasswordLoginPage(); });
                 return;
             }
 
-            closeTimer.Change(1000, 1000);
+            Dispatcher.Invoke(() => { closeTimer?.Change(1000, 1000); });
         }
     }
 }
