@@ -211,7 +211,7 @@ namespace Syrenix.Pages.Login
                         refreshCodeTimer.Dispose();
                         refreshCodeTimer = null;
                     }
-                    checkLoginTimer.Change(1000, 1000);
+                    checkLoginTimer?.Change(1000, 1000);
                 }
                 else if (loginResult.ScanLoginStatus == 3)
                 {
@@ -230,7 +230,7 @@ namespace Syrenix.Pages.Login
                 else if (loginResult.ScanLoginStatus == 0)
                 {
                     //未扫码
-                    checkLoginTimer.Change(1000, 1000);
+                    checkLoginTimer?.Change(1000, 1000);
                 }
             }
             else
