@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using Syrenix.Biz.Model.Vo;
@@ -42,6 +43,19 @@ namespace Syrenix.Support
                 }
             }
             return bizRemoteVo;
+        }
+
+        /// <summary>
+        /// True when the task ran to completion, so its Result can be read. A faulted task's
+        /// error is shown instead, because reading its Result would throw.
+        /// </summary>
+        public static bool Succeeded(this Task task)
+        {
+            if (task.IsFaulted)
+            {
+                MessageBox.Show(task.Exception.GetBaseException().Message);
+            }
+            return task.Status == TaskStatus.RanToCompletion;
         }
 
         /// <summary>

@@ -65,9 +65,7 @@ namespace Syrenix.Pages.Manage.Buyer
             shipperDetailTask.ContinueWith((task) =>
             {
                 BusyIndicator.Hide();
-                // IsCompleted is also true for a faulted task, in which case reading Result
-                // throws.
-                if (task.IsCompleted)
+                if (task.Succeeded())
                 {
                     var resultBizVo = shipperDetailTask.Result;
                     if (!resultBizVo.Flag)
@@ -126,7 +124,7 @@ namespace Syrenix.Pages.Manage.Buyer
                 }).ContinueWith((task) =>
                 {
                     BusyIndicator.Hide();
-                    if (task.IsCompleted)
+                    if (task.Succeeded())
                     {
                         var resultBizVo = task.Result;
                         if (!resultBizVo.Flag)
@@ -151,7 +149,7 @@ namespace Syrenix.Pages.Manage.Buyer
                 }).ContinueWith((task) =>
                 {
                     BusyIndicator.Hide();
-                    if (task.IsCompleted)
+                    if (task.Succeeded())
                     {
                         var resultBizVo = task.Result;
                         if (!resultBizVo.Flag)
