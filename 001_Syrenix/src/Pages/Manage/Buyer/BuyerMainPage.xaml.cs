@@ -269,6 +269,10 @@ namespace Syrenix.Pages.Manage.Buyer
                 //主线程中去设置数据
                 Dispatcher.Invoke(() =>
                 {
+                    if (buyerVoList == null)
+                    {
+                        return;
+                    }
                     foreach (var buyerVo in buyerVoList)
                     {
                         var viewModel = new BuyerViewModel()
