@@ -32,8 +32,7 @@ namespace Syrenix.Pages.Manage.Farmer
             })
             .ContinueWith(task =>
             {
-                // A faulted task also counts as completed; reading Result then throws.
-                if (task.IsCompleted)
+                if (task.Succeeded())
                 {
                     var result = task.Result;
                     if (result.Flag == false)
