@@ -153,9 +153,11 @@ namespace Syrenix.Pages.Manage.Permission
 
             view.PermsRolePartsViewModel = permsRolePartsViewModel;
 
-            // Data is only refilled when switching into the edit view, so a second call while it
-            // is already shown leaves the user's ticks as they are.
-            if (this.PermissionContent.Content != view)
+            // Data is only refilled when switching into the edit view, or from editing a role to
+            // adding one, so a second call while it is already shown leaves the user's ticks as
+            // they are.
+            if (this.PermissionContent.Content != view
+                || (permsRolePartsViewModel == null && (view.DataContext as PermissionRoleEditPartsViewModel).RoleId != null))
             {
                 PermissionRoleEditPartsViewModel modelEdit = view.DataContext as PermissionRoleEditPartsViewModel;
                 modelEdit.PermissionTypes.Clear();
@@ -274,9 +276,7 @@ namespace Syrenix.Pages.Manage.Permission
             task.ContinueWith(x =>
             {
                 BusyIndicator.Hide();
-                // IsCompleted is also true for a faulted task, in which case reading Result
-                // throws.
-                if (x.IsCompleted)
+                if (x.Succeeded())
                 {
                     var result = x.Result;
                     if (result.Flag)
