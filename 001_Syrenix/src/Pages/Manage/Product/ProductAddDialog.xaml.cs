@@ -130,9 +130,16 @@ namespace Syrenix.Pages.Manage.Product
                         BusyIndicator.Show();
                         FutureUtils.QueueWorkItem(() =>
                         {
-                            BizVo serviceResultVo = GBiz.ProductService.AddProduct(productVo);
-                            Dispatcher.Invoke(() => BusyIndicator.Hide());
-                            adding = false;
+                            BizVo serviceResultVo;
+                            try
+                            {
+                                serviceResultVo = GBiz.ProductService.AddProduct(productVo);
+                            }
+                            finally
+                            {
+                                Dispatcher.Invoke(() => BusyIndicator.Hide());
+                                adding = false;
+                            }
                             if (!serviceResultVo.Flag)
                             {
                                 Dispatcher.Invoke(() => serviceResultVo.HandleRemoteResult());
