@@ -34,7 +34,7 @@ namespace Syrenix.Pages.Manage.Staffer
             {
                 // 关闭窗口
                 DialogHost.Hide("MainDialogHost");
-                if (t.IsCompleted)
+                if (t.Succeeded())
                 {
                     BizVo bizVo = t.Result;
                     if (!bizVo.Flag)
