@@ -149,7 +149,7 @@ namespace Syrenix.Pages.Manage.Staffer
             Task.Run(() => { return GBiz.PurchaserStaffService.GetAllPage(keyword, pageIndex, pageSize); }).ContinueWith(task =>
             {
                 BusyIndicator.Hide();
-                if (task.IsCompleted)
+                if (task.Succeeded())
                 {
                     BizVo<List<PurchaserStaffVo>> bizVo = task.Result;
                     if (!bizVo.Flag)
