@@ -103,9 +103,7 @@ namespace Syrenix.Pages.Manage.Stock
             task.ContinueWith(t =>
             {
                 BusyIndicator.Hide();
-                // IsCompleted is also true for a faulted task, in which case reading Result
-                // throws.
-                if (t.IsCompleted)
+                if (t.Succeeded())
                 {
                     BizVo<List<StockVo>> bizVo = t.Result;
 
@@ -284,7 +282,7 @@ namespace Syrenix.Pages.Manage.Stock
             task.ContinueWith(t =>
             {
                 BusyIndicator.Hide();
-                if (t.IsCompleted)
+                if (t.Succeeded())
                 {
                     BizVo<List<StockVo>> bizVo = t.Result;
 
