@@ -98,6 +98,7 @@ namespace Syrenix.Pages.MyApp.Calc
                 if (CheckSymbol(inputs.Last()))
                 {
                     inputs[inputs.Count - 1] = "/";
+                    RefreshCaleText();
                     return;
                 }
 
@@ -109,6 +110,7 @@ namespace Syrenix.Pages.MyApp.Calc
                 }
 
                 inputs.Add("/");
+                RefreshCaleText();
             }
         }
 
@@ -119,6 +121,7 @@ namespace Syrenix.Pages.MyApp.Calc
                 if (CheckSymbol(inputs.Last()))
                 {
                     inputs[inputs.Count - 1] = "*";
+                    RefreshCaleText();
                     return;
                 }
 
@@ -128,6 +131,7 @@ namespace Syrenix.Pages.MyApp.Calc
                 }
 
                 inputs.Add("*");
+                RefreshCaleText();
             }
         }
 
@@ -138,6 +142,7 @@ namespace Syrenix.Pages.MyApp.Calc
                 if (CheckSymbol(inputs.Last()))
                 {
                     inputs[inputs.Count - 1] = "%";
+                    RefreshCaleText();
                     return;
                 }
 
@@ -147,6 +152,7 @@ namespace Syrenix.Pages.MyApp.Calc
                 }
 
                 inputs.Add("%");
+                RefreshCaleText();
             }
         }
 
@@ -157,6 +163,7 @@ namespace Syrenix.Pages.MyApp.Calc
                 if (CheckSymbol(inputs.Last()))
                 {
                     inputs[inputs.Count - 1] = "+";
+                    RefreshCaleText();
                     return;
                 }
 
@@ -166,6 +173,7 @@ namespace Syrenix.Pages.MyApp.Calc
                 }
 
                 inputs.Add("+");
+                RefreshCaleText();
             }
         }
 
@@ -176,6 +184,7 @@ namespace Syrenix.Pages.MyApp.Calc
                 if (CheckSymbol(inputs.Last()))
                 {
                     inputs[inputs.Count - 1] = "-";
+                    RefreshCaleText();
                     return;
                 }
 
@@ -185,6 +194,7 @@ namespace Syrenix.Pages.MyApp.Calc
                 }
 
                 inputs.Add("-");
+                RefreshCaleText();
             }
         }
 
