@@ -194,26 +194,22 @@ namespace Syrenix.Pages.MyApp.Expense
             if (string.IsNullOrWhiteSpace(expenseDetailViewModel.Code))
             {
                 Growl.Error("收入单类型不能为空");
-                saving = false;
                 return;
             }
             if (!expenseDetailViewModel.CostTime.HasValue)
             {
                 Growl.Error("收入单业务时间不能为空");
-                saving = false;
                 return;
             }
             if (string.IsNullOrWhiteSpace(expenseDetailViewModel.Money))
             {
                 Growl.Error("收入单金额不能为空");
-                saving = false;
                 return;
             }
             decimal money;
             if (!decimal.TryParse(expenseDetailViewModel.Money, out money))
             {
                 Growl.Error("收入单金额必须是数字");
-                saving = false;
                 return;
             }
             if (saving)
