@@ -307,7 +307,7 @@ namespace Syrenix.Pages.MyApp.Track
         //翻译节点语义
         public string TranslateDocName(string docText)
         {
-            if (!string.IsNullOrWhiteSpace(docText))
+            if (string.IsNullOrWhiteSpace(docText))
             {
                 return docText;
             }
@@ -404,6 +404,7 @@ namespace Syrenix.Pages.MyApp.Track
                     int sequenceTemp = trackRouteViewModel.Sequence;
                     trackRouteViewModel.Sequence = trackRouteViewModelTemp.Sequence;
                     trackRouteViewModelTemp.Sequence = sequenceTemp;
+                    RefreshFirstLast();
                 }
 
             }
@@ -444,6 +445,7 @@ namespace Syrenix.Pages.MyApp.Track
                     int sequenceTemp = trackRouteViewModel.Sequence;
                     trackRouteViewModel.Sequence = trackRouteViewModelTemp.Sequence;
                     trackRouteViewModelTemp.Sequence = sequenceTemp;
+                    RefreshFirstLast();
                 }
 
             }
@@ -470,6 +472,7 @@ namespace Syrenix.Pages.MyApp.Track
                 {
                     trackRouteViewModelTemp.Sequence = sequenceTemp++;
                 }
+                RefreshFirstLast();
             }
 
         }
