@@ -72,8 +72,13 @@ namespace Syrenix.Pages.MyApp.Track
             trackTemplateVo.ProductCityName = viewModel.ProductCityName;
             trackTemplateVo.ProductDistrictCode = viewModel.ProductDistrictCode;
             trackTemplateVo.ProductDistrictName = viewModel.ProductDistrictName;
-            // Calling .Value requires ListingDate to be set. When it is null this throws
-            // InvalidOperationException on the UI thread, before the busy indicator appears.
+            // Calling .Value requires ListingDate to be set. When it is null the save stops with
+            // a message on the UI thread, before the busy indicator appears.
+            if (!viewModel.ListingDate.HasValue)
+            {
+                Growl.Error("TrackGrowlPanel", "上市日期不能为空");
+                return;
+            }
             trackTemplateVo.ListingDate = viewModel.ListingDate.Value.ToString("yyyy-MM-dd");
             trackTemplateVo.QualityExpiration = viewModel.QualityExpiration;
 
@@ -93,8 +98,13 @@ namespace Syrenix.Pages.MyApp.Track
                 var trackRouteVo = new TrackRouteVo();
                 trackRouteVo.Id = trackRouteViewModel.Id;
                 trackRouteVo.DocName = trackRouteViewModel.DocName;
-                // Each route must have TrackTime set, for the same reason. The time is sent with a
-                // 24-hour clock.
+                // Each route must have TrackTime set; a missing one also stops the save with a
+                // message. The time is sent with a 24-hour clock.
+                if (!trackRouteViewModel.TrackTime.HasValue)
+                {
+                    Growl.Error("TrackGrowlPanel", "追溯时间不能为空");
+                    return;
+                }
                 trackRouteVo.TrackTime = trackRouteViewModel.TrackTime.Value.ToString("yyyy-MM-dd HH:mm:ss");
                 // Sequence is copied unchanged. The route page keeps it aligned with the display
                 // order when steps are moved or deleted.
