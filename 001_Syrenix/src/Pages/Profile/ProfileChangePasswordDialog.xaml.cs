@@ -130,31 +130,59 @@ namespace Syrenix.Pages.Profile
 
         private void CalcCodeLostTime(object state)
         {
-            codeTimer.Change(-1, -1);
+            Timer timer = codeTimer;
+            if (timer == null)
+            {
+                return;
+            }
+            try
+            {
+                timer.Change(-1, -1);
+            }
+            catch (ObjectDisposedException)
+            {
+                return;
+            }
             int surplusTimeout = 0;
+            bool isCurrent = false;
             Dispatcher.Invoke(() =>
             {
+                if (codeTimer != timer)
+                {
+                    return;
+                }
+                isCurrent = true;
                 var viewModel = DataContext as ProfileChangePasswordViewModel;
                 viewModel.CodeTimeout--;
                 surplusTimeout = viewModel.CodeTimeout;
             });
+            if (!isCurrent)
+            {
+                return;
+            }
             if (surplusTimeout <= 0)
             {
-                codeTimer.Change(-1, -1);
-                if (codeTimer != null)
-                {
-                    codeTimer.Dispose();
-                    codeTimer = null;
-                }
+                timer.Dispose();
                 Dispatcher.Invoke(() =>
                 {
+                    if (codeTimer != timer)
+                    {
+                        return;
+                    }
+                    codeTimer = null;
                     GrdValidCodeTimeZone.Visibility = Visibility.Collapsed;
                     BtnGetValidCode.Visibility = Visibility.Visible;
                 });
             }
             else
             {
-                codeTimer.Change(1000, 1000);
+                try
+                {
+                    timer.Change(1000, 1000);
+                }
+                catch (ObjectDisposedException)
+                {
+                }
             }
         }
 
