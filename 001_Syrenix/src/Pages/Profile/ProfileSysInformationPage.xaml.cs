@@ -59,9 +59,7 @@ namespace Syrenix.Pages.Profile
                 // the indicator and change the bound SysInfos collection directly.
                 BusyIndicator.Hide();
 
-                // IsCompleted is also true for a faulted task; reading Result on a faulted task
-                // throws an AggregateException here on the UI thread.
-                if (task.IsCompleted)
+                if (task.Succeeded())
                 {
                     BizVo<System.Collections.Generic.List<SysInfoVo>> re = task.Result;
                     // On a failed remote result the list is left unchanged, so the previous tab's
