@@ -309,15 +309,22 @@ namespace Syrenix.Pages.PurchaseSale.Collect
                         {
                             // GetResult blocks this worker until each item has finished. The casts
                             // only hold while the lambdas above return these BizVo types.
-                            BizVo<List<ExchangeCollectOrderVo>> mainBizVo = (BizVo<List<ExchangeCollectOrderVo>>)(mainWir.GetResult());
-                            BizVo<ExchangeCollectOrderListSummaryVo> summaryBizVo = (BizVo<ExchangeCollectOrderListSummaryVo>)(summaryWir.GetResult());
-
-                            Dispatcher.Invoke(() =>
+                            BizVo<List<ExchangeCollectOrderVo>> mainBizVo;
+                            BizVo<ExchangeCollectOrderListSummaryVo> summaryBizVo;
+                            try
                             {
-                                BusyIndicator.Hide();
-                            });
+                                mainBizVo = (BizVo<List<ExchangeCollectOrderVo>>)(mainWir.GetResult());
+                                summaryBizVo = (BizVo<ExchangeCollectOrderListSummaryVo>)(summaryWir.GetResult());
+                            }
+                            finally
+                            {
+                                Dispatcher.Invoke(() =>
+                                {
+                                    BusyIndicator.Hide();
+                                });
 
-                            _searching = false;
+                                _searching = false;
+                            }
 
                             if (!mainBizVo.Flag)
                             {
