@@ -31,6 +31,10 @@ namespace Syrenix.Pages.PurchaseSale.Profit
         /// <param name="e">事件参数</param>
         private void BtnPrint_Click(object sender, RoutedEventArgs e)
         {
+            if (_profitStatisticsPrintDialog == null)
+            {
+                _profitStatisticsPrintDialog = new ProfitStatisticsPrintDialog(this);
+            }
             Skin.Windows.Controls.DialogHost.Show(_profitStatisticsPrintDialog);
         }
 

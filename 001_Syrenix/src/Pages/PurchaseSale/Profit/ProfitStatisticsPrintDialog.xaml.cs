@@ -18,10 +18,10 @@ namespace Syrenix.Pages.PurchaseSale.Profit
 {
     public partial class ProfitStatisticsPrintDialog: Border
     {
-        private ProfitStatisticsPage _profitStatisticsPage;
+        private FrameworkElement _profitStatisticsPage;
         private ProfitStatisticsFlow _profitStatisticsFlow;
 
-        public ProfitStatisticsPrintDialog(ProfitStatisticsPage profitStatisticsPage)
+        public ProfitStatisticsPrintDialog(FrameworkElement profitStatisticsPage)
         {
             InitializeComponent();
 
