@@ -443,6 +443,7 @@ namespace Syrenix.Pages.PurchaseSale.Remain
                 var shipperProductVoList = bizVo.Data;
                 Dispatcher.Invoke(new System.Action(() =>
                 {
+                    var verticalOffset = GetDataGridScrollViewer().VerticalOffset;
                     if (shipperProductVoList != null)
                     {
                         foreach (var shipperProductVo in shipperProductVoList)
@@ -472,7 +473,7 @@ namespace Syrenix.Pages.PurchaseSale.Remain
                             pageViewModel.ShipperProducts.Add(shipperProduct);
                         }
                     }
-                    GetDataGridScrollViewer().ScrollToTop();
+                    GetDataGridScrollViewer().ScrollToVerticalOffset(verticalOffset);
                 }));
                 // An empty or null page turns off further paging until the next RefreshData.
                 if (shipperProductVoList == null || shipperProductVoList.Count == 0)
