@@ -411,45 +411,50 @@ namespace Syrenix.Pages.PurchaseSale.Remain
                 // at most one error, checking the list result before the summary result.
                 FutureUtils.QueueWorkItem(() =>
                 {
-                    var summaryBizVo = GBiz.ExchangeRemainService.GetRemainProductSummaryBy(keyword);
-                    var mainBizVo = mainWir.GetResult() as BizVo<List<RemainProductInfoVo>>;
-
-                    // The busy indicator is hidden before the results are checked, so it is hidden
-                    // on failure too.
-                    Dispatcher.Invoke(() => { BusyIndicator.Hide(); });
-
-                    if (!mainBizVo.Flag)
+                    try
                     {
-                        Dispatcher.Invoke(() => UIHelper.HandleRemoteResult(mainBizVo));
-                        return;
-                    }
+                        var summaryBizVo = GBiz.ExchangeRemainService.GetRemainProductSummaryBy(keyword);
+                        var mainBizVo = mainWir.GetResult() as BizVo<List<RemainProductInfoVo>>;
 
-                    if (!summaryBizVo.Flag)
-                    {
-                        Dispatcher.Invoke(() => UIHelper.HandleRemoteResult(summaryBizVo));
-                        return;
-                    }
+                        // The busy indicator is hidden before the results are checked, so it is hidden
+                        // on failure too.
+                        Dispatcher.Invoke(() => { BusyIndicator.Hide(); });
 
-                    var summaryVo = summaryBizVo.Data;
-                    // A successful call with no summary data shows every total as zero.
-                    summaryVo = summaryVo ?? new RemainProductInfoSummaryVo();
-
-                    Dispatcher.Invoke(() =>
-                    {
-                        remainProductViewModel.TotalShipperProductNumber = summaryVo.TotalProductNumber;
-                        remainProductViewModel.TotalProductRemainTunnage = summaryVo.TotalRemainTunnage;
-                        remainProductViewModel.TotalProductShipperNumber = summaryVo.TotalShipperNumber;
-                        remainProductViewModel.TotalProductRemainVolume = summaryVo.TotalRemainVolume;
-                        // The first product is selected only when nothing is selected yet. That
-                        // selection raises SelectionChanged, which loads the shipper filter and
-                        // the shipper grid for it.
-                        if (remainProductViewModel.ProductRemainInfos.Count > 0 && ListBoxProductRemain.SelectedItem == null)
+                        if (!mainBizVo.Flag)
                         {
-                            ListBoxProductRemain.SelectedItem = remainProductViewModel.ProductRemainInfos.FirstOrDefault();
+                            Dispatcher.Invoke(() => UIHelper.HandleRemoteResult(mainBizVo));
+                            return;
                         }
-                    });
 
-                    _productSearching = false;
+                        if (!summaryBizVo.Flag)
+                        {
+                            Dispatcher.Invoke(() => UIHelper.HandleRemoteResult(summaryBizVo));
+                            return;
+                        }
+
+                        var summaryVo = summaryBizVo.Data;
+                        // A successful call with no summary data shows every total as zero.
+                        summaryVo = summaryVo ?? new RemainProductInfoSummaryVo();
+
+                        Dispatcher.Invoke(() =>
+                        {
+                            remainProductViewModel.TotalShipperProductNumber = summaryVo.TotalProductNumber;
+                            remainProductViewModel.TotalProductRemainTunnage = summaryVo.TotalRemainTunnage;
+                            remainProductViewModel.TotalProductShipperNumber = summaryVo.TotalShipperNumber;
+                            remainProductViewModel.TotalProductRemainVolume = summaryVo.TotalRemainVolume;
+                            // The first product is selected only when nothing is selected yet. That
+                            // selection raises SelectionChanged, which loads the shipper filter and
+                            // the shipper grid for it.
+                            if (remainProductViewModel.ProductRemainInfos.Count > 0 && ListBoxProductRemain.SelectedItem == null)
+                            {
+                                ListBoxProductRemain.SelectedItem = remainProductViewModel.ProductRemainInfos.FirstOrDefault();
+                            }
+                        });
+                    }
+                    finally
+                    {
+                        _productSearching = false;
+                    }
                 }, WorkItemPriority.AboveNormal);
             }
         }
