@@ -344,7 +344,7 @@ namespace Syrenix.Pages.PurchaseSale.Remain
 
                 this.Dispatcher.Invoke(() =>
                 {
-                    foreach (ShipperExchangeOrderVo shipperExchangeOrderVo in shipperExchangeOrderVoList)
+                    foreach (ShipperExchangeOrderVo shipperExchangeOrderVo in shipperExchangeOrderVoList ?? new List<ShipperExchangeOrderVo>())
                     {
                         ProductExchangeOrderViewModel productExchangeOrderViewModel = new ProductExchangeOrderViewModel
                         {
