@@ -549,7 +549,7 @@ namespace Syrenix.Pages.PurchaseSale.Remain
                     return;
                 }
 
-                List<RemainShipperInfoVo> shipperRemainInfoVoList = bizVo.Data;
+                List<RemainShipperInfoVo> shipperRemainInfoVoList = bizVo.Data ?? new List<RemainShipperInfoVo>();
                 this.Dispatcher.Invoke(() =>
                 {
                     foreach (RemainShipperInfoVo shipperRemainInfoVo in shipperRemainInfoVoList)
@@ -625,7 +625,7 @@ namespace Syrenix.Pages.PurchaseSale.Remain
                     return;
                 }
 
-                List<ShipperProductVo> shipperProductVoList = bizVo.Data;
+                List<ShipperProductVo> shipperProductVoList = bizVo.Data ?? new List<ShipperProductVo>();
                 this.Dispatcher.Invoke(() =>
                 {
                     foreach (ShipperProductVo shipperProductVo in shipperProductVoList)
