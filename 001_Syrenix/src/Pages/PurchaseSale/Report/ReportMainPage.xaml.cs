@@ -396,7 +396,7 @@ namespace Syrenix.Pages.PurchaseSale.Report
                                         trendAvgPriceViewModel.BeforeDayPercent = Math.Abs(beforeDayPercent);
                                         trendAvgPriceViewModel.BeforeYearPercent = Math.Abs(beforeYearPercent);
                                         trendAvgPriceViewModel.TodayStatus = beforeDayPercent >= 0 ? 1 : 0;
-                                        trendAvgPriceViewModel.LastTodayStatus = beforeDayPercent >= 0 ? 1 : 0;
+                                        trendAvgPriceViewModel.LastTodayStatus = beforeYearPercent >= 0 ? 1 : 0;
 
                                         viewModel.TrendFeatureAvgPrices.Add(trendAvgPriceViewModel);
                                     }
@@ -703,9 +703,11 @@ namespace Syrenix.Pages.PurchaseSale.Report
             var viewModel = DataContext as ReportMainViewModel;
 
             var charts = CartesianChartTrend.ActualSeries.ToList();
-            // The trend legend is rebuilt only when the number of series changes, because this
-            // handler fires on every chart update.
-            if (charts.Count != viewModel.TrendYearPoints.Count)
+            // The trend legend is rebuilt only when the series count, titles or strokes change,
+            // because this handler fires on every chart update.
+            if (charts.Count != viewModel.TrendYearPoints.Count ||
+                charts.Where((c, i) => c.Title != viewModel.TrendYearPoints.ElementAt(i).Title ||
+                                       ((Series)c).Stroke != viewModel.TrendYearPoints.ElementAt(i).Stroke).Any())
             {
                 viewModel.TrendYearPoints.Clear();
                 if (charts != null && charts.Count > 0)
