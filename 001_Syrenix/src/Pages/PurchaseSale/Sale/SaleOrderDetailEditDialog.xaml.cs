@@ -704,8 +704,11 @@ namespace Syrenix.Pages.PurchaseSale.Sale
                 // On failure, editing is cleared so the user can correct the data and save again.
                 if (!bizVo.Flag)
                 {
-                    UIHelper.HandleRemoteResult(bizVo);
-                    this.editing = false;
+                    this.Dispatcher.Invoke(() =>
+                    {
+                        UIHelper.HandleRemoteResult(bizVo);
+                        this.editing = false;
+                    });
                 }
                 else
                 {
