@@ -75,7 +75,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
                                               svm.BuyerName = volist.BuyerName;
                                               svm.BuyerPhone = volist.BuyerPhone;
                                               svm.BuyerId = volist.BuyerId;
-                                              svm.ClearingMoneyMode = volist.ClearingVolumeMode.GetValueOrDefault();
+                                              svm.ClearingMoneyMode = volist.ClearingMoneyMode.GetValueOrDefault();
                                               svm.ClearingVolumeMode = volist.ClearingVolumeMode.GetValueOrDefault();
                                               svm.OrderTime = volist.OrderTime;
                                               svm.Remark = volist.Remark;
