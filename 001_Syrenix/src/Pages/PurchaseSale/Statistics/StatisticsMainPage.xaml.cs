@@ -665,6 +665,7 @@ namespace Syrenix.Pages.PurchaseSale.Statistics
             dataContext.StartDateTime = DateTime.Now;
             dataContext.EndDateTime = DateTime.Now;
             RioBtnToDay.IsChecked = true;
+            RefreshDrpOrderTime();
             // Only the date range and shipper selection are reset. Checked products and the
             // figures already shown stay as they are.
             ChkCboShippers.SelectedItems.Clear();
@@ -688,7 +689,8 @@ namespace Syrenix.Pages.PurchaseSale.Statistics
             }
 
             var sumStatisticsInfo =
-                dataContext.SumCollectStatisticsInfos.FirstOrDefault();
+                dataContext.SumCollectStatisticsInfos.FirstOrDefault()
+                ?? new StatisticsInfoViewModel { ProductId = "", ProductName = "总计" };
             var sumStatisticsInfoPrinterVo = new StatisticsInfoPrinterVo();
             sumStatisticsInfoPrinterVo.ProductName = sumStatisticsInfo.ProductName;
             sumStatisticsInfoPrinterVo.AvgPrice = sumStatisticsInfo.AvgPrice;
@@ -760,7 +762,8 @@ namespace Syrenix.Pages.PurchaseSale.Statistics
             }
 
             var sumStatisticsInfo =
-                dataContext.SumSaleStatisticsInfos.FirstOrDefault();
+                dataContext.SumSaleStatisticsInfos.FirstOrDefault()
+                ?? new StatisticsInfoViewModel { ProductId = "", ProductName = "总计" };
             var sumStatisticsInfoPrinterVo = new StatisticsInfoPrinterVo();
             sumStatisticsInfoPrinterVo.ProductName = sumStatisticsInfo.ProductName;
             sumStatisticsInfoPrinterVo.AvgPrice = sumStatisticsInfo.AvgPrice;
