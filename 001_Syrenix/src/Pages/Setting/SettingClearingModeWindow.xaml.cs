@@ -80,8 +80,7 @@ namespace Syrenix.Pages.Setting
                 (result) =>
                 {
                     BusyIndicator.Hide(null);
-                    // IsCompleted is also true for a faulted task, and reading Result then throws.
-                    if (task.IsCompleted)
+                    if (task.Succeeded())
                     {
                         BizVo bizVo = task.Result;
                         if (!bizVo.Flag)
