@@ -114,7 +114,19 @@ namespace Syrenix.Pages.Setting
         {
             // The timer is paused while the tick runs so a slow dispatcher call cannot overlap
             // with the next callback.
-            codeTimer.Change(-1, -1);
+            Timer timer = codeTimer;
+            if (timer == null)
+            {
+                return;
+            }
+            try
+            {
+                timer.Change(-1, -1);
+            }
+            catch (ObjectDisposedException)
+            {
+                return;
+            }
 
             int timeout = 0;
             // CodeTimeout belongs to the view model, so it is read and changed on the UI thread
@@ -130,12 +142,8 @@ namespace Syrenix.Pages.Setting
             // be requested.
             if (timeout <= 0)
             {
-                codeTimer.Change(-1, -1);
-                if (codeTimer != null)
-                {
-                    codeTimer.Dispose();
-                    codeTimer = null;
-                }
+                Interlocked.CompareExchange(ref codeTimer, null, timer);
+                timer.Dispose();
                 this.Dispatcher.Invoke(new Action(() =>
                 {
                     GrdValidCodeTimeZone.Visibility = Visibility.Hidden;
@@ -145,7 +153,13 @@ namespace Syrenix.Pages.Setting
             else
             {
                 // Rearms the timer for the next one-second tick only after this tick has finished.
-                codeTimer.Change(1000, 1000);
+                try
+                {
+                    timer.Change(1000, 1000);
+                }
+                catch (ObjectDisposedException)
+                {
+                }
             }
         }
 
