@@ -41,8 +41,7 @@ namespace Syrenix.Pages.Setting
             {
                 BusyIndicator.Hide();
 
-                // IsCompleted is also true for faulted tasks, and task.Result then throws.
-                if (task.IsCompleted)
+                if (task.Succeeded())
                 {
                     BizVo bizVo = task.Result;
                     if (!bizVo.Flag)
