@@ -53,7 +53,7 @@ namespace Syrenix.Pages.Setting
             {
                 BusyIndicator.Hide();
 
-                if (task.IsCompleted)
+                if (task.Succeeded())
                 {
                     BizVo bizVo = task.Result;
                     if (!bizVo.Flag)
