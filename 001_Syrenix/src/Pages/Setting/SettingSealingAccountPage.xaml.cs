@@ -83,7 +83,7 @@ namespace Syrenix.Pages.Setting
             {
                 BusyIndicator.Hide();
 
-                if (task.IsCompleted)
+                if (task.Succeeded())
                 {
                     BizVo<List<SealingAccountVo>> bizVo = task.Result;
                     if (!bizVo.Flag)
