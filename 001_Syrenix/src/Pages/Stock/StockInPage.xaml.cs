@@ -782,7 +782,7 @@ namespace Syrenix.Pages.Stock
             {
                 double? volume = stockInItemViewModel.Volume;
                 double vd = 0D;
-                if (volume <= vd)
+                if (volume == null || volume <= vd)
                 {
                     double? singleVolume = stockInItemViewModel.SingleVolume;
                     double sd = 0D;
@@ -908,6 +908,7 @@ namespace Syrenix.Pages.Stock
             // stays for the next order.
             StockInViewModel stockInViewModel = DataContext as StockInViewModel;
             stockInViewModel.OrderId = null;
+            stockInViewModel.Sn = null;
             stockInViewModel.SelectedCustomerId = null;
             stockInViewModel.SelectedStockId = null;
             stockInViewModel.OtherPrice = 0m;
