@@ -11,7 +11,7 @@ namespace Syrenix.Support.DialogHandler
         public const String LOGIN_SESSION_LOST_ALERT_DIALOG_HANDLER = "Syrenix.Support.DialogHandler.LoginSessionLostAlertDialogHandler";
         public const String NETWORK_ALERT_DIALOG_HANDLER = "Syrenix.Support.DialogHandler.NetworkAlertDialogHandler";
         public const String NO_DIALOG_HANDLER = "Syrenix.Support.DialogHandler.NoDialogHandler";
-        public const String NO_PERMISSION_DIALOG_HANDLER = "Syrenix.Support.DialogHandler.DialogHandlerConstant.DialogHandlerConstant";
+        public const String NO_PERMISSION_DIALOG_HANDLER = "Syrenix.Support.DialogHandler.NoPermissionDialogHandler";
         public const String OTHER_CHANGE_PASSWORD_ALERT_DIALOG_HANDLER = "Syrenix.Support.DialogHandler.OtherChangePasswordAlertDialogHandler";
         public const String OTHER_CHANGE_PHONE_ALERT_DIALOG_HANDLER = "Syrenix.Support.DialogHandler.OtherChangePhoneAlertDialogHandler";
         public const String OTHER_LOGIN_ALERT_DIALOG_HANDLER = "Syrenix.Support.DialogHandler.OtherLoginAlertDialogHandler";
