@@ -316,8 +316,8 @@ namespace Syrenix.ViewModels.PurchaseSale.Collect
             FarmerName = string.Empty;
             FarmerPhone = string.Empty;
             FarmerId = string.Empty;
-            // This writes the field directly, so no change notification is raised for AccountId.
-            accountId = null;
+            // This goes through the property, so a change notification is raised for AccountId.
+            AccountId = null;
             ShipperId = null;
             OrderId = null;
             // Setting UnitPrice runs CalcTotalData, which is harmless here only because
