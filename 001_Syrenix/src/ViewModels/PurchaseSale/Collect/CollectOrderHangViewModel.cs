@@ -256,14 +256,12 @@ namespace Syrenix.ViewModels.PurchaseSale.Collect
             FarmerName = String.Empty;
             FarmerPhone = String.Empty;
             FarmerId = String.Empty;
-            // This writes the field directly and raises no change notice, so a control bound to
-            // AccountId keeps showing the old value. Use AccountId if the screen must update.
-            accountId = null;
+            // This goes through the property, so a control bound to AccountId clears on screen.
+            AccountId = null;
             ShipperId = null;
             Remark = null;
-            // This also writes the field directly, so OrderId bindings are not told. The weighing
-            // and price fields are not reset here at all.
-            orderId = null;
+            // The weighing and price fields are not reset here at all.
+            OrderId = null;
         }
 
     }
