@@ -246,9 +246,9 @@ namespace Syrenix.ViewModels.PurchaseSale.Collect
             FarmerName =String.Empty;
             FarmerPhone = String.Empty;
             FarmerId = String.Empty;
-            // This writes the field directly, so no change notice is raised and AccountId bindings
-            // keep the old value, even though AccountName below is cleared through its property.
-            accountId = null;
+            // This goes through the property, so AccountId bindings are notified, as AccountName
+            // below is.
+            AccountId = null;
             ShipperId = null;
             Remark = null;
             OrderId = null;
