@@ -380,13 +380,13 @@ namespace Syrenix.ViewModels.PurchaseSale.Sale
             BuyerName = string.Empty;
             BuyerPhone = string.Empty;
             BuyerId = string.Empty;
-            // accountId and orderId are assigned through their fields, so no change notice is
-            // raised for AccountId or OrderId and bound controls keep showing the old values.
-            accountId = null;
+            // AccountId and OrderId are assigned through their properties, so bound controls
+            // receive a change notice for each.
+            AccountId = null;
             // Product, price, pound bottom, weights and totals are left as they are by Reset.
             ShipperId = null;
             Remark = null;
-            orderId = null;
+            OrderId = null;
         }
 
         #endregion
