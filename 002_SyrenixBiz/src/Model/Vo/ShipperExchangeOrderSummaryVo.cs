@@ -19,19 +19,19 @@ namespace Syrenix.Biz.Model.Vo
         /// Export sequences start at 7 here, so these columns can follow the six columns of
         /// ShipperExchangeOrderVo in one sheet.
         /// </summary>
-        [ExportField(sequence = 7)]
+        [ExportField(Sequence = 7)]
         public double TotalCollectVolume { get; set; }
 
-        [ExportField(sequence = 8)]
+        [ExportField(Sequence = 8)]
         public double TotalSaleVolume { get; set; }
 
-        [ExportField(sequence = 9)]
+        [ExportField(Sequence = 9)]
         public double TotalRemainVolume { get; set; }
 
         /// <summary>
         /// Order count is a long and is shown as plain text.
         /// </summary>
-        [ExportField(sequence = 10)]
+        [ExportField(Sequence = 10)]
         public long TotalOrderNumber { get; set; }
     }
 }
