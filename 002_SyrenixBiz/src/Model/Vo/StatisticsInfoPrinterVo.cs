@@ -9,7 +9,7 @@ namespace Syrenix.Biz.Model.Vo
     [Serializable()]
     [PrintDeclaration(Title = "业务统计", PageWidth = 48)]
     [PrintSubTitleDeclaration(Values = "统计日期:{_BeginTime}至{_EndTime}", DisplayMode = PrintConstants.SUBTITLE_DISPLAY_HEADER_BELOW)]
-    [PrintDataRowDeclaration(Title = "{ProductName}", SecondTitle = "总量:{TotalVolume}/{Tonnage}", ThirdTitle = "总额:{TotalPrice}", FourthTitle = "均价:{AvgPrice}")]
+    [PrintDataRowDeclaration(Title = "{ProductName}", SecondTitle = "总量:{TotalVolume}/{Tunnage}", ThirdTitle = "总额:{TotalPrice}", FourthTitle = "均价:{AvgPrice}")]
 	[PrintDeclaration(Footer="重复打印({_RefCount}次)")]
 	[PrintDeclaration(Footer="注:建议查阅订单列表价格是否存在异议。")]
     public class StatisticsInfoPrinterVo
@@ -30,7 +30,7 @@ namespace Syrenix.Biz.Model.Vo
         [PrintField(Title = "均价", Width = 10, Format = "{0:#0.0}")]
         public decimal? AvgPrice { get; set; }
         /// <summary>
-        /// The print row template reads {Tonnage}, but this property is named Tunnage.
+        /// The print row template reads this property as {Tunnage}.
         /// </summary>
         [PrintField(Title = "吨数", Width = 10, Format = "{0:#0.0}")]
         public double? Tunnage { get; set; }
