@@ -20,7 +20,7 @@ namespace Syrenix.Biz.Model.Vo
 	[TrackerTable(Caption = "订单来源", Column = "Source", Width = 4, DecorateFormat="enum")]
 	[TrackerTable(Caption = "产品id", Column = "ProductId", Width = 20, DecorateFormat = "")]
 	[TrackerTable(Caption = "产品名称", Column = "ProductName", Width = 20, DecorateFormat = "")]
-	[TrackerTable(Caption = "入库量", Column = "StockInAmount", Width = 20, DecorateFormat = "")]
+	[TrackerTable(Caption = "入库量", Column = "Amount", Width = 20, DecorateFormat = "")]
 	[TrackerTable(Caption = "单个体积", Column = "SingleVolume", Width = 20, DecorateFormat = "")]
 	[TrackerTable(Caption = "入库体积", Column = "Volume", Width = 20, DecorateFormat = "")]
 	[TrackerTable(Caption = "吨数", Column = "Tonnage", Width = 20, DecorateFormat = "")]
@@ -67,8 +67,8 @@ namespace Syrenix.Biz.Model.Vo
         public string ProductName { get; set; }
 
         /// <summary>
-        /// The tracker column for the amount is named StockInAmount, while the property is Amount,
-        /// so it does not bind by name.
+        /// The tracker column for the amount is named Amount, matching the property,
+        /// so it binds by name.
         /// </summary>
         [ExportField(sequence = 12)]
         public long Amount { get; set; }
