@@ -20,14 +20,14 @@ namespace Syrenix.Biz.Model.Vo
 	[TrackerTable(Caption = "订单来源", Column = "Source", Width = 4, DecorateFormat="enum")]
 	[TrackerTable(Caption = "产品id", Column = "ProductId", Width = 20, DecorateFormat = "")]
 	[TrackerTable(Caption = "产品名称", Column = "ProductName", Width = 20, DecorateFormat = "")]
-	[TrackerTable(Caption = "出量量", Column = "StockInAmount", Width = 20, DecorateFormat = "")]
+	[TrackerTable(Caption = "出量量", Column = "Amount", Width = 20, DecorateFormat = "")]
 	[TrackerTable(Caption = "单个体积", Column = "SingleVolume", Width = 20, DecorateFormat = "")]
 	[TrackerTable(Caption = "出库体积", Column = "Volume", Width = 20, DecorateFormat = "")]
 	[TrackerTable(Caption = "出库吨数", Column = "Tonnage", Width = 20, DecorateFormat = "")]
 	public class StockOutOrderDescVo
     {
         /// <summary>
-        /// The tracker captions and the StockInAmount column are the same as in StockInOrderDescVo.
+        /// The tracker captions are the same as in StockInOrderDescVo.
         /// </summary>
         [ExportField(sequence = 1)]
         public string Id { get; set; }
