@@ -106,8 +106,12 @@ namespace Syrenix.Biz.Service
                 return BizVo.Failure<AccountOrderLogSummaryVo>(httpRsq.Code, httpRsq.Mistake);
             }
 
-            // Data is used without a null check, so a success response with no data throws here.
+            // A success response with no data is treated as invalid data.
             AccountOrderLogSummaryRBO accountRecord = httpRsq.Data;
+            if (accountRecord == null)
+            {
+                return BizVo.Failure<AccountOrderLogSummaryVo>("服务器发生错了,原因：无效数据");
+            }
             accountOrderLogSummaryVo.OrderCount = accountRecord.OrderCount;
             accountOrderLogSummaryVo.InComePrice = accountRecord.InComePrice;
             accountOrderLogSummaryVo.ExpendPrice = accountRecord.ExpendPrice;
