@@ -139,6 +139,10 @@ namespace Syrenix.Tests
             Assert.Equal(120m, trader.TallyDifferMoney);
             Assert.Equal(150m, GBiz.TallyPayeeService.GetAllByPage(null, null, accountId, null).Data.First().AccumulateMoney);
             Assert.Equal(120m, GBiz.AccountService.GetSimpleList().Data.Single().RemainPrice);
+
+            // A fixed default pay account is the tally expense's default, not the payee default.
+            GBiz.DataConfigService.SaveDefaultData("DEFAULT_LAST_DATA", "payee-account", accountId, "DEFAULT_LAST_DATA", "DEFAULT_LAST_DATA");
+            Assert.Equal(accountId, GBiz.DataConfigService.GetTallyPayerAccountId());
         }
 
         [Fact]

@@ -310,17 +310,17 @@ namespace Syrenix.Biz.Service
         {
             var res = GetDefaultData();
             var data = res.Data;
-            if (data.DefaultPayeeAccountId == "DEFAULT_LAST_DATA")
+            if (data.DefaultPayAccountId == "DEFAULT_LAST_DATA")
             {
                 return GetDataConfigValue("UsedTallyPayerAccount");
             }
-            return data.DefaultPayeeAccountId;
+            return data.DefaultPayAccountId;
         }
 
         public void SetTallyPayerAccountId(string accountId)
         {
             var res = GetDefaultData();
-            if (res.Data.DefaultPayeeAccountId == "DEFAULT_LAST_DATA")
+            if (res.Data.DefaultPayAccountId == "DEFAULT_LAST_DATA")
             {
                 SetDataConfig("UsedTallyPayerAccount", accountId);
             }
@@ -409,7 +409,7 @@ namespace Syrenix.Biz.Service
             }
             if (string.IsNullOrWhiteSpace(defaultPrinter))
             {//最后匹配取第一个
-                defaultPrinter = printers.FirstOrDefault();
+                defaultPrinter = printers?.FirstOrDefault();
             }
             printerInfo.MarkPrinterName = defaultPrinter;
             printerInfo.SmallPrinterName = defaultPrinter;
