@@ -66,6 +66,11 @@ namespace Syrenix.Biz.Service
                 return BizVo.Failure<List<ShipperProductVo>>(respVo.Code, respVo.Mistake);
             }
 
+            if (respVo.Data == null)
+            {
+                return BizVo.Success<List<ShipperProductVo>>(resultList);
+            }
+
             // Each row is copied field by field into a display object. Row order and row count are
             // kept as the server sent them.
             foreach (var item in respVo.Data)
@@ -917,6 +922,10 @@ namespace Syrenix.Biz.Service
             }
 
             List<ExchangeOrderTraderVo> resultList = new List<ExchangeOrderTraderVo>();
+            if (respVo.Data == null)
+            {
+                return BizVo.Success<List<ExchangeOrderTraderVo>>(resultList);
+            }
             foreach (var item in respVo.Data)
             {
                 ExchangeOrderTraderVo vo = new ExchangeOrderTraderVo();
@@ -1038,6 +1047,10 @@ namespace Syrenix.Biz.Service
             // list.
             var dataList = respVo.Data;
             List<ProductFeatureRemainSummaryVo> resultList = new List<ProductFeatureRemainSummaryVo>();
+            if (dataList == null)
+            {
+                return BizVo.Success<List<ProductFeatureRemainSummaryVo>>(resultList);
+            }
             foreach (var item in dataList)
             {
                 ProductFeatureRemainSummaryVo vo = new ProductFeatureRemainSummaryVo();
