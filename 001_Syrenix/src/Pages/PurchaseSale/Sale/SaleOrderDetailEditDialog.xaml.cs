@@ -1071,7 +1071,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
 
             SaleOrderDetailViewModel saleOrderMainViewModel = ((SaleOrderDetailViewModel)this.DataContext);
 
-            if (warnConfigVo.PoundBottomWarning.IsNotBlank())
+            if (warnConfigVo?.PoundBottomWarning.IsNotBlank() == true)
             {
                 var poundBottomForData = saleOrderMainViewModel.PoundBottom.ToDouble();
                 double poundBottomForSetting = warnConfigVo.PoundBottomWarning.ToDouble(0d);
@@ -1121,7 +1121,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
 
             SaleOrderDetailViewModel saleOrderMainViewModel = ((SaleOrderDetailViewModel)this.DataContext);
 
-            if (warnConfigVo.UnitPriceWarning.IsNotBlank())
+            if (warnConfigVo?.UnitPriceWarning.IsNotBlank() == true)
             {
                 Decimal unitPriceForData = saleOrderMainViewModel.UnitPrice.ToDecimal();
                 Decimal unitPriceForSetting = warnConfigVo.UnitPriceWarning.ToDecimal(Decimal.Zero);
@@ -1162,7 +1162,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
 
             SaleOrderDetailViewModel saleOrderMainViewModel = ((SaleOrderDetailViewModel)this.DataContext);
 
-            if (warnConfigVo.TareVolumeWarning.IsNotBlank())
+            if (warnConfigVo?.TareVolumeWarning.IsNotBlank() == true)
             {
                 double tareVolumeForData = saleOrderMainViewModel.TareVolume.ToDouble();
                 double tareVolumeForSetting = warnConfigVo.TareVolumeWarning.ToDouble(0d);
@@ -1216,7 +1216,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
 
             SaleOrderDetailViewModel saleOrderMainViewModel = ((SaleOrderDetailViewModel)this.DataContext);
 
-            if (warnConfigVo.RoughVolumeWarning.IsNotBlank())
+            if (warnConfigVo?.RoughVolumeWarning.IsNotBlank() == true)
             {
                 double roughVolumeForData = saleOrderMainViewModel.RoughVolume.ToDouble();
                 double roughVolumeForSetting = warnConfigVo.RoughVolumeWarning.ToDouble(0d);
@@ -1270,7 +1270,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
 
             SaleOrderDetailViewModel saleOrderMainViewModel = ((SaleOrderDetailViewModel)this.DataContext);
 
-            if (warnConfigVo.NetVolumeWarning.IsNotBlank())
+            if (warnConfigVo?.NetVolumeWarning.IsNotBlank() == true)
             {
                 double netVolumeForData = saleOrderMainViewModel.NetVolume.ToDouble();
                 double netVolumeForSetting = warnConfigVo.NetVolumeWarning.ToDouble(0d);
@@ -1325,7 +1325,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
 
             SaleOrderDetailViewModel saleOrderMainViewModel = ((SaleOrderDetailViewModel)this.DataContext);
 
-            if (warnConfigVo.JinWeightWarning.IsNotBlank())
+            if (warnConfigVo?.JinWeightWarning.IsNotBlank() == true)
             {
                 double jinWeightForData = saleOrderMainViewModel.JinWeight.ToDouble();
                 double jinWeightForSetting = warnConfigVo.JinWeightWarning.ToDouble(0d);
