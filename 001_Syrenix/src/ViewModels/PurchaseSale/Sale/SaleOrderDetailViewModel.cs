@@ -365,9 +365,7 @@ namespace Syrenix.ViewModels.PurchaseSale.Sale
             BuyerName = string.Empty;
             BuyerPhone = string.Empty;
             BuyerId = string.Empty;
-            // accountId is assigned through its field, so AccountId raises no change notice and a
-            // bound selector may still show the old account.
-            accountId = null;
+            AccountId = null;
             ShipperId = null;
             OrderId = null;
 

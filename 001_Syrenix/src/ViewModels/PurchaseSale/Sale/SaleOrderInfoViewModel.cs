@@ -417,8 +417,7 @@ namespace Syrenix.ViewModels.PurchaseSale.Sale
             BuyerName = string.Empty;
             BuyerPhone = string.Empty;
             BuyerId = string.Empty;
-            // accountId is assigned through its field, so AccountId raises no change notice.
-            accountId = null;
+            AccountId = null;
             ShipperId = null;
             Remark = null;
             OrderId = null;
