@@ -636,7 +636,7 @@ namespace Syrenix {
             Task.Run<BizVo<LoginResultVo>>(() => {
                 return GBiz.AuthorityService.ReLogin();
             }).ContinueWith(task => {
-                if (task.IsCompleted) {
+                if (task.Succeeded()) {
                     BizVo<LoginResultVo> vo = task.Result;
                     if (!vo.Flag) {
                         UIHelper.HandleRemoteResult(vo);

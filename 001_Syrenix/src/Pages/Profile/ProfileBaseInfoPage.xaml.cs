@@ -117,7 +117,7 @@ namespace Syrenix.Pages.Profile
             // they must be changed on that thread.
             provinceRegionTask.ContinueWith((task) =>
             {
-                if (task.IsCompleted)
+                if (task.Succeeded())
                 {
                     BizVo<List<RegionVo>> biz = task.Result;
                     if (!biz.Flag)
@@ -178,7 +178,7 @@ namespace Syrenix.Pages.Profile
 
             provinceRegionTask.ContinueWith((task) =>
             {
-                if (task.IsCompleted)
+                if (task.Succeeded())
                 {
                     BizVo<List<RegionVo>> biz = task.Result;
 
@@ -242,7 +242,7 @@ namespace Syrenix.Pages.Profile
 
             provinceRegionTask.ContinueWith((task) =>
             {
-                if (task.IsCompleted)
+                if (task.Succeeded())
                 {
                     BizVo<List<RegionVo>> biz = task.Result;
 
@@ -316,7 +316,7 @@ namespace Syrenix.Pages.Profile
             Task.WhenAll(new Task[] { provinceRegionTask, comTask })
                 .ContinueWith((task) =>
                 {
-                    if (task.IsCompleted)
+                    if (task.Succeeded())
                     {
                         BizVo<PurchaserUserInfoVO> biz = comTask.Result;
 

@@ -95,9 +95,7 @@ namespace Syrenix.Pages.Setting
             task.ContinueWith(
                 (result) =>
                 {
-                    // IsCompleted is true even when the task faulted, and task.Result rethrows in
-                    // that case.
-                    if (task.IsCompleted)
+                    if (task.Succeeded())
                     {
                         BizVo<List<RegionVo>> bizVo = task.Result;
                         if (!bizVo.Flag)
@@ -154,7 +152,7 @@ namespace Syrenix.Pages.Setting
             task.ContinueWith(
                 (result) =>
                 {
-                    if (task.IsCompleted)
+                    if (task.Succeeded())
                     {
                         BizVo<List<RegionVo>> bizVo = task.Result;
                         if (!bizVo.Flag)
@@ -212,7 +210,7 @@ namespace Syrenix.Pages.Setting
             task.ContinueWith(
                 (result) =>
                 {
-                    if (task.IsCompleted)
+                    if (task.Succeeded())
                     {
                         BizVo<List<RegionVo>> bizVo = task.Result;
                         if (!bizVo.Flag)
@@ -286,7 +284,7 @@ namespace Syrenix.Pages.Setting
             {
                 // Failures are not reported here. A false Flag only shows up as a null Data, which
                 // leaves the form unchanged.
-                if (task.IsCompleted)
+                if (task.Succeeded())
                 {
                     PurchaserCompanyVo purchaserCompanyVo = task.Result.Data;
                     if (purchaserCompanyVo != null)

@@ -35,9 +35,7 @@ namespace Syrenix.Pages.Setting
                 return bizVo;
             }).ContinueWith(task =>
             {
-                // IsCompleted is true for faulted tasks too, so a thrown exception surfaces when
-                // Result is read.
-                if (task.IsCompleted)
+                if (task.Succeeded())
                 {
                     //删除结果
                     BizVo bizVo = task.Result;

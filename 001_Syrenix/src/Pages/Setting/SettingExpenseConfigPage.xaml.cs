@@ -36,6 +36,7 @@ namespace Syrenix.Pages.Setting
             int expenseType = viewModel.ExpenseType;
             Task.Run(() => GBiz.ExpenseConfigService.GetListSimple(expenseType)).ContinueWith(task =>
             {
+                if (!task.Succeeded()) return;
                 var bizVo = task.Result;
                 if (!bizVo.Flag)
                 {
@@ -67,6 +68,7 @@ namespace Syrenix.Pages.Setting
             }
             Task.Run(() => GBiz.ExpenseConfigService.AddExpenseConfig(name, expenseType, null)).ContinueWith(task =>
             {
+                if (!task.Succeeded()) return;
                 BizVo bizVo = task.Result;
                 if (!bizVo.Flag)
                 {

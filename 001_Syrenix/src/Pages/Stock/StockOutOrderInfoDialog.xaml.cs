@@ -54,7 +54,7 @@ namespace Syrenix.Pages.Stock
             // from the UI thread for the view-model updates below to run on the dispatcher.
             Task.Run(() => GBiz.StockOutOrderService.GetStockOutOrder(orderId)).ContinueWith(task =>
             {
-                if (task.IsCompleted)
+                if (task.Succeeded())
                 {
                     var result = task.Result;
                     if (!result.Flag)
@@ -208,7 +208,7 @@ namespace Syrenix.Pages.Stock
             cgOrder.StockOutOrderItemPrintSum = sum;
             Task.Run(() => GBiz.StockOutOrderService.PrintStockOutOrder(cgOrder)).ContinueWith(task =>
             {
-                if (task.IsCompleted)
+                if (task.Succeeded())
                 {
                     var bizVo = task.Result;
                     if (!bizVo.Flag)
@@ -226,7 +226,7 @@ namespace Syrenix.Pages.Stock
             // assigned on the UI thread in the continuation.
             Task.Run(() => LocalSession.Authority).ContinueWith(task =>
             {
-                if (task.IsCompleted)
+                if (task.Succeeded())
                 {
                     var authorityLite = task.Result;
                     viewModel.CompanyName = authorityLite.CompanyName;

@@ -26,6 +26,7 @@ namespace Syrenix.Pages.Manage.Account
             var id = (DataContext as AccountDetailViewModel).Id;
             Task.Run(() => GBiz.AccountService.RemoveAccount(id)).ContinueWith(task =>
             {
+                if (!task.Succeeded()) return;
                 if (!task.Result.Flag)
                 {
                     UIHelper.HandleRemoteResult(task.Result);

@@ -42,6 +42,7 @@ namespace Syrenix.Pages.Manage.Account
             Task.Run(() => GBiz.AccountService.GetAccountDetail(id)).ContinueWith(task =>
             {
                 BusyIndicator.Hide();
+                if (!task.Succeeded()) return;
                 var bizVo = task.Result;
                 if (!bizVo.Flag)
                 {
@@ -68,6 +69,7 @@ namespace Syrenix.Pages.Manage.Account
             Task.Run(() => accountVo.Id == null ? GBiz.AccountService.AddAccount(accountVo) : GBiz.AccountService.EditAccount(accountVo)).ContinueWith(task =>
             {
                 BusyIndicator.Hide();
+                if (!task.Succeeded()) return;
                 if (!task.Result.Flag)
                 {
                     UIHelper.HandleRemoteResult(task.Result);

@@ -140,6 +140,7 @@ namespace Syrenix.Pages.Manage.Account
             Task.Run(() => GBiz.AccountService.GetAllPage(keyword, pageIndex, pageSize)).ContinueWith(task =>
             {
                 BusyIndicator.Hide();
+                if (!task.Succeeded()) return;
                 var bizVo = task.Result;
                 if (!bizVo.Flag)
                 {

@@ -26,6 +26,7 @@ namespace Syrenix.Pages.Manage.Buyer
             var id = (DataContext as BuyerViewModel).Id;
             Task.Run(() => GBiz.BuyerService.RemoveBuyer(id)).ContinueWith(task =>
             {
+                if (!task.Succeeded()) return;
                 if (!task.Result.Flag)
                 {
                     UIHelper.HandleRemoteResult(task.Result);

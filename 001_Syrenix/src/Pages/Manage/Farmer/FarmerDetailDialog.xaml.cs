@@ -43,6 +43,7 @@ namespace Syrenix.Pages.Manage.Farmer
             Task.Run(() => GBiz.FarmerService.GetFarmerDetail(id)).ContinueWith(task =>
             {
                 BusyIndicator.Hide();
+                if (!task.Succeeded()) return;
                 var bizVo = task.Result;
                 if (!bizVo.Flag)
                 {
@@ -74,6 +75,7 @@ namespace Syrenix.Pages.Manage.Farmer
             Task.Run(() => farmerVo.Id == null ? GBiz.FarmerService.AddFarmer(farmerVo) : GBiz.FarmerService.EditFarmer(farmerVo)).ContinueWith(task =>
             {
                 BusyIndicator.Hide();
+                if (!task.Succeeded()) return;
                 if (!task.Result.Flag)
                 {
                     UIHelper.HandleRemoteResult(task.Result);

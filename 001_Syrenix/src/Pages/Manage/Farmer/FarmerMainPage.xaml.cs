@@ -131,6 +131,7 @@ namespace Syrenix.Pages.Manage.Farmer
             Task.Run(() => GBiz.FarmerService.GetAllByPage(keyword, -1, -1, pageIndex, pageSize)).ContinueWith(task =>
             {
                 BusyIndicator.Hide();
+                if (!task.Succeeded()) return;
                 var bizVo = task.Result;
                 if (!bizVo.Flag)
                 {

@@ -51,8 +51,7 @@ namespace Syrenix.Pages.Manage.Permission
             task.ContinueWith(x =>
             {
                 BusyIndicator.Hide();
-                // A faulted task is also completed, so Result would throw here.
-                if (x.IsCompleted)
+                if (x.Succeeded())
                 {
                     var result = x.Result;
                     if (result.Flag == false)

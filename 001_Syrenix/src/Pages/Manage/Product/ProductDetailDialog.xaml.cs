@@ -123,9 +123,7 @@ namespace Syrenix.Pages.Manage.Product
                 }).ContinueWith((task) =>
                 {
                     BusyIndicator.Hide();
-                    // IsCompleted is also true for a faulted task, and then task.Result throws
-                    // again on the UI thread.
-                    if (task.IsCompleted)
+                    if (task.Succeeded())
                     {
                         var bizVo = task.Result;
                         if (!bizVo.Flag)
@@ -151,7 +149,7 @@ namespace Syrenix.Pages.Manage.Product
             }).ContinueWith((task) =>
             {
                 BusyIndicator.Hide();
-                if (task.IsCompleted)
+                if (task.Succeeded())
                 {
                     var bizVo = task.Result;
                     if (!bizVo.Flag)
@@ -194,7 +192,7 @@ namespace Syrenix.Pages.Manage.Product
                 return GBiz.ProductService.GetProductDetail(id);
             }).ContinueWith((task) =>
             {
-                if (task.IsCompleted)
+                if (task.Succeeded())
                 {
                     var bizVo = task.Result;
                     if (!bizVo.Flag)

@@ -129,6 +129,7 @@ namespace Syrenix.Pages.Manage.Product
             // The delete needs the code that this sends to the main account's phone.
             Task.Run(() => GBiz.ProductService.SendDelValidCode()).ContinueWith(task =>
             {
+                if (!task.Succeeded()) return;
                 if (!task.Result.Flag)
                 {
                     UIHelper.HandleRemoteResult(task.Result);
@@ -171,6 +172,7 @@ namespace Syrenix.Pages.Manage.Product
             Task.Run(() => GBiz.ProductService.GetAllPage(keyword, pageIndex, pageSize)).ContinueWith(task =>
             {
                 BusyIndicator.Hide();
+                if (!task.Succeeded()) return;
                 var bizVo = task.Result;
                 if (!bizVo.Flag)
                 {

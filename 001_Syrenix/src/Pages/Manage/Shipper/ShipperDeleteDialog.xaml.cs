@@ -33,6 +33,7 @@ namespace Syrenix.Pages.Manage.Shipper
             var validCode = TxtValidCode.Text;
             Task.Run(() => GBiz.ShipperService.RemoveShipper(id, validCode)).ContinueWith(task =>
             {
+                if (!task.Succeeded()) return;
                 if (!task.Result.Flag)
                 {
                     UIHelper.HandleRemoteResult(task.Result);

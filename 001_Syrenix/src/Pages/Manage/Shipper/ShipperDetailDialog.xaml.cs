@@ -43,6 +43,7 @@ namespace Syrenix.Pages.Manage.Shipper
             Task.Run(() => GBiz.ShipperService.GetShipperDetail(id)).ContinueWith(task =>
             {
                 BusyIndicator.Hide();
+                if (!task.Succeeded()) return;
                 var bizVo = task.Result;
                 if (!bizVo.Flag)
                 {
@@ -75,6 +76,7 @@ namespace Syrenix.Pages.Manage.Shipper
             Task.Run(() => shipperVo.Id == null ? GBiz.ShipperService.AddShipper(shipperVo) : GBiz.ShipperService.EditShipper(shipperVo)).ContinueWith(task =>
             {
                 BusyIndicator.Hide();
+                if (!task.Succeeded()) return;
                 if (!task.Result.Flag)
                 {
                     UIHelper.HandleRemoteResult(task.Result);

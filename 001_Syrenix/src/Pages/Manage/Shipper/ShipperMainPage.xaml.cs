@@ -107,6 +107,7 @@ namespace Syrenix.Pages.Manage.Shipper
             // The delete needs the code that this sends to the main account's phone.
             Task.Run(() => GBiz.ShipperService.SendDelValidCode()).ContinueWith(task =>
             {
+                if (!task.Succeeded()) return;
                 if (!task.Result.Flag)
                 {
                     UIHelper.HandleRemoteResult(task.Result);
@@ -149,6 +150,7 @@ namespace Syrenix.Pages.Manage.Shipper
             Task.Run(() => GBiz.ShipperService.GetAllPage(keyword, pageIndex, pageSize)).ContinueWith(task =>
             {
                 BusyIndicator.Hide();
+                if (!task.Succeeded()) return;
                 var bizVo = task.Result;
                 if (!bizVo.Flag)
                 {

@@ -54,7 +54,7 @@ namespace Syrenix.Pages.Manage.Shipper
                 Task.Run(() => GBiz.StockService.AddStock(stockName, enabled, description))
                     .ContinueWith(task =>
                     {
-                        if (task.IsCompleted)
+                        if (task.Succeeded())
                         {
                             BizVo serviceResultVo = task.Result;
                             if (!serviceResultVo.Flag)
@@ -73,7 +73,7 @@ namespace Syrenix.Pages.Manage.Shipper
                 Task.Run(() => GBiz.StockService.EditStock(stockId, stockName, enabled, description))
                     .ContinueWith(task =>
                     {
-                        if (task.IsCompleted)
+                        if (task.Succeeded())
                         {
                             BizVo serviceResultVo = task.Result;
                             if (!serviceResultVo.Flag)
@@ -98,7 +98,7 @@ namespace Syrenix.Pages.Manage.Shipper
             var enabledTask = Task.Run(() => GBiz.DataConstantService.GetEnableDictionary());
             enabledTask.ContinueWith(task =>
             {
-                if (task.IsCompleted)
+                if (task.Succeeded())
                 {
                     if (shipperDetailViewModel.EnabledCollection.Count == 0)
                     {
@@ -155,7 +155,7 @@ namespace Syrenix.Pages.Manage.Shipper
                 // The busy indicator is hidden before the result is checked, so it also closes on
                 // a remote failure.
                 BusyIndicator.Hide();
-                if (task.IsCompleted)
+                if (task.Succeeded())
                 {
                     var queryResultVo = stockDetailTask.Result;
                     if (!queryResultVo.Flag)

@@ -115,7 +115,7 @@ namespace Syrenix.Pages.Manage.Staffer
                 // the page.
                 Task.Run(() => { return GBiz.PurchaserStaffService.AddStaffer(purchaserStaffVo); }).ContinueWith(task =>
                 {
-                    if (task.IsCompleted)
+                    if (task.Succeeded())
                     {
                         BizVo bizVo = task.Result;
                         if (!bizVo.Flag)
@@ -144,7 +144,7 @@ namespace Syrenix.Pages.Manage.Staffer
                 purchaserStaffVo.ConfrimPassword = pbxConfirmPassword;
                 Task.Run(() => { return GBiz.PurchaserStaffService.EditStaffer(purchaserStaffVo); }).ContinueWith(task =>
                 {
-                    if (task.IsCompleted)
+                    if (task.Succeeded())
                     {
                         BizVo bizVo = task.Result;
                         if (!bizVo.Flag)
@@ -172,7 +172,7 @@ namespace Syrenix.Pages.Manage.Staffer
             Task<Dictionary<string, int>> task = Task.Run(() => { return GBiz.DataConstantService.GetEnableDictionary(); });
             task.ContinueWith(t =>
             {
-                if (t.IsCompleted)
+                if (t.Succeeded())
                 {
                     // The status options are filled only once. The dialog is reused, and Loaded
                     // may fire each time it is shown, so this stops duplicate entries from piling
@@ -224,7 +224,7 @@ namespace Syrenix.Pages.Manage.Staffer
             Task<BizVo<List<PurchaserRoleVo>>> task = Task.Run(() => { return GBiz.PurchaserRoleService.GetRoles(); });
             task.ContinueWith(t =>
             {
-                if (t.IsCompleted)
+                if (t.Succeeded())
                 {
                     BizVo<List<PurchaserRoleVo>> bizVo = t.Result;
                     // The roles list is cleared even when the call fails, so a failed reload
@@ -277,7 +277,7 @@ namespace Syrenix.Pages.Manage.Staffer
                 Task.WhenAll(roleTask, purchaserNameTask, enabledTask, detailTask).ContinueWith(t =>
                 {
                     BusyIndicator.Hide();
-                    if (t.IsCompleted)
+                    if (t.Succeeded())
                     {
                         BizVo<PurchaserStaffVo> bizVo = detailTask.Result;
                         if (!bizVo.Flag)

@@ -228,6 +228,7 @@ namespace Syrenix.Pages.Manage.Stock
             // 删除需要发送到主账号手机的验证码
             Task.Run(() => GBiz.StockService.SendDelValidCode()).ContinueWith(t =>
             {
+                if (!t.Succeeded()) return;
                 if (!t.Result.Flag)
                 {
                     UIHelper.HandleRemoteResult(t.Result);

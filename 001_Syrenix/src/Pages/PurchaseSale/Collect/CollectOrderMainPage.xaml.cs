@@ -953,7 +953,7 @@ namespace Syrenix.Pages.PurchaseSale.Collect
                     productIdList, accountIdList, pageIndex, pageSize);
             }).ContinueWith(task =>
             {
-                if (task.IsCompleted)
+                if (task.Succeeded())
                 {
                     var bizVo = task.Result;
 

@@ -35,9 +35,7 @@ namespace Syrenix.Pages.PurchaseSale.Remain {
             remainDetailViewModel.ProductName = productName;
             Task.Run(() => Syrenix.Biz.Support.GBiz.ExchangeRemainService.GetFeatureDetailBy(
                 shipperId, productId)).ContinueWith(task => {
-                    // IsCompleted is also true for a faulted task, in which case reading Result
-                    // rethrows inside the continuation.
-                    if (task.IsCompleted) {
+                    if (task.Succeeded()) {
                         var result = task.Result;
                         if (!result.Flag) {
                             UIHelper.HandleRemoteResult(result);
@@ -142,7 +140,7 @@ namespace Syrenix.Pages.PurchaseSale.Remain {
             //判断打印类型
             //采购商配置
             Task.Run(() => Syrenix.Biz.Support.GBiz.PurchaserConfigService.GetPrinter()).ContinueWith(task => {
-                if (task.IsCompleted) {
+                if (task.Succeeded()) {
                     var result = task.Result;
                     if (!result.Flag) {
                         Syrenix.Support.UIHelper.HandleRemoteResult(result);
@@ -320,7 +318,7 @@ namespace Syrenix.Pages.PurchaseSale.Remain {
             var remainDetailViewModel = DataContext as RemainInfoViewModel;
             var task = Task.Run(() => Syrenix.Biz.Support.LocalSession.Authority); // 获取采购商信息
             task.ContinueWith(task1 => {
-                if (task1.IsCompleted) {
+                if (task1.Succeeded()) {
                     var result = task1.Result;
                     // A whitespace-only company name becomes empty, so the slip title is then just
                     // " 余货单".

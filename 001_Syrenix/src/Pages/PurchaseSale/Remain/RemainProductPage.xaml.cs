@@ -190,7 +190,7 @@ namespace Syrenix.Pages.PurchaseSale.Remain
             // the Shippers collection. This method must be called from the UI thread.
             shipperListByProductTask.ContinueWith(task =>
             {
-                if (task.IsCompleted)
+                if (task.Succeeded())
                 {
                     var bizVo = task.Result;
                     if (!bizVo.Flag)
@@ -306,7 +306,7 @@ namespace Syrenix.Pages.PurchaseSale.Remain
                 .ContinueWith(task =>
                 {
                     BusyIndicator.Hide();
-                    if (task.IsCompleted)
+                    if (task.Succeeded())
                     {
                         var bizVo = task.Result;
                         if (!bizVo.Flag)
@@ -490,7 +490,7 @@ namespace Syrenix.Pages.PurchaseSale.Remain
             Task.Run(() => GBiz.ExchangeRemainService.GetDetailByProduct(productId, shipperIdList, pageIndex, pageSize))
                 .ContinueWith(task =>
                 {
-                    if (task.IsCompleted)
+                    if (task.Succeeded())
                     {
                         var bizVo = task.Result;
                         if (!bizVo.Flag)

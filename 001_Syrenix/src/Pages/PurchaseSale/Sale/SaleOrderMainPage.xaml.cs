@@ -1017,7 +1017,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
                 return GBiz.ExchangeSaleOrderService.GetAllByPage(sTime, eTime, keyword, shipperIdList, productIdList,accountIdList, pageIndex, pageSize);
             }).ContinueWith(task =>
             {
-                if (task.IsCompleted)
+                if (task.Succeeded())
                 {
                     var bizRemoteVo = task.Result;
                     if (bizRemoteVo.Flag)
