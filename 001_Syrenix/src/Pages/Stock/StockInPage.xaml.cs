@@ -781,21 +781,16 @@ namespace Syrenix.Pages.Stock
             foreach (StockInItemViewModel stockInItemViewModel in stockInItemViewModelList)
             {
                 double? volume = stockInItemViewModel.Volume;
-                double vd = 0D;
-                if (volume == null || volume <= vd)
+                if (volume == null || volume <= 0)
                 {
-                    double? singleVolume = stockInItemViewModel.SingleVolume;
-                    double sd = 0D;
-                    if (singleVolume <= sd)
+                    if (stockInItemViewModel.SingleVolume <= 0)
                     {
                         Growl.Error("每件重量不可为空");
                         return;
                     }
                     else
                     {
-                        long? amount = stockInItemViewModel.Amount;
-                        long a = 0L;
-                        if (amount <= a)
+                        if (stockInItemViewModel.Amount <= 0)
                         {
                             Growl.Error("数量不可为空");
                             return;
