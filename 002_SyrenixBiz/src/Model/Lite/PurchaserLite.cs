@@ -4,7 +4,7 @@ namespace Syrenix.Biz.Model.Lite
     /// A purchaser account record. Enabled is an int flag, and the effective times are strings that
     /// must be parsed before date comparisons.
     /// </summary>
-    public class PurchaserLite1
+    public class PurchaserLite
     {
         [LiteDB.BsonId]
         public string Id { get; set; }
