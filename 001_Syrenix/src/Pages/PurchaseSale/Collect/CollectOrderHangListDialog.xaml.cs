@@ -67,13 +67,13 @@ namespace Syrenix.Pages.PurchaseSale.Collect
                     return;
                 }
 
-                var shipperExchangeOrderVoList = bizVo.Data;
+                var collectOrderHangVoList = bizVo.Data;
                 Dispatcher.Invoke(() =>
                 {
                     // Clearing and refilling inside one Dispatcher call keeps the bound collection
                     // changed only on the UI thread.
                     collectOrderHangListViewModel.CollectOrderHangs.Clear();
-                    foreach (var item in shipperExchangeOrderVoList)
+                    foreach (var item in collectOrderHangVoList)
                     {
                         var collectOrderHangViewModel = new CollectOrderHangViewModel();
                         collectOrderHangViewModel.OrderId = item.Id;
@@ -151,11 +151,11 @@ namespace Syrenix.Pages.PurchaseSale.Collect
                     return;
                 }
 
-                var shipperExchangeOrderVoList = bizVo.Data;
+                var collectOrderHangVoList = bizVo.Data;
                 Dispatcher.Invoke(() =>
                 {
                     // Appends rather than clears, so earlier pages stay in the grid.
-                    foreach (var item in shipperExchangeOrderVoList)
+                    foreach (var item in collectOrderHangVoList)
                     {
                         var collectOrderHangViewModel = new CollectOrderHangViewModel();
                         collectOrderHangViewModel.OrderId = item.Id;

@@ -28,11 +28,11 @@ namespace Syrenix.Pages.PurchaseSale.Remain {
         public void LoadOrder(string shipperId, string productId, string shipperName, string productName) {
             // The DataContext must already be a RemainInfoViewModel; any other type leaves this
             // null and the assignments below throw.
-            var remainDetailViewModel = DataContext as RemainInfoViewModel;
-            remainDetailViewModel.ShipperId = shipperId;
-            remainDetailViewModel.ShipperName = shipperName;
-            remainDetailViewModel.ProductId = productId;
-            remainDetailViewModel.ProductName = productName;
+            var remainInfoViewModel = DataContext as RemainInfoViewModel;
+            remainInfoViewModel.ShipperId = shipperId;
+            remainInfoViewModel.ShipperName = shipperName;
+            remainInfoViewModel.ProductId = productId;
+            remainInfoViewModel.ProductName = productName;
             Task.Run(() => Syrenix.Biz.Support.GBiz.ExchangeRemainService.GetFeatureDetailBy(
                 shipperId, productId)).ContinueWith(task => {
                     if (task.Succeeded()) {
@@ -43,7 +43,7 @@ namespace Syrenix.Pages.PurchaseSale.Remain {
                             var data = result.Data;
                             // Clears rows from any earlier load so repeated calls do not append
                             // duplicates.
-                            remainDetailViewModel.ShipperProductFeatures.Clear();
+                            remainInfoViewModel.ShipperProductFeatures.Clear();
                             foreach (var feature in data) {
                                 // Each average is amount divided by volume, guarded to zero when
                                 // volume is zero; e.g. amount 1200 over volume 400 gives 3.
@@ -81,15 +81,15 @@ namespace Syrenix.Pages.PurchaseSale.Remain {
                                 };
                                 // Only real grades are added here; padding rows come after the
                                 // totals so they never enter the sums.
-                                remainDetailViewModel.ShipperProductFeatures.Add(info);
+                                remainInfoViewModel.ShipperProductFeatures.Add(info);
                             }
 
                             //合计
-                            var features = remainDetailViewModel.ShipperProductFeatures.ToList();
+                            var features = remainInfoViewModel.ShipperProductFeatures.ToList();
                             // Assumes the view model already holds one totals row; FirstOrDefault
                             // returns null on an empty collection and the assignments below would
                             // throw.
-                            var sum = remainDetailViewModel.SumShipperProductFeatures.FirstOrDefault();
+                            var sum = remainInfoViewModel.SumShipperProductFeatures.FirstOrDefault();
                             // Sum over nullable values skips nulls, so a total is never null even
                             // when every grade lacks the value.
                             sum.CollectAmount = features.Sum(x => x.CollectAmount);
@@ -120,10 +120,10 @@ namespace Syrenix.Pages.PurchaseSale.Remain {
 
                             // Pads the table to at least six rows with blank grades; a list of six
                             // or more is left unchanged.
-                            if (remainDetailViewModel.ShipperProductFeatures.Count < 6) {
-                                for (var i = remainDetailViewModel.ShipperProductFeatures.Count; i < 6; i++) {
+                            if (remainInfoViewModel.ShipperProductFeatures.Count < 6) {
+                                for (var i = remainInfoViewModel.ShipperProductFeatures.Count; i < 6; i++) {
                                     var info = new RemainFeatureInfoViewModel {FeatureName = "", FeatureId = ""};
-                                    remainDetailViewModel.ShipperProductFeatures.Add(info);
+                                    remainInfoViewModel.ShipperProductFeatures.Add(info);
                                 }
                             }
                         }
@@ -136,7 +136,7 @@ namespace Syrenix.Pages.PurchaseSale.Remain {
         /// one row per grade including blank padding rows, and a totals row.
         /// </summary>
         private void BtnPrinter_OnClick(object sender, RoutedEventArgs e) {
-            var remainDetailViewModel = DataContext as RemainInfoViewModel;
+            var remainInfoViewModel = DataContext as RemainInfoViewModel;
             //判断打印类型
             //采购商配置
             Task.Run(() => Syrenix.Biz.Support.GBiz.PurchaserConfigService.GetPrinter()).ContinueWith(task => {
@@ -183,9 +183,9 @@ namespace Syrenix.Pages.PurchaseSale.Remain {
                             var boundary = new Boundary(0, 3, 0, 3);
                             // Width specs "2*", "auto" and "4*" share the header line among
                             // supplier, product, title and date.
-                            printer.PrintText("收购商：" + remainDetailViewModel.ShipperName, "2*", boundary, Align.Left);
-                            printer.PrintText("商品:" + remainDetailViewModel.ProductName, "2*", boundary);
-                            printer.PrintText(remainDetailViewModel.CompanyName + " 余货单", "auto", boundary);
+                            printer.PrintText("收购商：" + remainInfoViewModel.ShipperName, "2*", boundary, Align.Left);
+                            printer.PrintText("商品:" + remainInfoViewModel.ProductName, "2*", boundary);
+                            printer.PrintText(remainInfoViewModel.CompanyName + " 余货单", "auto", boundary);
                             printer.PrintText(DateUtils.FormatYmh(DateUtils.ToDay()), "4*", boundary, Align.Right);
                             printer.NewRow();
                             printer.PrintHorizontalLineWidthPen();
@@ -224,7 +224,7 @@ namespace Syrenix.Pages.PurchaseSale.Remain {
 
                             // Padding rows have null numbers, which Convert.ToString renders as
                             // empty, so they print as empty bordered rows.
-                            foreach (var feature in remainDetailViewModel.ShipperProductFeatures) {
+                            foreach (var feature in remainInfoViewModel.ShipperProductFeatures) {
                                 //table
                                 printer.PrintVerticalLineWidthPen();
                                 // Blank grade names are replaced with spaces so the row still has
@@ -261,7 +261,7 @@ namespace Syrenix.Pages.PurchaseSale.Remain {
 
                             // Reads the same totals row that LoadOrder filled, so printing before
                             // a load finishes prints stale or empty totals.
-                            var feature1 = remainDetailViewModel.SumShipperProductFeatures.FirstOrDefault();
+                            var feature1 = remainInfoViewModel.SumShipperProductFeatures.FirstOrDefault();
                             //table
                             printer.PrintVerticalLineWidthPen();
                             printer.PrintText("总计", "*", boundary);
@@ -315,18 +315,18 @@ namespace Syrenix.Pages.PurchaseSale.Remain {
         /// UI thread, and returns the task so callers can await the read.
         /// </summary>
         public Task<Syrenix.Biz.Model.Lite.AuthorityLite> RefreshPurchaser() {
-            var remainDetailViewModel = DataContext as RemainInfoViewModel;
+            var remainInfoViewModel = DataContext as RemainInfoViewModel;
             var task = Task.Run(() => Syrenix.Biz.Support.LocalSession.Authority); // 获取采购商信息
             task.ContinueWith(task1 => {
                 if (task1.Succeeded()) {
                     var result = task1.Result;
                     // A whitespace-only company name becomes empty, so the slip title is then just
                     // " 余货单".
-                    remainDetailViewModel.CompanyName = string.IsNullOrWhiteSpace(result.CompanyName)
+                    remainInfoViewModel.CompanyName = string.IsNullOrWhiteSpace(result.CompanyName)
                         ? string.Empty
                         : result.CompanyName;
-                    remainDetailViewModel.ContactName = result.CompanyContact;
-                    remainDetailViewModel.ContactPhone = result.CompanyContactPhone;
+                    remainInfoViewModel.ContactName = result.CompanyContact;
+                    remainInfoViewModel.ContactPhone = result.CompanyContactPhone;
                 }
             }, TaskScheduler.FromCurrentSynchronizationContext());
             return task;

@@ -112,7 +112,7 @@ namespace Syrenix.Pages.PurchaseSale.Remain
                         remainProductViewModel.ShipperProducts.Clear();
                         foreach (var shipperProductVo in shipperProductVoList)
                         {
-                            var productRemainVo = new ShipperProductViewModel()
+                            var shipperProductViewModel = new ShipperProductViewModel()
                             {
                                 ShipperId = shipperProductVo.ShipperId,
                                 ShipperName = shipperProductVo.ShipperName,
@@ -121,7 +121,7 @@ namespace Syrenix.Pages.PurchaseSale.Remain
                                 RemainVolume = shipperProductVo.RemainVolume,
                                 RemainTonnage = shipperProductVo.RemainTunnage,
                             };
-                            remainProductViewModel.ShipperProducts.Add(productRemainVo);
+                            remainProductViewModel.ShipperProducts.Add(shipperProductViewModel);
                         }
                         // The scroll goes back to the top after the rows are replaced, so the
                         // first page is not shown part-way down the old scroll offset.

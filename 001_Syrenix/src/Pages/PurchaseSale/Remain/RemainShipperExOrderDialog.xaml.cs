@@ -264,21 +264,21 @@ namespace Syrenix.Pages.PurchaseSale.Remain
 
                 if (bizVo.Flag)
                 {
-                    ShipperExchangeOrderSummaryVo collectOrderDescSummaryVo = bizVo.Data;
+                    ShipperExchangeOrderSummaryVo shipperExchangeOrderSummaryVo = bizVo.Data;
 
                     // A successful response with no summary data is replaced by an empty summary,
                     // so the totals show that object's default values.
-                    if (collectOrderDescSummaryVo == null)
+                    if (shipperExchangeOrderSummaryVo == null)
                     {
-                        collectOrderDescSummaryVo = new ShipperExchangeOrderSummaryVo();
+                        shipperExchangeOrderSummaryVo = new ShipperExchangeOrderSummaryVo();
                     }
 
                     Dispatcher.Invoke(() =>
                     {
-                        remainShipperExOrderViewModel.TotalCollectVolume = collectOrderDescSummaryVo.TotalCollectVolume;
-                        remainShipperExOrderViewModel.TotalSaleVolume = collectOrderDescSummaryVo.TotalSaleVolume;
-                        remainShipperExOrderViewModel.TotalOrderCount = collectOrderDescSummaryVo.TotalOrderNumber;
-                        remainShipperExOrderViewModel.TotalRemainVolume = collectOrderDescSummaryVo.TotalRemainVolume;
+                        remainShipperExOrderViewModel.TotalCollectVolume = shipperExchangeOrderSummaryVo.TotalCollectVolume;
+                        remainShipperExOrderViewModel.TotalSaleVolume = shipperExchangeOrderSummaryVo.TotalSaleVolume;
+                        remainShipperExOrderViewModel.TotalOrderCount = shipperExchangeOrderSummaryVo.TotalOrderNumber;
+                        remainShipperExOrderViewModel.TotalRemainVolume = shipperExchangeOrderSummaryVo.TotalRemainVolume;
                     });
                 }
 

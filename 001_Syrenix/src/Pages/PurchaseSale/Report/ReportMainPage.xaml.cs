@@ -256,7 +256,7 @@ namespace Syrenix.Pages.PurchaseSale.Report
                                 eTime, shipperIdList, productIdList);
                             if (dayCollectVolumeTaskBizVo.Flag)
                             {
-                                var saleOrderDescVoList = dayCollectVolumeTaskBizVo.Data;
+                                var dayCollectVolumeVoList = dayCollectVolumeTaskBizVo.Data;
                                 // Dispatcher.Invoke is required because the view-model collections
                                 // are bound to charts and can only be changed on the UI thread. A
                                 // section whose Flag is false leaves the previous data on screen.
@@ -267,7 +267,7 @@ namespace Syrenix.Pages.PurchaseSale.Report
                                     // collection, item for item, so index i in the chart maps to
                                     // the same day in the temp list.
                                     ReportMainViewModel.ToLatelyCollectVolumeTempList.Clear();
-                                    foreach (var reportDayOfMonthTimeCollectVolumeVo in saleOrderDescVoList)
+                                    foreach (var reportDayOfMonthTimeCollectVolumeVo in dayCollectVolumeVoList)
                                     {
                                         var dayCollectVolumeViewModel = new ReportDayCollectVolumeViewModel
                                         {
@@ -739,9 +739,9 @@ namespace Syrenix.Pages.PurchaseSale.Report
             // The scrollbar value marks the right edge of the window, so the left edge is the
             // floored value minus the window size. Example: a value of 33.7 with a size of 20
             // gives the window 13–33.
-            var newEndValue = Convert.ToInt32(Math.Floor(e.NewValue)) - viewModel.CollectVolumeScrollSize;
-            viewModel.CollectVolumeXManValue = newEndValue + viewModel.CollectVolumeScrollSize;
-            viewModel.CollectVolumeXMinValue = newEndValue;
+            var newStartValue = Convert.ToInt32(Math.Floor(e.NewValue)) - viewModel.CollectVolumeScrollSize;
+            viewModel.CollectVolumeXManValue = newStartValue + viewModel.CollectVolumeScrollSize;
+            viewModel.CollectVolumeXMinValue = newStartValue;
         }
 
         private void SbarComparisonVolume_Scroll(object sender, ScrollEventArgs e)
@@ -750,9 +750,9 @@ namespace Syrenix.Pages.PurchaseSale.Report
             var viewModel = DataContext as ReportMainViewModel;
             // This works the same way as the collect-volume scroll: the floored value is the right
             // edge of the comparison window and the left edge is that value minus the window size.
-            var newEndValue = Convert.ToInt32(Math.Floor(e.NewValue)) - viewModel.ComparisonVolumeScrollSize;
-            viewModel.ComparisonVolumeXManValue = newEndValue + viewModel.CollectVolumeScrollSize;
-            viewModel.ComparisonVolumeXMinValue = newEndValue;
+            var newStartValue = Convert.ToInt32(Math.Floor(e.NewValue)) - viewModel.ComparisonVolumeScrollSize;
+            viewModel.ComparisonVolumeXManValue = newStartValue + viewModel.CollectVolumeScrollSize;
+            viewModel.ComparisonVolumeXMinValue = newStartValue;
         }
 
 

@@ -438,8 +438,8 @@ namespace Syrenix.Pages.PurchaseSale.Sale
                         }
                         else if (saleOrderHangViewModel.TraderType == 2)
                         {
-                            String carNumberChar = null;
-                            String carNumberRegion = null;
+                            String carRegion = null;
+                            String carChar = null;
                             TgeBtnCarNumber.IsChecked = false;
                             String buyerName = saleOrderHangViewModel.BuyerName;
                             // A parked plate name is split back into its parts. The first
@@ -450,13 +450,13 @@ namespace Syrenix.Pages.PurchaseSale.Sale
                             // two-character name gives an empty number.
                             if (!string.IsNullOrWhiteSpace(buyerName) && buyerName.Length > 1)
                             {
-                                carNumberChar = buyerName.Substring(0, 1);
-                                carNumberRegion = buyerName.Substring(1, 1);
+                                carRegion = buyerName.Substring(0, 1);
+                                carChar = buyerName.Substring(1, 1);
                             }
 
                             vm.CarNumber = buyerName != null && buyerName.Length > 1 ? buyerName.Substring(2) : null;
-                            this.BtnCarRegion.Content = carNumberChar;
-                            this.BtnCarChar.Content = carNumberRegion;
+                            this.BtnCarRegion.Content = carRegion;
+                            this.BtnCarChar.Content = carChar;
                         }
 
                         // The entry mode follows what was parked. Any gross or tare weight means
@@ -803,30 +803,30 @@ namespace Syrenix.Pages.PurchaseSale.Sale
             double? netVolume = vm.NetVolume.ToDoubleNull();
             decimal? totalPrice = vm.TotalPrice;
 
-            SaleOrderHangVo saleOrderVo = new SaleOrderHangVo();
-            saleOrderVo.Id = hangId;
-            saleOrderVo.TraderType = traderType;
-            saleOrderVo.BuyerName = buyerName;
-            saleOrderVo.BuyerPhone = buyerPhone;
-            saleOrderVo.ProductId = productId;
-            saleOrderVo.ClearingMoneyMode = clearingMoneyMode;
-            saleOrderVo.ClearingVolumeMode = clearingVolumeMode;
-            saleOrderVo.PoundBottomStatus = poundBottomStatus;
-            saleOrderVo.ShipperId = shipperId;
-            saleOrderVo.AccountId = accountId;
-            saleOrderVo.WorkerId = workerId;
-            saleOrderVo.WorkerName = workerName;
-            saleOrderVo.OrderTime = orderTime;
-            saleOrderVo.UnitPrice = unitPrice;
-            saleOrderVo.PoundBottom = poundBottom;
-            saleOrderVo.RoughVolume = roughVolume;
-            saleOrderVo.TareVolume = tareVolume;
-            saleOrderVo.NetVolume = netVolume;
+            SaleOrderHangVo saleOrderHangVo = new SaleOrderHangVo();
+            saleOrderHangVo.Id = hangId;
+            saleOrderHangVo.TraderType = traderType;
+            saleOrderHangVo.BuyerName = buyerName;
+            saleOrderHangVo.BuyerPhone = buyerPhone;
+            saleOrderHangVo.ProductId = productId;
+            saleOrderHangVo.ClearingMoneyMode = clearingMoneyMode;
+            saleOrderHangVo.ClearingVolumeMode = clearingVolumeMode;
+            saleOrderHangVo.PoundBottomStatus = poundBottomStatus;
+            saleOrderHangVo.ShipperId = shipperId;
+            saleOrderHangVo.AccountId = accountId;
+            saleOrderHangVo.WorkerId = workerId;
+            saleOrderHangVo.WorkerName = workerName;
+            saleOrderHangVo.OrderTime = orderTime;
+            saleOrderHangVo.UnitPrice = unitPrice;
+            saleOrderHangVo.PoundBottom = poundBottom;
+            saleOrderHangVo.RoughVolume = roughVolume;
+            saleOrderHangVo.TareVolume = tareVolume;
+            saleOrderHangVo.NetVolume = netVolume;
             BusyIndicator.Show();
             FutureUtils.QueueWorkItem(() =>
             {
                 BizVo<String> bizVo =
-                    GBiz.ExchangeSaleOrderService.HangSaleOrder(saleOrderVo);
+                    GBiz.ExchangeSaleOrderService.HangSaleOrder(saleOrderHangVo);
                 Dispatcher.Invoke(() => BusyIndicator.Hide());
                 if (!bizVo.Flag)
                 {
@@ -856,11 +856,11 @@ namespace Syrenix.Pages.PurchaseSale.Sale
         {
             // Prints whatever is currently in the form, without saving it first. The only check is
             // that the selected product exists in the loaded list.
-            SaleOrderDetailViewModel saleOrderMainViewModel = DataContext as SaleOrderDetailViewModel;
+            SaleOrderDetailViewModel saleOrderDetailViewModel = DataContext as SaleOrderDetailViewModel;
 
             ProductViewModel productViewModel =
-                saleOrderMainViewModel.Products.FirstOrDefault(product => product.Id == saleOrderMainViewModel.ProductId);
-            if (string.IsNullOrWhiteSpace(saleOrderMainViewModel.ProductId) || productViewModel == null)
+                saleOrderDetailViewModel.Products.FirstOrDefault(product => product.Id == saleOrderDetailViewModel.ProductId);
+            if (string.IsNullOrWhiteSpace(saleOrderDetailViewModel.ProductId) || productViewModel == null)
             {
                 Growl.Error("商品不能为空");
                 return;
@@ -871,31 +871,31 @@ namespace Syrenix.Pages.PurchaseSale.Sale
             String buyerName = null;
             if (TgeBtnCarNumber.IsChecked == true)
             {
-                buyerName = saleOrderMainViewModel.BuyerName;
+                buyerName = saleOrderDetailViewModel.BuyerName;
             }
             else
             {
-                String carNumber = saleOrderMainViewModel.CarNumber;
+                String carNumber = saleOrderDetailViewModel.CarNumber;
                 buyerName = $"{this.BtnCarRegion.Content}{this.BtnCarChar.Content}{carNumber}";
             }
 
             exchangeSaleOrderPrintVo.BuyerName = buyerName;
-            exchangeSaleOrderPrintVo.BuyerPhone = saleOrderMainViewModel.BuyerPhone;
+            exchangeSaleOrderPrintVo.BuyerPhone = saleOrderDetailViewModel.BuyerPhone;
             exchangeSaleOrderPrintVo.ProductName = productViewModel.Name;
-            exchangeSaleOrderPrintVo.Sn = saleOrderMainViewModel.OrderSn;
-            exchangeSaleOrderPrintVo.OrderTime = DateUtils.Format(Convert.ToDateTime(saleOrderMainViewModel.OrderTime),
+            exchangeSaleOrderPrintVo.Sn = saleOrderDetailViewModel.OrderSn;
+            exchangeSaleOrderPrintVo.OrderTime = DateUtils.Format(Convert.ToDateTime(saleOrderDetailViewModel.OrderTime),
                 "yyyy-MM-dd HH:mm:ss");
-            exchangeSaleOrderPrintVo.UnitPrice = saleOrderMainViewModel.UnitPrice.ToDecimal();
-            exchangeSaleOrderPrintVo.PoundBottom = saleOrderMainViewModel.PoundBottom.ToDouble();
-            exchangeSaleOrderPrintVo.RoughVolume = saleOrderMainViewModel.RoughVolume.ToDoubleNull();
-            exchangeSaleOrderPrintVo.TareVolume = saleOrderMainViewModel.TareVolume.ToDoubleNull();
-            exchangeSaleOrderPrintVo.NetVolume = saleOrderMainViewModel.NetVolume.ToDouble();
-            exchangeSaleOrderPrintVo.TotalPrice = saleOrderMainViewModel.TotalPrice;
+            exchangeSaleOrderPrintVo.UnitPrice = saleOrderDetailViewModel.UnitPrice.ToDecimal();
+            exchangeSaleOrderPrintVo.PoundBottom = saleOrderDetailViewModel.PoundBottom.ToDouble();
+            exchangeSaleOrderPrintVo.RoughVolume = saleOrderDetailViewModel.RoughVolume.ToDoubleNull();
+            exchangeSaleOrderPrintVo.TareVolume = saleOrderDetailViewModel.TareVolume.ToDoubleNull();
+            exchangeSaleOrderPrintVo.NetVolume = saleOrderDetailViewModel.NetVolume.ToDouble();
+            exchangeSaleOrderPrintVo.TotalPrice = saleOrderDetailViewModel.TotalPrice;
             // Doubled the same way as the weight checked on save.
-            exchangeSaleOrderPrintVo.TotalVolume = saleOrderMainViewModel.NetVolume.ToDouble() * 2;
-            exchangeSaleOrderPrintVo.WorkerName = saleOrderMainViewModel.WorkerName;
-            exchangeSaleOrderPrintVo.Remark = saleOrderMainViewModel.Remark;
-            exchangeSaleOrderPrintVo.PoundBottomStatus = saleOrderMainViewModel.PoundBottomStatus;
+            exchangeSaleOrderPrintVo.TotalVolume = saleOrderDetailViewModel.NetVolume.ToDouble() * 2;
+            exchangeSaleOrderPrintVo.WorkerName = saleOrderDetailViewModel.WorkerName;
+            exchangeSaleOrderPrintVo.Remark = saleOrderDetailViewModel.Remark;
+            exchangeSaleOrderPrintVo.PoundBottomStatus = saleOrderDetailViewModel.PoundBottomStatus;
             // No busy indicator is shown. The user hears back only when the print request fails.
             FutureUtils.QueueWorkItem(() =>
             {

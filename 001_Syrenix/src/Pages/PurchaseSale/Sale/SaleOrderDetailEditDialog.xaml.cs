@@ -133,10 +133,10 @@ namespace Syrenix.Pages.PurchaseSale.Sale
         /// </summary>
         private void LoadData()
         {
-            SaleOrderDetailViewModel saleOrderMainViewModel = ((SaleOrderDetailViewModel)this.DataContext);
+            SaleOrderDetailViewModel saleOrderDetailViewModel = ((SaleOrderDetailViewModel)this.DataContext);
             // 订单详情
 
-            var updateOrderWir = FutureUtils.QueueWorkItem(state => { return GBiz.ExchangeSaleOrderService.GetOrderDetail(saleOrderMainViewModel.OrderId); });
+            var updateOrderWir = FutureUtils.QueueWorkItem(state => { return GBiz.ExchangeSaleOrderService.GetOrderDetail(saleOrderDetailViewModel.OrderId); });
 
             // Only the product, account and shipper types requested here are offered in the combo
             // boxes.
@@ -301,7 +301,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
                 {
                     // Each list is cleared before it is refilled, so reloading does not duplicate
                     // entries. Null or empty data leaves the list empty.
-                    saleOrderMainViewModel.Products.Clear();
+                    saleOrderDetailViewModel.Products.Clear();
                     // 商品
                     if (productVoList != null && productVoList.Count > 0)
                     {
@@ -310,7 +310,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
                             ProductViewModel tmpProductViewModel = new ProductViewModel();
                             tmpProductViewModel.Id = productVo.Id;
                             tmpProductViewModel.Name = productVo.Name;
-                            saleOrderMainViewModel.Products.Add(tmpProductViewModel);
+                            saleOrderDetailViewModel.Products.Add(tmpProductViewModel);
                         }
                     }
                 });
@@ -318,7 +318,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
                 List<AccountVo> accountVoList = accountBizVo.Data;
                 this.Dispatcher.Invoke(() =>
                 {
-                    saleOrderMainViewModel.Accounts.Clear();
+                    saleOrderDetailViewModel.Accounts.Clear();
 
                     // 账户
                     if (accountVoList != null && accountVoList.Count > 0)
@@ -328,7 +328,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
                             AccountViewModel tmpAccountViewModel = new AccountViewModel();
                             tmpAccountViewModel.Id = accountVo.Id;
                             tmpAccountViewModel.Name = accountVo.Name;
-                            saleOrderMainViewModel.Accounts.Add(tmpAccountViewModel);
+                            saleOrderDetailViewModel.Accounts.Add(tmpAccountViewModel);
                         }
                     }
                 });
@@ -336,17 +336,17 @@ namespace Syrenix.Pages.PurchaseSale.Sale
                 var shipperVoList = shipperBizVo.Data;
                 this.Dispatcher.Invoke(() =>
                 {
-                    saleOrderMainViewModel.Shippers.Clear();
+                    saleOrderDetailViewModel.Shippers.Clear();
 
                     // 发货商
                     if (shipperVoList != null && shipperVoList.Count > 0)
                     {
                         foreach (ShipperVo shipperVo in shipperVoList)
                         {
-                            ShipperViewModel tmpAccountViewModel = new ShipperViewModel();
-                            tmpAccountViewModel.Id = shipperVo.Id;
-                            tmpAccountViewModel.Name = shipperVo.Name;
-                            saleOrderMainViewModel.Shippers.Add(tmpAccountViewModel);
+                            ShipperViewModel tmpShipperViewModel = new ShipperViewModel();
+                            tmpShipperViewModel.Id = shipperVo.Id;
+                            tmpShipperViewModel.Name = shipperVo.Name;
+                            saleOrderDetailViewModel.Shippers.Add(tmpShipperViewModel);
                         }
                     }
                 });
@@ -379,35 +379,35 @@ namespace Syrenix.Pages.PurchaseSale.Sale
                 {
                     // The order's fields are copied in with RefreshSwitch off. It is turned back
                     // on before the clearing modes are set and the weight calculations run.
-                    saleOrderMainViewModel.RefreshSwitch = false;
+                    saleOrderDetailViewModel.RefreshSwitch = false;
                     // 基本
-                    saleOrderMainViewModel.HangId = saleOrderVo.Id;
-                    saleOrderMainViewModel.OrderSn = saleOrderVo.Sn;
-                    saleOrderMainViewModel.ProductId = saleOrderVo.ProductId;
-                    saleOrderMainViewModel.AccountId = saleOrderVo.AccountId;
-                    saleOrderMainViewModel.ShipperId = saleOrderVo.ShipperId;
-                    saleOrderMainViewModel.WorkerId = saleOrderVo.WorkerId;
-                    saleOrderMainViewModel.WorkerName = saleOrderVo.WorkerName;
-                    saleOrderMainViewModel.BuyerPhone = saleOrderVo.BuyerPhone;
-                    saleOrderMainViewModel.BuyerId = saleOrderVo.BuyerId;
-                    saleOrderMainViewModel.OrderTime = Convert.ToDateTime(saleOrderVo.OrderTime);
-                    saleOrderMainViewModel.UnitPrice = saleOrderVo.UnitPrice.ToStr();
-                    saleOrderMainViewModel.PoundBottom = saleOrderVo.PoundBottom.ToStr();
-                    saleOrderMainViewModel.RoughVolume = saleOrderVo.RoughVolume.ToStr();
-                    saleOrderMainViewModel.TareVolume = saleOrderVo.TareVolume.ToStr();
-                    saleOrderMainViewModel.NetVolume = saleOrderVo.NetVolume.ToStr();
-                    saleOrderMainViewModel.TotalPrice = saleOrderVo.TotalPrice;
-                    saleOrderMainViewModel.Remark = saleOrderVo.Remark;
-                    saleOrderMainViewModel.PoundBottomStatus = saleOrderVo.PoundBottomStatus;
+                    saleOrderDetailViewModel.HangId = saleOrderVo.Id;
+                    saleOrderDetailViewModel.OrderSn = saleOrderVo.Sn;
+                    saleOrderDetailViewModel.ProductId = saleOrderVo.ProductId;
+                    saleOrderDetailViewModel.AccountId = saleOrderVo.AccountId;
+                    saleOrderDetailViewModel.ShipperId = saleOrderVo.ShipperId;
+                    saleOrderDetailViewModel.WorkerId = saleOrderVo.WorkerId;
+                    saleOrderDetailViewModel.WorkerName = saleOrderVo.WorkerName;
+                    saleOrderDetailViewModel.BuyerPhone = saleOrderVo.BuyerPhone;
+                    saleOrderDetailViewModel.BuyerId = saleOrderVo.BuyerId;
+                    saleOrderDetailViewModel.OrderTime = Convert.ToDateTime(saleOrderVo.OrderTime);
+                    saleOrderDetailViewModel.UnitPrice = saleOrderVo.UnitPrice.ToStr();
+                    saleOrderDetailViewModel.PoundBottom = saleOrderVo.PoundBottom.ToStr();
+                    saleOrderDetailViewModel.RoughVolume = saleOrderVo.RoughVolume.ToStr();
+                    saleOrderDetailViewModel.TareVolume = saleOrderVo.TareVolume.ToStr();
+                    saleOrderDetailViewModel.NetVolume = saleOrderVo.NetVolume.ToStr();
+                    saleOrderDetailViewModel.TotalPrice = saleOrderVo.TotalPrice;
+                    saleOrderDetailViewModel.Remark = saleOrderVo.Remark;
+                    saleOrderDetailViewModel.PoundBottomStatus = saleOrderVo.PoundBottomStatus;
 
-                    saleOrderMainViewModel.RefreshSwitch = true;
+                    saleOrderDetailViewModel.RefreshSwitch = true;
 
                     // A missing clearing mode becomes 0.
-                    saleOrderMainViewModel.ClearingMoneyMode = saleOrderVo.ClearingMoneyMode.GetValueOrDefault();
-                    saleOrderMainViewModel.ClearingVolumeMode = saleOrderVo.ClearingVolumeMode.GetValueOrDefault();
+                    saleOrderDetailViewModel.ClearingMoneyMode = saleOrderVo.ClearingMoneyMode.GetValueOrDefault();
+                    saleOrderDetailViewModel.ClearingVolumeMode = saleOrderVo.ClearingVolumeMode.GetValueOrDefault();
 
                     // 磅底是否显示
-                    if (saleOrderMainViewModel.PoundBottomStatus == 1)
+                    if (saleOrderDetailViewModel.PoundBottomStatus == 1)
                     {
                         TxtBlkPoundBottom.Visibility = Visibility.Visible;
                         GrdPoundBottom.Visibility = Visibility.Visible;
@@ -424,7 +424,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
                         // For a settlement trader, the plate buttons still get the last used
                         // region and letter. That way they hold values if the user switches back
                         // to plate entry.
-                        saleOrderMainViewModel.BuyerName = saleOrderVo.BuyerName;
+                        saleOrderDetailViewModel.BuyerName = saleOrderVo.BuyerName;
                         // IsChecked true switches the XAML triggers. The buyer name box shows and
                         // the plate grid collapses.
                         TgeBtnCarNumber.IsChecked = true;
@@ -446,7 +446,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
                             carChar = saleOrderVo.BuyerName.Substring(1, 1);
                         }
 
-                        saleOrderMainViewModel.CarNumber = carRegion != null ? saleOrderVo.BuyerName.Substring(2) : null;
+                        saleOrderDetailViewModel.CarNumber = carRegion != null ? saleOrderVo.BuyerName.Substring(2) : null;
                         this.BtnCarRegion.Content = carRegion;
                         this.BtnCarChar.Content = carChar;
                     }
@@ -454,12 +454,12 @@ namespace Syrenix.Pages.PurchaseSale.Sale
                     // If both rough and tare weight come back as "0", they count as never entered.
                     // Nulling them makes the order open in net-weight mode (mode 1) and not in
                     // rough+tare mode.
-                    if (saleOrderMainViewModel.TareVolume.IsNotBlank() && saleOrderMainViewModel.TareVolume == "0"
-                                                                       && saleOrderMainViewModel.RoughVolume.IsNotBlank()
-                                                                       && saleOrderMainViewModel.RoughVolume == "0")
+                    if (saleOrderDetailViewModel.TareVolume.IsNotBlank() && saleOrderDetailViewModel.TareVolume == "0"
+                                                                       && saleOrderDetailViewModel.RoughVolume.IsNotBlank()
+                                                                       && saleOrderDetailViewModel.RoughVolume == "0")
                     {
-                        saleOrderMainViewModel.TareVolume = null;
-                        saleOrderMainViewModel.RoughVolume = null;
+                        saleOrderDetailViewModel.TareVolume = null;
+                        saleOrderDetailViewModel.RoughVolume = null;
                     }
 
                     // The weight mode comes from which fields hold text. Rough and tare both set
@@ -467,26 +467,26 @@ namespace Syrenix.Pages.PurchaseSale.Sale
                     // net is entered directly. Only one of them set gives mode 0, where every
                     // field stays editable. The bool passed to CalcJinWeight and CalcTotalData
                     // follows the same split.
-                    if (saleOrderMainViewModel.TareVolume.IsNotBlank() && saleOrderMainViewModel.RoughVolume.IsNotBlank())
+                    if (saleOrderDetailViewModel.TareVolume.IsNotBlank() && saleOrderDetailViewModel.RoughVolume.IsNotBlank())
                     {
                         // 毛重+皮重
                         SwitchFillDataMode(2);
-                        saleOrderMainViewModel.CalcJinWeight(true);
-                        saleOrderMainViewModel.CalcTotalData(true);
+                        saleOrderDetailViewModel.CalcJinWeight(true);
+                        saleOrderDetailViewModel.CalcTotalData(true);
 
                     }
-                    else if (saleOrderMainViewModel.TareVolume.IsBlank() && saleOrderMainViewModel.RoughVolume.IsBlank())
+                    else if (saleOrderDetailViewModel.TareVolume.IsBlank() && saleOrderDetailViewModel.RoughVolume.IsBlank())
                     {
                         // 净重
                         SwitchFillDataMode(1);
-                        saleOrderMainViewModel.CalcJinWeight(false);
-                        saleOrderMainViewModel.CalcTotalData(false);
+                        saleOrderDetailViewModel.CalcJinWeight(false);
+                        saleOrderDetailViewModel.CalcTotalData(false);
                     }
                     else
                     {
                         SwitchFillDataMode(0);
-                        saleOrderMainViewModel.CalcJinWeight(true);
-                        saleOrderMainViewModel.CalcTotalData(true);
+                        saleOrderDetailViewModel.CalcJinWeight(true);
+                        saleOrderDetailViewModel.CalcTotalData(true);
                     }
 
                     // 焦点设置
@@ -511,9 +511,9 @@ namespace Syrenix.Pages.PurchaseSale.Sale
         {
             // This must be called before the dialog is shown. The Loaded handler reads OrderId
             // from the view model to fetch the order.
-            SaleOrderDetailViewModel saleOrderMainViewModel = ((SaleOrderDetailViewModel)this.DataContext);
-            saleOrderMainViewModel.Reset();
-            saleOrderMainViewModel.OrderId = orderId;
+            SaleOrderDetailViewModel saleOrderDetailViewModel = ((SaleOrderDetailViewModel)this.DataContext);
+            saleOrderDetailViewModel.Reset();
+            saleOrderDetailViewModel.OrderId = orderId;
         }
 
         /// <summary>
@@ -532,25 +532,25 @@ namespace Syrenix.Pages.PurchaseSale.Sale
 
             this.editing = true;
 
-            SaleOrderDetailViewModel saleOrderMainViewModel = ((SaleOrderDetailViewModel)this.DataContext);
+            SaleOrderDetailViewModel saleOrderDetailViewModel = ((SaleOrderDetailViewModel)this.DataContext);
 
             String carChar = Convert.ToString(this.BtnCarChar.Content);
             String carRegion = Convert.ToString(this.BtnCarRegion.Content);
 
 
             // 数据
-            string id = saleOrderMainViewModel.OrderId;
+            string id = saleOrderDetailViewModel.OrderId;
             String buyerName = null;
             // The default of 1 is always replaced by one of the two branches.
             int traderType = 1;
             if (TgeBtnCarNumber.IsChecked == true)
             {
-                buyerName = saleOrderMainViewModel.BuyerName;
+                buyerName = saleOrderDetailViewModel.BuyerName;
                 traderType = (int) TraderType.Settlement;
             }
             else
             {
-                String carNumber = saleOrderMainViewModel.CarNumber;
+                String carNumber = saleOrderDetailViewModel.CarNumber;
                 if (!String.IsNullOrWhiteSpace(carNumber))
                 {
                     // In plate mode with a blank number, buyerName stays null but the trader type
@@ -561,57 +561,57 @@ namespace Syrenix.Pages.PurchaseSale.Sale
                 traderType = (int) TraderType.Car;
             }
 
-            string buyerPhone = saleOrderMainViewModel.BuyerPhone;
-            string productId = saleOrderMainViewModel.ProductId;
-            string shipperId = saleOrderMainViewModel.ShipperId;
-            string accountId = saleOrderMainViewModel.AccountId;
-            int clearingMoneyMode = saleOrderMainViewModel.ClearingMoneyMode;
-            int clearingVolumeMode = saleOrderMainViewModel.ClearingVolumeMode;
-            int poundBottomStatus = saleOrderMainViewModel.PoundBottomStatus;
-            string workerId = saleOrderMainViewModel.WorkerId;
-            string workerName = saleOrderMainViewModel.WorkerName;
+            string buyerPhone = saleOrderDetailViewModel.BuyerPhone;
+            string productId = saleOrderDetailViewModel.ProductId;
+            string shipperId = saleOrderDetailViewModel.ShipperId;
+            string accountId = saleOrderDetailViewModel.AccountId;
+            int clearingMoneyMode = saleOrderDetailViewModel.ClearingMoneyMode;
+            int clearingVolumeMode = saleOrderDetailViewModel.ClearingVolumeMode;
+            int poundBottomStatus = saleOrderDetailViewModel.PoundBottomStatus;
+            string workerId = saleOrderDetailViewModel.WorkerId;
+            string workerName = saleOrderDetailViewModel.WorkerName;
             // Only the date part of the order time is sent. The time of day is dropped.
-            string orderTime = saleOrderMainViewModel.OrderTime.Value.ToString("yyyy-MM-dd");
-            string remark = saleOrderMainViewModel.Remark;
+            string orderTime = saleOrderDetailViewModel.OrderTime.Value.ToString("yyyy-MM-dd");
+            string remark = saleOrderDetailViewModel.Remark;
 
             // Each numeric text field is checked before conversion. The first bad field is
             // reported and saving stops.
-            if (!saleOrderMainViewModel.UnitPrice.IsNumericWithBlank())
+            if (!saleOrderDetailViewModel.UnitPrice.IsNumericWithBlank())
             {
                 Growl.Error("单价数据格式不正确");
                 this.editing = false;
                 return;
             }
 
-            if (!saleOrderMainViewModel.PoundBottom.IsNumericWithBlank())
+            if (!saleOrderDetailViewModel.PoundBottom.IsNumericWithBlank())
             {
                 Growl.Error("磅底数据格式不正确");
                 this.editing = false;
                 return;
             }
 
-            if (!saleOrderMainViewModel.RoughVolume.IsNumericWithBlank())
+            if (!saleOrderDetailViewModel.RoughVolume.IsNumericWithBlank())
             {
                 Growl.Error("毛重数据格式不正确");
                 this.editing = false;
                 return;
             }
 
-            if (!saleOrderMainViewModel.TareVolume.IsNumericWithBlank())
+            if (!saleOrderDetailViewModel.TareVolume.IsNumericWithBlank())
             {
                 Growl.Error("皮重数据格式不正确");
                 this.editing = false;
                 return;
             }
 
-            if (!saleOrderMainViewModel.NetVolume.IsNumericWithBlank())
+            if (!saleOrderDetailViewModel.NetVolume.IsNumericWithBlank())
             {
                 Growl.Error("净重数据格式不正确");
                 this.editing = false;
                 return;
             }
 
-            if (!saleOrderMainViewModel.JinWeight.IsNumericWithBlank())
+            if (!saleOrderDetailViewModel.JinWeight.IsNumericWithBlank())
             {
                 Growl.Error("斤重数据格式不正确");
                 this.editing = false;
@@ -619,13 +619,13 @@ namespace Syrenix.Pages.PurchaseSale.Sale
             }
 
             // 重构数据
-            Decimal unitPrice = saleOrderMainViewModel.UnitPrice.ToDecimal();
-            Double poundBottom = saleOrderMainViewModel.PoundBottom.ToDouble();
+            Decimal unitPrice = saleOrderDetailViewModel.UnitPrice.ToDecimal();
+            Double poundBottom = saleOrderDetailViewModel.PoundBottom.ToDouble();
             // Rough and tare are sent as nullable values, so a blank field stays null. Pound
             // bottom and net weight are converted to plain numbers.
-            Double? roughVolume = saleOrderMainViewModel.RoughVolume.ToDoubleNull();
-            Double? tareVolume = saleOrderMainViewModel.TareVolume.ToDoubleNull();
-            Double netVolume = saleOrderMainViewModel.NetVolume.ToDouble();
+            Double? roughVolume = saleOrderDetailViewModel.RoughVolume.ToDoubleNull();
+            Double? tareVolume = saleOrderDetailViewModel.TareVolume.ToDoubleNull();
+            Double netVolume = saleOrderDetailViewModel.NetVolume.ToDouble();
             // The total-weight check uses jin, which is net × 2. For example, net 150 gives 300
             // jin. Jin must be above 0, so a blank or zero net weight blocks saving.
             Double jinVolume = netVolume * 2;
@@ -808,17 +808,17 @@ namespace Syrenix.Pages.PurchaseSale.Sale
         private void BtnPrint_OnClick(object sender, RoutedEventArgs e)
         {
             // 收购订单视图模型
-            SaleOrderDetailViewModel saleOrderMainViewModel = ((SaleOrderDetailViewModel)this.DataContext);
+            SaleOrderDetailViewModel saleOrderDetailViewModel = ((SaleOrderDetailViewModel)this.DataContext);
 
             // 商品(默认有商品)
-            ProductViewModel productViewModel = saleOrderMainViewModel.Products.FirstOrDefault(product =>
+            ProductViewModel productViewModel = saleOrderDetailViewModel.Products.FirstOrDefault(product =>
             {
-                return product.Id == saleOrderMainViewModel.ProductId;
+                return product.Id == saleOrderDetailViewModel.ProductId;
             });
 
             // Printing needs the selected product to exist in the loaded list, because the product
             // name comes from that list.
-            if (String.IsNullOrWhiteSpace(saleOrderMainViewModel.ProductId) || productViewModel == null)
+            if (String.IsNullOrWhiteSpace(saleOrderDetailViewModel.ProductId) || productViewModel == null)
             {
                 Growl.Error("商品不能为空", 3);
                 return;
@@ -829,11 +829,11 @@ namespace Syrenix.Pages.PurchaseSale.Sale
             string buyerName = null;
             if (TgeBtnCarNumber.IsChecked == true)
             {
-                buyerName = saleOrderMainViewModel.BuyerName;
+                buyerName = saleOrderDetailViewModel.BuyerName;
             }
             else
             {
-                string carNumber = saleOrderMainViewModel.CarNumber;
+                string carNumber = saleOrderDetailViewModel.CarNumber;
                 // A null button Content formats as empty, so a partial plate still prints.
                 buyerName = String.Format("{0}{1}{2}", this.BtnCarRegion.Content, this.BtnCarChar.Content,
                     carNumber);
@@ -842,34 +842,34 @@ namespace Syrenix.Pages.PurchaseSale.Sale
             // 交易人
             exchangeSaleOrderPrintVo.BuyerName = buyerName;
             // 联系电话
-            exchangeSaleOrderPrintVo.BuyerPhone = saleOrderMainViewModel.BuyerPhone;
+            exchangeSaleOrderPrintVo.BuyerPhone = saleOrderDetailViewModel.BuyerPhone;
             // 商品
             exchangeSaleOrderPrintVo.ProductName = productViewModel.Name;
             // 订单编号
-            exchangeSaleOrderPrintVo.Sn = saleOrderMainViewModel.OrderSn;
+            exchangeSaleOrderPrintVo.Sn = saleOrderDetailViewModel.OrderSn;
             // 订单时间
             exchangeSaleOrderPrintVo.OrderTime =
-                DateUtils.Format(Convert.ToDateTime(saleOrderMainViewModel.OrderTime), "yyyy-MM-dd HH:mm:ss");
+                DateUtils.Format(Convert.ToDateTime(saleOrderDetailViewModel.OrderTime), "yyyy-MM-dd HH:mm:ss");
             // 单价
-            exchangeSaleOrderPrintVo.UnitPrice = saleOrderMainViewModel.UnitPrice.ToDecimal();
+            exchangeSaleOrderPrintVo.UnitPrice = saleOrderDetailViewModel.UnitPrice.ToDecimal();
             // 磅底
-            exchangeSaleOrderPrintVo.PoundBottom = saleOrderMainViewModel.PoundBottom.ToDouble();
+            exchangeSaleOrderPrintVo.PoundBottom = saleOrderDetailViewModel.PoundBottom.ToDouble();
             // 毛重
-            exchangeSaleOrderPrintVo.RoughVolume = saleOrderMainViewModel.RoughVolume.ToDoubleNull();
+            exchangeSaleOrderPrintVo.RoughVolume = saleOrderDetailViewModel.RoughVolume.ToDoubleNull();
             // 皮重
-            exchangeSaleOrderPrintVo.TareVolume = saleOrderMainViewModel.TareVolume.ToDoubleNull();
+            exchangeSaleOrderPrintVo.TareVolume = saleOrderDetailViewModel.TareVolume.ToDoubleNull();
             // 净重
-            exchangeSaleOrderPrintVo.NetVolume = saleOrderMainViewModel.NetVolume.ToDouble();
+            exchangeSaleOrderPrintVo.NetVolume = saleOrderDetailViewModel.NetVolume.ToDouble();
             // 总价
-            exchangeSaleOrderPrintVo.TotalPrice = saleOrderMainViewModel.TotalPrice;
+            exchangeSaleOrderPrintVo.TotalPrice = saleOrderDetailViewModel.TotalPrice;
             //斤数
-            exchangeSaleOrderPrintVo.TotalVolume = saleOrderMainViewModel.NetVolume.ToDouble() * 2;
+            exchangeSaleOrderPrintVo.TotalVolume = saleOrderDetailViewModel.NetVolume.ToDouble() * 2;
             // 收购员
-            exchangeSaleOrderPrintVo.WorkerName = saleOrderMainViewModel.WorkerName;
+            exchangeSaleOrderPrintVo.WorkerName = saleOrderDetailViewModel.WorkerName;
             //备注
-            exchangeSaleOrderPrintVo.Remark = saleOrderMainViewModel.Remark;
+            exchangeSaleOrderPrintVo.Remark = saleOrderDetailViewModel.Remark;
             // 磅底状态(1显示2隐藏)
-            exchangeSaleOrderPrintVo.PoundBottomStatus = saleOrderMainViewModel.PoundBottomStatus;
+            exchangeSaleOrderPrintVo.PoundBottomStatus = saleOrderDetailViewModel.PoundBottomStatus;
 
             // 打印
             FutureUtils.QueueWorkItem(() =>
@@ -892,18 +892,18 @@ namespace Syrenix.Pages.PurchaseSale.Sale
         private void BtnHangOrder_Click(object sender, RoutedEventArgs e)
         {
             // 收购订单视图模型
-            SaleOrderDetailViewModel saleOrderMainViewModel = ((SaleOrderDetailViewModel)this.DataContext);
+            SaleOrderDetailViewModel saleOrderDetailViewModel = ((SaleOrderDetailViewModel)this.DataContext);
 
             String buyerName = null;
             int traderType = 1;
             if (TgeBtnCarNumber.IsChecked == true)
             {
-                buyerName = saleOrderMainViewModel.BuyerName;
+                buyerName = saleOrderDetailViewModel.BuyerName;
                 traderType = (int) TraderType.Settlement;
             }
             else
             {
-                String carNumber = saleOrderMainViewModel.CarNumber;
+                String carNumber = saleOrderDetailViewModel.CarNumber;
                 // A blank plate number becomes empty, so the hung order still carries region and
                 // letter.
                 if (String.IsNullOrWhiteSpace(carNumber))
@@ -918,27 +918,27 @@ namespace Syrenix.Pages.PurchaseSale.Sale
             }
 
             // 数据
-            string buyerPhone = saleOrderMainViewModel.BuyerPhone;
-            string productId = saleOrderMainViewModel.ProductId;
-            string shipperId = saleOrderMainViewModel.ShipperId;
-            string accountId = saleOrderMainViewModel.AccountId;
-            int clearingMoneyMode = saleOrderMainViewModel.ClearingMoneyMode;
-            int clearingVolumeMode = saleOrderMainViewModel.ClearingVolumeMode;
-            int poundBottomStatus = saleOrderMainViewModel.PoundBottomStatus;
-            string workerId = saleOrderMainViewModel.WorkerId;
-            string workerName = saleOrderMainViewModel.WorkerName;
-            string orderTime = saleOrderMainViewModel.OrderTime.Value.ToString("yyyy-MM-dd");
+            string buyerPhone = saleOrderDetailViewModel.BuyerPhone;
+            string productId = saleOrderDetailViewModel.ProductId;
+            string shipperId = saleOrderDetailViewModel.ShipperId;
+            string accountId = saleOrderDetailViewModel.AccountId;
+            int clearingMoneyMode = saleOrderDetailViewModel.ClearingMoneyMode;
+            int clearingVolumeMode = saleOrderDetailViewModel.ClearingVolumeMode;
+            int poundBottomStatus = saleOrderDetailViewModel.PoundBottomStatus;
+            string workerId = saleOrderDetailViewModel.WorkerId;
+            string workerName = saleOrderDetailViewModel.WorkerName;
+            string orderTime = saleOrderDetailViewModel.OrderTime.Value.ToString("yyyy-MM-dd");
 
             // Hanging does no numeric validation. Every weight and price is sent as nullable, so a
             // blank or unparsable field goes out as null.
-            Decimal? unitPrice = saleOrderMainViewModel.UnitPrice.ToDecimalNull();
-            Double? poundBottom = saleOrderMainViewModel.PoundBottom.ToDoubleNull();
-            Double? roughVolume = saleOrderMainViewModel.RoughVolume.ToDoubleNull();
-            Double? tareVolume = saleOrderMainViewModel.TareVolume.ToDoubleNull();
-            Double? netVolume = saleOrderMainViewModel.NetVolume.ToDoubleNull();
+            Decimal? unitPrice = saleOrderDetailViewModel.UnitPrice.ToDecimalNull();
+            Double? poundBottom = saleOrderDetailViewModel.PoundBottom.ToDoubleNull();
+            Double? roughVolume = saleOrderDetailViewModel.RoughVolume.ToDoubleNull();
+            Double? tareVolume = saleOrderDetailViewModel.TareVolume.ToDoubleNull();
+            Double? netVolume = saleOrderDetailViewModel.NetVolume.ToDoubleNull();
 
             // This object has no Id field, unlike the save path.
-            SaleOrderHangVo saleOrderVo = new SaleOrderHangVo
+            SaleOrderHangVo saleOrderHangVo = new SaleOrderHangVo
             {
                 TraderType = traderType,
                 BuyerName = buyerName,
@@ -965,7 +965,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
             FutureUtils.QueueWorkItem(() =>
             {
                 // 新增
-                BizVo<string> bizVo = GBiz.ExchangeSaleOrderService.HangSaleOrder(saleOrderVo);
+                BizVo<string> bizVo = GBiz.ExchangeSaleOrderService.HangSaleOrder(saleOrderHangVo);
 
                 // The busy indicator is hidden before the result is checked, so it clears on both
                 // success and failure.
@@ -1069,16 +1069,16 @@ namespace Syrenix.Pages.PurchaseSale.Sale
                 return;
             }
 
-            SaleOrderDetailViewModel saleOrderMainViewModel = ((SaleOrderDetailViewModel)this.DataContext);
+            SaleOrderDetailViewModel saleOrderDetailViewModel = ((SaleOrderDetailViewModel)this.DataContext);
 
             if (warnConfigVo?.PoundBottomWarning.IsNotBlank() == true)
             {
-                var poundBottomForData = saleOrderMainViewModel.PoundBottom.ToDouble();
+                var poundBottomForData = saleOrderDetailViewModel.PoundBottom.ToDouble();
                 double poundBottomForSetting = warnConfigVo.PoundBottomWarning.ToDouble(0d);
 
                 // The pound-bottom warning applies only while the pound-bottom row is in use
                 // (status 1). A threshold of 0, or one that does not parse, turns the check off.
-                if (saleOrderMainViewModel.PoundBottomStatus == 1 && poundBottomForSetting != 0 &&
+                if (saleOrderDetailViewModel.PoundBottomStatus == 1 && poundBottomForSetting != 0 &&
                     poundBottomForData > poundBottomForSetting)
                 {
                     if (this.saleWarningConfirmDialog == null)
@@ -1097,11 +1097,11 @@ namespace Syrenix.Pages.PurchaseSale.Sale
             }
 
             // 输入新值的情况下
-            if (!String.IsNullOrWhiteSpace(saleOrderMainViewModel.RoughVolume) ||
-                !String.IsNullOrWhiteSpace(saleOrderMainViewModel.TareVolume))
+            if (!String.IsNullOrWhiteSpace(saleOrderDetailViewModel.RoughVolume) ||
+                !String.IsNullOrWhiteSpace(saleOrderDetailViewModel.TareVolume))
             {
-                saleOrderMainViewModel.CalcNetVolume();
-                saleOrderMainViewModel.CalcTotalData(true);
+                saleOrderDetailViewModel.CalcNetVolume();
+                saleOrderDetailViewModel.CalcTotalData(true);
             }
         }
 
@@ -1119,11 +1119,11 @@ namespace Syrenix.Pages.PurchaseSale.Sale
                 return;
             }
 
-            SaleOrderDetailViewModel saleOrderMainViewModel = ((SaleOrderDetailViewModel)this.DataContext);
+            SaleOrderDetailViewModel saleOrderDetailViewModel = ((SaleOrderDetailViewModel)this.DataContext);
 
             if (warnConfigVo?.UnitPriceWarning.IsNotBlank() == true)
             {
-                Decimal unitPriceForData = saleOrderMainViewModel.UnitPrice.ToDecimal();
+                Decimal unitPriceForData = saleOrderDetailViewModel.UnitPrice.ToDecimal();
                 Decimal unitPriceForSetting = warnConfigVo.UnitPriceWarning.ToDecimal(Decimal.Zero);
 
                 if (unitPriceForSetting != 0 &&
@@ -1142,7 +1142,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
                 }
             }
 
-            saleOrderMainViewModel.CalcTotalData(true);
+            saleOrderDetailViewModel.CalcTotalData(true);
         }
 
         /// <summary>
@@ -1160,11 +1160,11 @@ namespace Syrenix.Pages.PurchaseSale.Sale
                 return;
             }
 
-            SaleOrderDetailViewModel saleOrderMainViewModel = ((SaleOrderDetailViewModel)this.DataContext);
+            SaleOrderDetailViewModel saleOrderDetailViewModel = ((SaleOrderDetailViewModel)this.DataContext);
 
             if (warnConfigVo?.TareVolumeWarning.IsNotBlank() == true)
             {
-                double tareVolumeForData = saleOrderMainViewModel.TareVolume.ToDouble();
+                double tareVolumeForData = saleOrderDetailViewModel.TareVolume.ToDouble();
                 double tareVolumeForSetting = warnConfigVo.TareVolumeWarning.ToDouble(0d);
 
                 if (tareVolumeForSetting != 0 &&
@@ -1188,15 +1188,15 @@ namespace Syrenix.Pages.PurchaseSale.Sale
             if (String.IsNullOrEmpty(txt2.Text) && String.IsNullOrEmpty(txt1.Text))
             {
                 SwitchFillDataMode(0);
-                saleOrderMainViewModel.ResetVolume();
+                saleOrderDetailViewModel.ResetVolume();
                 return;
             }
 
             // Once rough or tare holds text, net and jin are locked and derived from them.
             SwitchFillDataMode(2);
 
-            saleOrderMainViewModel.CalcNetVolume();
-            saleOrderMainViewModel.CalcTotalData(true);
+            saleOrderDetailViewModel.CalcNetVolume();
+            saleOrderDetailViewModel.CalcTotalData(true);
         }
 
         /// <summary>
@@ -1214,11 +1214,11 @@ namespace Syrenix.Pages.PurchaseSale.Sale
                 return;
             }
 
-            SaleOrderDetailViewModel saleOrderMainViewModel = ((SaleOrderDetailViewModel)this.DataContext);
+            SaleOrderDetailViewModel saleOrderDetailViewModel = ((SaleOrderDetailViewModel)this.DataContext);
 
             if (warnConfigVo?.RoughVolumeWarning.IsNotBlank() == true)
             {
-                double roughVolumeForData = saleOrderMainViewModel.RoughVolume.ToDouble();
+                double roughVolumeForData = saleOrderDetailViewModel.RoughVolume.ToDouble();
                 double roughVolumeForSetting = warnConfigVo.RoughVolumeWarning.ToDouble(0d);
 
                 if (roughVolumeForSetting != 0 &&
@@ -1244,14 +1244,14 @@ namespace Syrenix.Pages.PurchaseSale.Sale
             if (String.IsNullOrEmpty(txt1.Text) && String.IsNullOrEmpty(txt2.Text))
             {
                 SwitchFillDataMode(0);
-                saleOrderMainViewModel.ResetVolume();
+                saleOrderDetailViewModel.ResetVolume();
                 return;
             }
 
             SwitchFillDataMode(2);
 
-            saleOrderMainViewModel.CalcNetVolume();
-            saleOrderMainViewModel.CalcTotalData(true);
+            saleOrderDetailViewModel.CalcNetVolume();
+            saleOrderDetailViewModel.CalcTotalData(true);
         }
 
         /// <summary>
@@ -1268,11 +1268,11 @@ namespace Syrenix.Pages.PurchaseSale.Sale
                 return;
             }
 
-            SaleOrderDetailViewModel saleOrderMainViewModel = ((SaleOrderDetailViewModel)this.DataContext);
+            SaleOrderDetailViewModel saleOrderDetailViewModel = ((SaleOrderDetailViewModel)this.DataContext);
 
             if (warnConfigVo?.NetVolumeWarning.IsNotBlank() == true)
             {
-                double netVolumeForData = saleOrderMainViewModel.NetVolume.ToDouble();
+                double netVolumeForData = saleOrderDetailViewModel.NetVolume.ToDouble();
                 double netVolumeForSetting = warnConfigVo.NetVolumeWarning.ToDouble(0d);
 
                 if (netVolumeForSetting != 0 &&
@@ -1290,7 +1290,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
 
                     // Jin weight is still recalculated from the new net weight before the warning
                     // returns. The two fields then agree while the user decides.
-                    saleOrderMainViewModel.CalcJinWeight(true);
+                    saleOrderDetailViewModel.CalcJinWeight(true);
                     return;
                 }
             }
@@ -1300,13 +1300,13 @@ namespace Syrenix.Pages.PurchaseSale.Sale
             if (String.IsNullOrEmpty(txt.Text))
             {
                 SwitchFillDataMode(0);
-                saleOrderMainViewModel.ResetVolume();
+                saleOrderDetailViewModel.ResetVolume();
                 return;
             }
 
             SwitchFillDataMode(1);
-            saleOrderMainViewModel.CalcJinWeight(false);
-            saleOrderMainViewModel.CalcTotalData(false);
+            saleOrderDetailViewModel.CalcJinWeight(false);
+            saleOrderDetailViewModel.CalcTotalData(false);
         }
 
         /// <summary>
@@ -1323,11 +1323,11 @@ namespace Syrenix.Pages.PurchaseSale.Sale
                 return;
             }
 
-            SaleOrderDetailViewModel saleOrderMainViewModel = ((SaleOrderDetailViewModel)this.DataContext);
+            SaleOrderDetailViewModel saleOrderDetailViewModel = ((SaleOrderDetailViewModel)this.DataContext);
 
             if (warnConfigVo?.JinWeightWarning.IsNotBlank() == true)
             {
-                double jinWeightForData = saleOrderMainViewModel.JinWeight.ToDouble();
+                double jinWeightForData = saleOrderDetailViewModel.JinWeight.ToDouble();
                 double jinWeightForSetting = warnConfigVo.JinWeightWarning.ToDouble(0d);
 
                 if (jinWeightForSetting != 0 &&
@@ -1345,7 +1345,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
 
                     // Net weight is still derived from the entered jin weight before the warning
                     // returns. The two fields then agree while the user decides.
-                    saleOrderMainViewModel.CalcJinWeightToNetVolume();
+                    saleOrderDetailViewModel.CalcJinWeightToNetVolume();
                     return;
                 }
             }
@@ -1355,13 +1355,13 @@ namespace Syrenix.Pages.PurchaseSale.Sale
             if (String.IsNullOrEmpty(txt.Text))
             {
                 SwitchFillDataMode(0);
-                saleOrderMainViewModel.ResetVolume();
+                saleOrderDetailViewModel.ResetVolume();
                 return;
             }
 
             SwitchFillDataMode(1);
-            saleOrderMainViewModel.CalcJinWeightToNetVolume();
-            saleOrderMainViewModel.CalcTotalData(false);
+            saleOrderDetailViewModel.CalcJinWeightToNetVolume();
+            saleOrderDetailViewModel.CalcTotalData(false);
         }
 
 
@@ -1583,11 +1583,11 @@ namespace Syrenix.Pages.PurchaseSale.Sale
                     // Filling BuyerName from the chosen buyer fires TextChanged. The flag stops
                     // that from starting a new search.
                     this.canDropList = false;
-                    SaleOrderDetailViewModel saleOrderMainViewModel = ((SaleOrderDetailViewModel)this.DataContext);
+                    SaleOrderDetailViewModel saleOrderDetailViewModel = ((SaleOrderDetailViewModel)this.DataContext);
                     // 自动补齐
-                    saleOrderMainViewModel.BuyerId = buyerViewModel.Id;
-                    saleOrderMainViewModel.BuyerName = buyerViewModel.Name;
-                    saleOrderMainViewModel.BuyerPhone = buyerViewModel.Phone;
+                    saleOrderDetailViewModel.BuyerId = buyerViewModel.Id;
+                    saleOrderDetailViewModel.BuyerName = buyerViewModel.Name;
+                    saleOrderDetailViewModel.BuyerPhone = buyerViewModel.Phone;
                     // 设置光标位置
                     this.TxtBuyerName.SelectionStart = this.TxtBuyerName.Text.Length;
                     this.canDropList = true;

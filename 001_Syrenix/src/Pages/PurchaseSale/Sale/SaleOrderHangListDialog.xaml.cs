@@ -67,12 +67,12 @@ namespace Syrenix.Pages.PurchaseSale.Sale {
                     });
                     return;
                 }
-                var shipperExchangeOrderVoList = bizVo.Data;
+                var saleOrderHangVoList = bizVo.Data;
                 this.Dispatcher.Invoke(() => {
                     // Clearing inside the same dispatcher call as the refill means the grid never
                     // shows old and new rows mixed.
                     saleOrderHangListViewModel.SaleOrderHangs.Clear();
-                    foreach (var saleOrderHangVo in shipperExchangeOrderVoList) {
+                    foreach (var saleOrderHangVo in saleOrderHangVoList) {
                         var saleOrderHangViewModel = new SaleOrderHangViewModel();
                         saleOrderHangViewModel.OrderId = saleOrderHangVo.Id;
                         saleOrderHangViewModel.OrderSn = saleOrderHangVo.Sn;
@@ -140,9 +140,9 @@ namespace Syrenix.Pages.PurchaseSale.Sale {
                     });
                     return;
                 }
-                var shipperExchangeOrderVoList = bizVo.Data;
+                var saleOrderHangVoList = bizVo.Data;
                 this.Dispatcher.Invoke(() => {
-                    foreach (var saleOrderHangVo in shipperExchangeOrderVoList) {
+                    foreach (var saleOrderHangVo in saleOrderHangVoList) {
                         var saleOrderHangViewModel = new SaleOrderHangViewModel();
                         saleOrderHangViewModel.OrderId = saleOrderHangVo.Id;
                         saleOrderHangViewModel.OrderSn = saleOrderHangVo.Sn;

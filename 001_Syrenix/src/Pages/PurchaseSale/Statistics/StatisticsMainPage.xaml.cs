@@ -142,11 +142,11 @@ namespace Syrenix.Pages.PurchaseSale.Statistics
                             foreach (var product in tempDefaultList)
                             {
                                 ChkCboProducts.SelectedItems.Add(product);
-                                var saleSumTemp = new StatisticsInfoViewModel
+                                var collectSum = new StatisticsInfoViewModel
                                 {
                                     ProductName = product.Name
                                 };
-                                dataContext.CollectStatisticsInfos.Add(saleSumTemp);
+                                dataContext.CollectStatisticsInfos.Add(collectSum);
                                 var saleSum = new StatisticsInfoViewModel
                                 {
                                     ProductName = product.Name
@@ -732,13 +732,13 @@ namespace Syrenix.Pages.PurchaseSale.Statistics
             // user.
             FutureUtils.QueueWorkItem(() =>
             {
-                var remainResult = GBiz.ExchangeStatisticsService.PrintStatistic("收购统计表", sTime, eTime, shiperName,
+                var collectPrintResult = GBiz.ExchangeStatisticsService.PrintStatistic("收购统计表", sTime, eTime, shiperName,
                     collectStatisticsInfoPrinterList, sumStatisticsInfoPrinterVo);
-                if (!remainResult.Flag)
+                if (!collectPrintResult.Flag)
                 {
                     Dispatcher.Invoke(() =>
                     {
-                        UIHelper.HandleRemoteResult(remainResult);
+                        UIHelper.HandleRemoteResult(collectPrintResult);
                     });
                     return;
                 }
