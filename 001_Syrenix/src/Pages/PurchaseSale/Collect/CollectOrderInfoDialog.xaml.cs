@@ -50,7 +50,7 @@ namespace Syrenix.Pages.PurchaseSale.Collect
       // Dispatcher.Invoke.
       FutureUtils.QueueWorkItem(() =>
       {
-        BizVo<ExchangeCollectOrderVo> remoteVo = GBiz.ExchangeCollectOrderService.GetOrderDetail(orderId);
+        BizVo<ExchangeCollectOrderVo> printVo = GBiz.ExchangeCollectOrderService.GetOrderDetail(orderId);
 
         // The busy indicator is hidden before the result is checked, so both the failure and
         // success paths leave it hidden.
@@ -59,14 +59,14 @@ namespace Syrenix.Pages.PurchaseSale.Collect
           BusyIndicator.Hide();
         });
 
-        if (!remoteVo.Flag)
+        if (!printVo.Flag)
         {
-          this.Dispatcher.Invoke(() => UIHelper.HandleRemoteResult(remoteVo));
+          this.Dispatcher.Invoke(() => UIHelper.HandleRemoteResult(printVo));
 
           return;
         }
 
-        var vo = remoteVo.Data;
+        var vo = printVo.Data;
 
         this.Dispatcher.Invoke(() =>
         {
@@ -133,10 +133,10 @@ namespace Syrenix.Pages.PurchaseSale.Collect
         return;
       }
 
-      var page1 = own as RemainShipperExOrderDialog;
-      if (page1 != null)
+      var shipperExOrderDialog = own as RemainShipperExOrderDialog;
+      if (shipperExOrderDialog != null)
       {
-        page1.ShowDeleteDialog(vm.OrderId, 1, (orderId, result) =>
+        shipperExOrderDialog.ShowDeleteDialog(vm.OrderId, 1, (orderId, result) =>
         {
           if (result)
           {
@@ -147,10 +147,10 @@ namespace Syrenix.Pages.PurchaseSale.Collect
         return;
       }
 
-      var page3 = own as RemainProductExOrderDialog;
-      if (page3 != null)
+      var productExOrderDialog = own as RemainProductExOrderDialog;
+      if (productExOrderDialog != null)
       {
-        page3.ShowDeleteDialog(vm.OrderId, 1, (orderId, result) =>
+        productExOrderDialog.ShowDeleteDialog(vm.OrderId, 1, (orderId, result) =>
         {
           if (result)
           {
@@ -161,10 +161,10 @@ namespace Syrenix.Pages.PurchaseSale.Collect
         return;
       }
 
-      var page2 = own as RemainOrderPage;
-      if (page2 != null)
+      var remainOrderPage = own as RemainOrderPage;
+      if (remainOrderPage != null)
       {
-        page2.ShowDeleteDialog(vm.OrderId, 1, (orderId, result) =>
+        remainOrderPage.ShowDeleteDialog(vm.OrderId, 1, (orderId, result) =>
         {
           if (result)
           {
@@ -175,10 +175,10 @@ namespace Syrenix.Pages.PurchaseSale.Collect
         return;
       }
 
-      var page4 = own as AccountOrderRecordDialog;
-      if (page4 != null)
+      var accountOrderRecordDialog = own as AccountOrderRecordDialog;
+      if (accountOrderRecordDialog != null)
       {
-        page4.ShowCollectDeleteDialog(vm.OrderId, null, (orderId, result) =>
+        accountOrderRecordDialog.ShowCollectDeleteDialog(vm.OrderId, null, (orderId, result) =>
         {
           if (result)
           {
@@ -210,34 +210,34 @@ namespace Syrenix.Pages.PurchaseSale.Collect
       }
 
       // 交易记录 账户管理
-      var page1 = own as RemainShipperExOrderDialog;
-      if (page1 != null)
+      var shipperExOrderDialog = own as RemainShipperExOrderDialog;
+      if (shipperExOrderDialog != null)
       {
-        page1.ShowEditDetailDialog(vm.OrderId, 1);
+        shipperExOrderDialog.ShowEditDetailDialog(vm.OrderId, 1);
 
         return;
       }
 
-      var page3 = own as RemainProductExOrderDialog;
-      if (page3 != null)
+      var productExOrderDialog = own as RemainProductExOrderDialog;
+      if (productExOrderDialog != null)
       {
-        page3.ShowEditDetailDialog(vm.OrderId, 1);
+        productExOrderDialog.ShowEditDetailDialog(vm.OrderId, 1);
 
         return;
       }
 
-      var page2 = own as RemainOrderPage;
-      if (page2 != null)
+      var remainOrderPage = own as RemainOrderPage;
+      if (remainOrderPage != null)
       {
-        page2.ShowEditDetailDialog(vm.OrderId, 1);
+        remainOrderPage.ShowEditDetailDialog(vm.OrderId, 1);
 
         return;
       }
 
-      var page4 = own as AccountOrderRecordDialog;
-      if (page4 != null)
+      var accountOrderRecordDialog = own as AccountOrderRecordDialog;
+      if (accountOrderRecordDialog != null)
       {
-        page4.ShowCollectEditDetailDialog(vm.OrderId);
+        accountOrderRecordDialog.ShowCollectEditDetailDialog(vm.OrderId);
       }
     }
 
@@ -247,28 +247,28 @@ namespace Syrenix.Pages.PurchaseSale.Collect
 
       // The receipt is built from the values already loaded, not fetched again. A null RoughVolume
       // or TareVolume prints as 0.
-      ExchangeCollectOrderPrintVo remoteVo = new ExchangeCollectOrderPrintVo();
-      remoteVo.FarmerName = vm.FarmerName;
-      remoteVo.FarmerPhone = vm.FarmerPhone;
-      remoteVo.ProductName = vm.ProductName;
-      remoteVo.Sn = vm.OrderSn;
+      ExchangeCollectOrderPrintVo printVo = new ExchangeCollectOrderPrintVo();
+      printVo.FarmerName = vm.FarmerName;
+      printVo.FarmerPhone = vm.FarmerPhone;
+      printVo.ProductName = vm.ProductName;
+      printVo.Sn = vm.OrderSn;
       // A null OrderTime converts to DateTime.MinValue, printing "0001-01-01 00:00:00".
-      remoteVo.OrderTime = DateUtils.Format(Convert.ToDateTime(vm.OrderTime), "yyyy-MM-dd HH:mm:ss");
-      remoteVo.UnitPrice = vm.UnitPrice;
-      remoteVo.PoundBottom = vm.PoundBottom;
-      remoteVo.RoughVolume = vm.RoughVolume ?? 0;
-      remoteVo.TareVolume = vm.TareVolume ?? 0;
-      remoteVo.NetVolume = vm.NetVolume;
-      remoteVo.TotalPrice = vm.TotalPrice;
-      remoteVo.TotalVolume = remoteVo.NetVolume * 2;                  //总重 总重计算方式: 尾重*2
-      remoteVo.WorkerName = vm.WorkerName;
-      remoteVo.PoundBottomStatus = vm.PoundBottomStatus;
-      remoteVo.Remark = vm.Remark;
+      printVo.OrderTime = DateUtils.Format(Convert.ToDateTime(vm.OrderTime), "yyyy-MM-dd HH:mm:ss");
+      printVo.UnitPrice = vm.UnitPrice;
+      printVo.PoundBottom = vm.PoundBottom;
+      printVo.RoughVolume = vm.RoughVolume ?? 0;
+      printVo.TareVolume = vm.TareVolume ?? 0;
+      printVo.NetVolume = vm.NetVolume;
+      printVo.TotalPrice = vm.TotalPrice;
+      printVo.TotalVolume = printVo.NetVolume * 2;                  //总重 总重计算方式: 尾重*2
+      printVo.WorkerName = vm.WorkerName;
+      printVo.PoundBottomStatus = vm.PoundBottomStatus;
+      printVo.Remark = vm.Remark;
 
       // Only a failed print is reported, and success is silent.
       FutureUtils.QueueWorkItem(() =>
       {
-        BizVo bizVo = GBiz.ExchangeCollectOrderService.PrintOrder(remoteVo);
+        BizVo bizVo = GBiz.ExchangeCollectOrderService.PrintOrder(printVo);
 
         if (!bizVo.Flag)
         {

@@ -21,17 +21,17 @@ namespace Syrenix.Pages.PurchaseSale.Collect
 		{
 			// Hide the prompt first so it does not remain after its owner closes.
 			DialogHost.Hide("MainDialogHost");
-			CollectOrderDetailAddDialog dialog1 = own as CollectOrderDetailAddDialog;
-			if (dialog1 != null)
+			CollectOrderDetailAddDialog addDialog = own as CollectOrderDetailAddDialog;
+			if (addDialog != null)
 			{
-				dialog1.Close();
+				addDialog.Close();
 			}
 			else
 			{
-				CollectOrderDetailEditDialog dialog2 = own as CollectOrderDetailEditDialog;
-				if (dialog2 != null)
+				CollectOrderDetailEditDialog editDialog = own as CollectOrderDetailEditDialog;
+				if (editDialog != null)
 				{
-					dialog2.Close();
+					editDialog.Close();
 				}
 			}
 		}

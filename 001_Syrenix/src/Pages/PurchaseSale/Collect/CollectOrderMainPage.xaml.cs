@@ -719,8 +719,8 @@ namespace Syrenix.Pages.PurchaseSale.Collect
 
             // The buttons sit in the row's cell template, so their DataContext is that row's
             // order.
-            var sender2 = (Button)sender;
-            var collectOrderDescViewModel = (CollectOrderDescViewModel)sender2.DataContext;
+            var button = (Button)sender;
+            var collectOrderDescViewModel = (CollectOrderDescViewModel)button.DataContext;
 
             ShowEditDetailDialog(collectOrderDescViewModel.Id);
         }
@@ -729,16 +729,16 @@ namespace Syrenix.Pages.PurchaseSale.Collect
         {
             if (!UI.CheckPerms("purchaserSale:collect:delete")) return;
 
-            var sender2 = (Button)sender;
-            var collectOrderDescViewModel = (CollectOrderDescViewModel)sender2.DataContext;
+            var button = (Button)sender;
+            var collectOrderDescViewModel = (CollectOrderDescViewModel)button.DataContext;
 
             ShowDeleteDialog(collectOrderDescViewModel.Id, null);
         }
 
         private void BtnInfo_Click(object sender, RoutedEventArgs e)
         {
-            var sender2 = (Button)sender;
-            var collectOrderDescViewModel = (CollectOrderDescViewModel)sender2.DataContext;
+            var button = (Button)sender;
+            var collectOrderDescViewModel = (CollectOrderDescViewModel)button.DataContext;
 
             ShowInfoDialog(collectOrderDescViewModel.Id);
         }

@@ -52,11 +52,10 @@ namespace Syrenix.Pages.PurchaseSale.Profit
                         {
                             try
                             {
-                                var xUrl = goUrl;
                                 // Process.Start must run on the UI thread here so a failure can be
                                 // reported through Growl; errors are caught and shown instead of
                                 // thrown.
-                                Process.Start("explorer.exe", xUrl);
+                                Process.Start("explorer.exe", goUrl);
                             }
                             catch (Exception ex)
                             {

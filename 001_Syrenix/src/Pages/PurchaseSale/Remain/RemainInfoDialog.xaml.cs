@@ -261,31 +261,31 @@ namespace Syrenix.Pages.PurchaseSale.Remain {
 
                             // Reads the same totals row that LoadOrder filled, so printing before
                             // a load finishes prints stale or empty totals.
-                            var feature1 = remainInfoViewModel.SumShipperProductFeatures.FirstOrDefault();
+                            var sumFeature = remainInfoViewModel.SumShipperProductFeatures.FirstOrDefault();
                             //table
                             printer.PrintVerticalLineWidthPen();
                             printer.PrintText("总计", "*", boundary);
 
                             printer.PrintVerticalLineWidthPen();
-                            printer.PrintText(Convert.ToString(feature1.CollectVolume), "*", boundary);
+                            printer.PrintText(Convert.ToString(sumFeature.CollectVolume), "*", boundary);
                             printer.PrintVerticalLineWidthPen();
-                            printer.PrintText(Convert.ToString(feature1.CollectPrice), "*", boundary);
+                            printer.PrintText(Convert.ToString(sumFeature.CollectPrice), "*", boundary);
                             printer.PrintVerticalLineWidthPen();
-                            printer.PrintText(Convert.ToString(feature1.CollectAvgPrice), "*", boundary);
+                            printer.PrintText(Convert.ToString(sumFeature.CollectAvgPrice), "*", boundary);
 
                             printer.PrintVerticalLineWidthPen();
-                            printer.PrintText(Convert.ToString(feature1.SaleVolume), "*", boundary);
+                            printer.PrintText(Convert.ToString(sumFeature.SaleVolume), "*", boundary);
                             printer.PrintVerticalLineWidthPen();
-                            printer.PrintText(Convert.ToString(feature1.SalePrice), "*", boundary);
+                            printer.PrintText(Convert.ToString(sumFeature.SalePrice), "*", boundary);
                             printer.PrintVerticalLineWidthPen();
-                            printer.PrintText(Convert.ToString(feature1.SaleAvgPrice), "*", boundary);
+                            printer.PrintText(Convert.ToString(sumFeature.SaleAvgPrice), "*", boundary);
 
                             printer.PrintVerticalLineWidthPen();
-                            printer.PrintText(Convert.ToString(feature1.RemainVolume), "*", boundary);
+                            printer.PrintText(Convert.ToString(sumFeature.RemainVolume), "*", boundary);
                             printer.PrintVerticalLineWidthPen();
-                            printer.PrintText(Convert.ToString(feature1.RemainTonnage), "*", boundary);
+                            printer.PrintText(Convert.ToString(sumFeature.RemainTonnage), "*", boundary);
                             printer.PrintVerticalLineWidthPen();
-                            printer.PrintText(Convert.ToString(feature1.RemainAvgPrice), "*", boundary);
+                            printer.PrintText(Convert.ToString(sumFeature.RemainAvgPrice), "*", boundary);
                             printer.PrintVerticalLineWidthPen();
                             //table
 

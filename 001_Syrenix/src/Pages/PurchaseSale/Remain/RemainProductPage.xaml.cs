@@ -128,7 +128,7 @@ namespace Syrenix.Pages.PurchaseSale.Remain
                         GetDataGridShipperScrollViewer().ScrollToTop();
                     }));
                 }
-                return (object)mainBizVo;
+                return mainBizVo;
             });
 
             var summaryWir = FutureUtils.QueueWorkItem(state =>
@@ -153,14 +153,14 @@ namespace Syrenix.Pages.PurchaseSale.Remain
                         remainProductViewModel.TotalRemainTunnage = remainDetailSummaryVo.TotalRemainTonnage;
                     }));
                 }
-                return (object)remainDetailSummaryBizVo;
+                return remainDetailSummaryBizVo;
             });
 
             // The error-reporting item waits for both results. It shows the detail error first and
             // skips the summary error in that case, so at most one message appears.
-            FutureUtils.QueueWorkItem(Action, WorkItemPriority.AboveNormal);
+            FutureUtils.QueueWorkItem(ReportErrors, WorkItemPriority.AboveNormal);
 
-            void Action()
+            void ReportErrors()
             {
                 var mainBizVo = mainWir.GetResult() as BizVo<List<ShipperProductVo>>;
                 var remainDetailSummaryBizVo = summaryWir.GetResult() as BizVo<RemainDetailSummaryVo>;
@@ -207,10 +207,10 @@ namespace Syrenix.Pages.PurchaseSale.Remain
                     {
                         foreach (var vo in shipperVos)
                         {
-                            var @do = new ShipperViewModel();
-                            @do.Id = vo.Id;
-                            @do.Name = vo.Name;
-                            remainProductViewModel.Shippers.Add(@do);
+                            var shipperViewModel = new ShipperViewModel();
+                            shipperViewModel.Id = vo.Id;
+                            shipperViewModel.Name = vo.Name;
+                            remainProductViewModel.Shippers.Add(shipperViewModel);
                         }
                     }
                 }
@@ -403,7 +403,7 @@ namespace Syrenix.Pages.PurchaseSale.Remain
                             GetDataGridProductScrollViewer().ScrollToTop();
                         }));
                     }
-                    return (object)mainBizVo;
+                    return mainBizVo;
                 });
 
                 BusyIndicator.Show();

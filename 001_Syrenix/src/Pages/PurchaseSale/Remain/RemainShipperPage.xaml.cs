@@ -201,10 +201,10 @@ namespace Syrenix.Pages.PurchaseSale.Remain
                 BizVo<RemainDetailSummaryVo> statBizVo = GBiz.ExchangeRemainService.GetProductListSummaryByShipperId(shipperId, productIdList, 1, 50);
                 // This waits for the product list so that a list error is reported first and the
                 // totals are only written when both calls succeed.
-                BizVo<List<ShipperProductVo>> busyBizVo = mainWir.GetResult() as BizVo<List<ShipperProductVo>>;
-                if (!busyBizVo.Flag)
+                BizVo<List<ShipperProductVo>> listBizVo = mainWir.GetResult() as BizVo<List<ShipperProductVo>>;
+                if (!listBizVo.Flag)
                 {
-                    UIHelper.HandleRemoteResult(busyBizVo);
+                    UIHelper.HandleRemoteResult(listBizVo);
                     return;
                 }
 
@@ -298,12 +298,12 @@ namespace Syrenix.Pages.PurchaseSale.Remain
                             // This blocks the summary thread until the list query returns. The
                             // list query's error is reported before the summary's, so at most one
                             // message is shown per search.
-                            BizVo<List<RemainShipperInfoVo>> busyBizVo = mainWir.GetResult() as BizVo<List<RemainShipperInfoVo>>;
+                            BizVo<List<RemainShipperInfoVo>> listBizVo = mainWir.GetResult() as BizVo<List<RemainShipperInfoVo>>;
                             this.Dispatcher.Invoke(() => { BusyIndicator.Hide(); });
-                            if (!busyBizVo.Flag)
+                            if (!listBizVo.Flag)
                             {
                                 this._shipperSearching = false;
-                                UIHelper.HandleRemoteResult(busyBizVo);
+                                UIHelper.HandleRemoteResult(listBizVo);
                                 return;
                             }
 

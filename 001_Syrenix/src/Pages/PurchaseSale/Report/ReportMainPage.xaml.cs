@@ -513,11 +513,11 @@ namespace Syrenix.Pages.PurchaseSale.Report
                                             };
                                             foreach (var dayCollectVolumeVo in reportYearCollectVolumeVo.DayOfMonthCollectVolumes)
                                             {
-                                                var rdcv = new ReportDayCollectVolumeViewModel();
-                                                rdcv.MonthDay = dayCollectVolumeVo.MonthDay;
-                                                rdcv.Volume = dayCollectVolumeVo.Volume;
-                                                rdcv.Tunnage = CalcUtils.Ton(dayCollectVolumeVo.Volume);
-                                                columnSeries.Values.Add(rdcv);
+                                                var dayCollectVolumeViewModel = new ReportDayCollectVolumeViewModel();
+                                                dayCollectVolumeViewModel.MonthDay = dayCollectVolumeVo.MonthDay;
+                                                dayCollectVolumeViewModel.Volume = dayCollectVolumeVo.Volume;
+                                                dayCollectVolumeViewModel.Tunnage = CalcUtils.Ton(dayCollectVolumeVo.Volume);
+                                                columnSeries.Values.Add(dayCollectVolumeViewModel);
                                             }
 
                                             viewModel.ComparisonLatelyCollectVolumeSeries.Add(columnSeries);
@@ -714,7 +714,7 @@ namespace Syrenix.Pages.PurchaseSale.Report
                 {
                     foreach (var chart in charts)
                     {
-                        var d = new SeriesViewModel
+                        var seriesViewModel = new SeriesViewModel
                         {
                             PointGeometry = ((Series)chart).PointGeometry ?? Geometry.Parse("M0,0 L1,0"),
                             Fill = chart is IFondeable && !(chart is IVerticalStackedAreaSeriesView)
@@ -726,7 +726,7 @@ namespace Syrenix.Pages.PurchaseSale.Report
                             Title = chart.Title
                         };
 
-                        viewModel.TrendYearPoints.Add(d);
+                        viewModel.TrendYearPoints.Add(seriesViewModel);
                     }
                 }
             }
@@ -947,17 +947,17 @@ namespace Syrenix.Pages.PurchaseSale.Report
             ChkCboProducts.IsLoading = true;
             FutureUtils.QueueWorkItem(() =>
             {
-                var orderProductTaskBizVo = GBiz.ProductService.GetSimpleList();
+                var productBizVo = GBiz.ProductService.GetSimpleList();
 
                 Dispatcher.BeginInvoke(new System.Action(() =>
                 {
                     ChkCboProducts.IsLoading = false;
-                    if (!orderProductTaskBizVo.Flag)
+                    if (!productBizVo.Flag)
                     {
                         return;
                     }
 
-                    var products = orderProductTaskBizVo.Data;
+                    var products = productBizVo.Data;
 
                     if (products != null && products.Count > 0)
                     {

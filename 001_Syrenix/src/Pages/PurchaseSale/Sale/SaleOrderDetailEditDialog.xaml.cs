@@ -136,7 +136,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
             SaleOrderDetailViewModel saleOrderDetailViewModel = ((SaleOrderDetailViewModel)this.DataContext);
             // 订单详情
 
-            var updateOrderWir = FutureUtils.QueueWorkItem(state => { return GBiz.ExchangeSaleOrderService.GetOrderDetail(saleOrderDetailViewModel.OrderId); });
+            var orderDetailWir = FutureUtils.QueueWorkItem(state => { return GBiz.ExchangeSaleOrderService.GetOrderDetail(saleOrderDetailViewModel.OrderId); });
 
             // Only the product, account and shipper types requested here are offered in the combo
             // boxes.
@@ -168,7 +168,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
                 // blocked.
                 FutureThreadPool.WaitAll(new IWaitableResult[]
                 {
-                    updateOrderWir, productWir, accountWir, shipperWir, clearingModeWir, warningSwitchWir,
+                    orderDetailWir, productWir, accountWir, shipperWir, clearingModeWir, warningSwitchWir,
                     openOrderSettingWir
                 });
 
@@ -177,12 +177,12 @@ namespace Syrenix.Pages.PurchaseSale.Sale
                 Dispatcher.Invoke(() => { BusyIndicator.Hide(); });
 
                 // 订单详情
-                var updateOrderBizVo = updateOrderWir.GetResult() as BizVo<ExchangeSaleOrderVo>;
+                var orderDetailBizVo = orderDetailWir.GetResult() as BizVo<ExchangeSaleOrderVo>;
                 // Results are checked in a fixed order. Only the first failure is shown, and the
                 // form is then left unfilled.
-                if (!updateOrderBizVo.Flag)
+                if (!orderDetailBizVo.Flag)
                 {
-                    this.Dispatcher.Invoke(() => { return UIHelper.HandleRemoteResult(updateOrderBizVo); });
+                    this.Dispatcher.Invoke(() => { return UIHelper.HandleRemoteResult(orderDetailBizVo); });
                     return;
                 }
 
@@ -369,7 +369,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
                 }
 
                 // 订单详情
-                ExchangeSaleOrderVo saleOrderVo = updateOrderBizVo.Data;
+                ExchangeSaleOrderVo saleOrderVo = orderDetailBizVo.Data;
                 // The buyer name is written into the view model below, and that raises
                 // TxtBuyerName_TextChanged. With canDropList false, that handler does not open the
                 // buyer suggestion popup. Dispatcher.Invoke is synchronous, so the flag stays
@@ -1018,11 +1018,11 @@ namespace Syrenix.Pages.PurchaseSale.Sale
         /// <param name="e"></param>
         private void RdoCarRegion_OnChecked(object sender, RoutedEventArgs e)
         {
-            RadioButton checkBox = sender as RadioButton;
-            if (checkBox != null)
+            RadioButton radioButton = sender as RadioButton;
+            if (radioButton != null)
             {
                 // Choosing a region closes the popup.
-                this.BtnCarRegion.Content = checkBox.Content;
+                this.BtnCarRegion.Content = radioButton.Content;
                 PopupCarRegion.IsOpen = false;
             }
         }
@@ -1034,11 +1034,11 @@ namespace Syrenix.Pages.PurchaseSale.Sale
         /// <param name="e"></param>
         private void RdoCarChar_OnChecked(object sender, RoutedEventArgs e)
         {
-            RadioButton checkBox = sender as RadioButton;
-            if (checkBox != null)
+            RadioButton radioButton = sender as RadioButton;
+            if (radioButton != null)
             {
                 // Choosing a letter closes the popup.
-                this.BtnCarChar.Content = checkBox.Content;
+                this.BtnCarChar.Content = radioButton.Content;
                 PopupCarChar.IsOpen = false;
             }
         }
@@ -1550,11 +1550,11 @@ namespace Syrenix.Pages.PurchaseSale.Sale
         /// <param name="e"></param>
         private void PopupCarRegion_OnOnItemChecked(object sender, RoutedEventArgs e)
         {
-            RadioButton checkBox = sender as RadioButton;
+            RadioButton radioButton = sender as RadioButton;
 
-            if (checkBox != null)
+            if (radioButton != null)
             {
-                BtnCarRegion.Content = checkBox.Content;
+                BtnCarRegion.Content = radioButton.Content;
             }
         }
 
@@ -1565,11 +1565,11 @@ namespace Syrenix.Pages.PurchaseSale.Sale
         /// <param name="e"></param>
         private void PopupCarChar_OnOnItemChecked(object sender, RoutedEventArgs e)
         {
-            RadioButton checkBox = sender as RadioButton;
+            RadioButton radioButton = sender as RadioButton;
 
-            if (checkBox != null)
+            if (radioButton != null)
             {
-                BtnCarChar.Content = checkBox.Content;
+                BtnCarChar.Content = radioButton.Content;
             }
         }
 

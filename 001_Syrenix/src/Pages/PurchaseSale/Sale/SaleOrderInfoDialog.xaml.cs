@@ -45,50 +45,50 @@ namespace Syrenix.Pages.PurchaseSale.Sale
                 new Action(
                     () =>
                     {
-                        var vo = GBiz.ExchangeSaleOrderService.GetOrderDetail(orderId);
+                        var bizVo = GBiz.ExchangeSaleOrderService.GetOrderDetail(orderId);
                         // The indicator is hidden before Flag is checked, so it clears on both the
                         // success and the failure path.
                         Dispatcher.Invoke(() => { BusyIndicator.Hide(); });
 
-                        if (!vo.Flag)
+                        if (!bizVo.Flag)
                         {
                             // A failed result is reported once and leaves the fields in their
                             // reset state.
                             Dispatcher.Invoke(
-                                () => { return UIHelper.HandleRemoteResult(vo); }
+                                () => { return UIHelper.HandleRemoteResult(bizVo); }
                             );
                             return;
                         }
-                        var volist = vo.Data;
+                        var orderVo = bizVo.Data;
 
                         Dispatcher.Invoke(() =>
                                           {
-                                              svm.OrderId = volist.Id;
-                                              svm.OrderSn = volist.Sn;
-                                              svm.ProductId = volist.ProductId;
-                                              svm.ProductName = volist.ProductName;
-                                              svm.AccountId = volist.AccountId;
-                                              svm.AccountName = volist.AccountName;
-                                              svm.ShipperId = volist.ShipperId;
-                                              svm.ShipperName = volist.ShipperName;
-                                              svm.WorkerName = volist.WorkerName;
-                                              svm.BuyerName = volist.BuyerName;
-                                              svm.BuyerPhone = volist.BuyerPhone;
-                                              svm.BuyerId = volist.BuyerId;
-                                              svm.ClearingMoneyMode = volist.ClearingMoneyMode.GetValueOrDefault();
-                                              svm.ClearingVolumeMode = volist.ClearingVolumeMode.GetValueOrDefault();
-                                              svm.OrderTime = volist.OrderTime;
-                                              svm.Remark = volist.Remark;
-                                              svm.UnitPrice = volist.UnitPrice;
-                                              svm.PoundBottom = volist.PoundBottom;
-                                              svm.RoughVolume = volist.RoughVolume;
-                                              svm.TareVolume = volist.TareVolume;
-                                              svm.NetVolume = volist.NetVolume;
-                                              svm.JinWeight = volist.TotalVolume;
-                                              svm.TotalVolume = volist.TotalVolume;
-                                              svm.TotalTonnage = volist.TotalTonnage;
-                                              svm.TotalPrice = volist.TotalPrice;
-                                              svm.PoundBottomStatus = volist.PoundBottomStatus;
+                                              svm.OrderId = orderVo.Id;
+                                              svm.OrderSn = orderVo.Sn;
+                                              svm.ProductId = orderVo.ProductId;
+                                              svm.ProductName = orderVo.ProductName;
+                                              svm.AccountId = orderVo.AccountId;
+                                              svm.AccountName = orderVo.AccountName;
+                                              svm.ShipperId = orderVo.ShipperId;
+                                              svm.ShipperName = orderVo.ShipperName;
+                                              svm.WorkerName = orderVo.WorkerName;
+                                              svm.BuyerName = orderVo.BuyerName;
+                                              svm.BuyerPhone = orderVo.BuyerPhone;
+                                              svm.BuyerId = orderVo.BuyerId;
+                                              svm.ClearingMoneyMode = orderVo.ClearingMoneyMode.GetValueOrDefault();
+                                              svm.ClearingVolumeMode = orderVo.ClearingVolumeMode.GetValueOrDefault();
+                                              svm.OrderTime = orderVo.OrderTime;
+                                              svm.Remark = orderVo.Remark;
+                                              svm.UnitPrice = orderVo.UnitPrice;
+                                              svm.PoundBottom = orderVo.PoundBottom;
+                                              svm.RoughVolume = orderVo.RoughVolume;
+                                              svm.TareVolume = orderVo.TareVolume;
+                                              svm.NetVolume = orderVo.NetVolume;
+                                              svm.JinWeight = orderVo.TotalVolume;
+                                              svm.TotalVolume = orderVo.TotalVolume;
+                                              svm.TotalTonnage = orderVo.TotalTonnage;
+                                              svm.TotalPrice = orderVo.TotalPrice;
+                                              svm.PoundBottomStatus = orderVo.PoundBottomStatus;
                                           });
                     }
                 ), WorkItemPriority.Normal

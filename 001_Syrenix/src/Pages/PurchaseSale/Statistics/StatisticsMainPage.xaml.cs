@@ -382,9 +382,9 @@ namespace Syrenix.Pages.PurchaseSale.Statistics
                                 });
                                 return;
                             }
-                            var statisticsOrderVoList = statisticsOrderVoListResult.Data;
-                            List<StatisticsCollectOrderVo> statisticsCollectOrderVoList = statisticsOrderVoList.CollectOrderList;
-                            List<StatisticsSaleOrderVo> statisticsSaleOrderVoList = statisticsOrderVoList.SaleOrderList;
+                            var statisticsOrderVo = statisticsOrderVoListResult.Data;
+                            List<StatisticsCollectOrderVo> statisticsCollectOrderVoList = statisticsOrderVo.CollectOrderList;
+                            List<StatisticsSaleOrderVo> statisticsSaleOrderVoList = statisticsOrderVo.SaleOrderList;
                             Dispatcher.Invoke(() =>
                             {
                                 // Rows from the previous query are replaced, not merged.
