@@ -644,9 +644,9 @@ namespace Syrenix {
                         // Only the home page refreshes its user info after a successful re-login.
                         // Other pages are left as they are.
                         if (MainPageFrame.Content != null) {
-                            HomeMainPage peHomeMainPage = MainPageFrame.Content as HomeMainPage;
-                            if (peHomeMainPage != null) {
-                                peHomeMainPage.RefreshUserInfo();
+                            HomeMainPage homeMainPage = MainPageFrame.Content as HomeMainPage;
+                            if (homeMainPage != null) {
+                                homeMainPage.RefreshUserInfo();
                             }
                         }
                     }
@@ -659,13 +659,13 @@ namespace Syrenix {
         /// </summary>
         public void RefreshAvatar() {
             if (MainPageFrame.Content != null) {
-                HomeMainPage peHomeMainPage = MainPageFrame.Content as HomeMainPage;
-                if (peHomeMainPage != null) {
-                    peHomeMainPage.RefreshUserInfo();
+                HomeMainPage homeMainPage = MainPageFrame.Content as HomeMainPage;
+                if (homeMainPage != null) {
+                    homeMainPage.RefreshUserInfo();
                 } else {
-                    ProfileMasterPage peProfileMasterPage = MainPageFrame.Content as ProfileMasterPage;
-                    if (peProfileMasterPage != null) {
-                        peProfileMasterPage.RefreshData();
+                    ProfileMasterPage profileMasterPage = MainPageFrame.Content as ProfileMasterPage;
+                    if (profileMasterPage != null) {
+                        profileMasterPage.RefreshData();
                     }
                 }
             }
@@ -768,19 +768,19 @@ namespace Syrenix {
             Thread.Sleep(asked ? 0 : 5000);
             int seconds = 0;
             while (true) {
-                var svo = GBiz.SoftwareService.GetLatest();
-                if (svo != null && svo.Flag) {
-                    SysSoftwareVersionVo ssv = svo.Data;
+                var latestBizVo = GBiz.SoftwareService.GetLatest();
+                if (latestBizVo != null && latestBizVo.Flag) {
+                    SysSoftwareVersionVo latestVersionVo = latestBizVo.Data;
 
-                    string version = ssv.Version;
+                    string version = latestVersionVo.Version;
                     if (string.IsNullOrWhiteSpace(version)) {
                         break;
                     }
                     Version currentVersion = Assembly.GetEntryAssembly().GetName().Version;
                     Version latestVersion = new Version(version);
 
-                    string description = ssv.Description;
-                    int forced = ssv.Forced;
+                    string description = latestVersionVo.Description;
+                    int forced = latestVersionVo.Forced;
 
                     string data = GBiz.DataConfigService.GetDataConfigValue("IgnoreVersion");
                     if (!string.IsNullOrWhiteSpace(data)) {
@@ -794,7 +794,7 @@ namespace Syrenix {
                     
                     if (latestVersion > currentVersion) {
                         this.Dispatcher.Invoke(() => {
-                            string str = JsonConvert.SerializeObject(ssv);
+                            string str = JsonConvert.SerializeObject(latestVersionVo);
                             // The upgrade information is the version record serialized to JSON,
                             // then encoded as UTF-8 Base64.
                             string upgradeInfo = Convert.ToBase64String(Encoding.UTF8.GetBytes(str));
@@ -807,15 +807,15 @@ namespace Syrenix {
                             upgradeSoftwareAlertViewModel.VersionText = latestVersion.ToString();
                             // Only a Forced value of 1 marks the upgrade as forced.
                             upgradeSoftwareAlertViewModel.Forced = forced == 1;
-                            upgradeSoftwareAlertViewModel.FileUrl = ssv.FileUrl;
+                            upgradeSoftwareAlertViewModel.FileUrl = latestVersionVo.FileUrl;
 
                             //解析更多信息
                             _upgradeSoftwareAlertDialog.UpgradeContent.Inlines.Clear();
                             if (!string.IsNullOrWhiteSpace(description)) {
                                 // The description is split on the literal text "&#13;". Each piece
                                 // becomes its own line in the dialog.
-                                string[] cs = description.Split(new string[] { "&#13;" }, StringSplitOptions.None);
-                                foreach (var item in cs) {
+                                string[] lines = description.Split(new string[] { "&#13;" }, StringSplitOptions.None);
+                                foreach (var item in lines) {
                                     _upgradeSoftwareAlertDialog.UpgradeContent.Inlines.Add(new Run { Text = item });
                                     _upgradeSoftwareAlertDialog.UpgradeContent.Inlines.Add(new LineBreak());
                                 }

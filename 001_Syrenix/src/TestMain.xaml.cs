@@ -78,20 +78,20 @@ namespace Syrenix
             // sample entries, with no duplicates from earlier opens.
             vm.Products.Clear();
             #region mock
-            ProductViewModel cc = new ProductViewModel();
-            cc.Id = "1";
-            cc.Name = "PRODUCT1";
-            vm.Products.Add(cc);
+            ProductViewModel product = new ProductViewModel();
+            product.Id = "1";
+            product.Name = "PRODUCT1";
+            vm.Products.Add(product);
 
-            cc = new ProductViewModel();
-            cc.Id = "2";
-            cc.Name = "PRODUCT2";
-            vm.Products.Add(cc);
+            product = new ProductViewModel();
+            product.Id = "2";
+            product.Name = "PRODUCT2";
+            vm.Products.Add(product);
 
-            cc = new ProductViewModel();
-            cc.Id = "3";
-            cc.Name = "PRODUCT3";
-            vm.Products.Add(cc);
+            product = new ProductViewModel();
+            product.Id = "3";
+            product.Name = "PRODUCT3";
+            vm.Products.Add(product);
             #endregion
         }
 
@@ -102,20 +102,20 @@ namespace Syrenix
             // products.
             vm.Products.Clear();
             #region mock
-            ProductViewModel cc = new ProductViewModel();
-            cc.Id = "1";
-            cc.Name = "PRODUCT1";
-            vm.Products.Add(cc);
+            ProductViewModel product = new ProductViewModel();
+            product.Id = "1";
+            product.Name = "PRODUCT1";
+            vm.Products.Add(product);
 
-            cc = new ProductViewModel();
-            cc.Id = "2";
-            cc.Name = "PRODUCT2";
-            vm.Products.Add(cc);
+            product = new ProductViewModel();
+            product.Id = "2";
+            product.Name = "PRODUCT2";
+            vm.Products.Add(product);
 
-            cc = new ProductViewModel();
-            cc.Id = "3";
-            cc.Name = "PRODUCT3";
-            vm.Products.Add(cc);
+            product = new ProductViewModel();
+            product.Id = "3";
+            product.Name = "PRODUCT3";
+            vm.Products.Add(product);
             #endregion
         }
     }

@@ -62,8 +62,8 @@ namespace Syrenix.Pages.Login
             closeEffectiveTime--;
             Dispatcher.Invoke(() =>
             {
-                var findPasswordViewModel = DataContext as FindPasswordSuccessViewModel;
-                findPasswordViewModel.CloseTime = closeEffectiveTime;
+                var findPasswordSuccessViewModel = DataContext as FindPasswordSuccessViewModel;
+                findPasswordSuccessViewModel.CloseTime = closeEffectiveTime;
             });
 
             if (closeEffectiveTime <= 0)

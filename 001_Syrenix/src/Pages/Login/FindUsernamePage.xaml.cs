@@ -165,8 +165,8 @@ namespace Syrenix.Pages.Login
             validCodeEffectiveTime--;
             Dispatcher.Invoke(() =>
             {
-                var findPasswordViewModel = DataContext as Syrenix.ViewModels.Login.FindUsernameViewModel;
-                findPasswordViewModel.ValidCodeTimeout = validCodeEffectiveTime;
+                var findUsernameViewModel = DataContext as Syrenix.ViewModels.Login.FindUsernameViewModel;
+                findUsernameViewModel.ValidCodeTimeout = validCodeEffectiveTime;
             });
 
             if (validCodeEffectiveTime <= 0)
@@ -175,8 +175,8 @@ namespace Syrenix.Pages.Login
                 beingValidCode = false;
                 Dispatcher.Invoke(() =>
                 {
-                    var findPasswordViewModel = DataContext as Syrenix.ViewModels.Login.FindUsernameViewModel;
-                    findPasswordViewModel.ValidCodeLoading = false;
+                    var findUsernameViewModel = DataContext as Syrenix.ViewModels.Login.FindUsernameViewModel;
+                    findUsernameViewModel.ValidCodeLoading = false;
                 });
                 return;
             }
@@ -188,11 +188,11 @@ namespace Syrenix.Pages.Login
 
         private void FindUsernamePage_OnLoaded(object sender, RoutedEventArgs e)
         {
-            var findPasswordViewModel = DataContext as Syrenix.ViewModels.Login.FindUsernameViewModel;
+            var findUsernameViewModel = DataContext as Syrenix.ViewModels.Login.FindUsernameViewModel;
             // Phone and code are both cleared on every load, so every visit starts from empty
             // fields.
-            findPasswordViewModel.Phone = null;
-            findPasswordViewModel.Code = null;
+            findUsernameViewModel.Phone = null;
+            findUsernameViewModel.Code = null;
 
             if (!firstInitialized)
             {

@@ -60,8 +60,8 @@ namespace Syrenix.Pages.Login
             closeEffectiveTime--;
             Dispatcher.Invoke(() =>
             {
-                var findPasswordViewModel = DataContext as FindUsernameSuccessViewModel;
-                findPasswordViewModel.CloseTime = closeEffectiveTime;
+                var findUsernameSuccessViewModel = DataContext as FindUsernameSuccessViewModel;
+                findUsernameSuccessViewModel.CloseTime = closeEffectiveTime;
             });
 
             if (closeEffectiveTime <= 0)

@@ -57,21 +57,21 @@ namespace Syrenix.Pages.Profile
             string cityCode = profileBaseInfoViewModel.CityCode;
             string countyCode = profileBaseInfoViewModel.CountyCode;
 
-            PurchaserVo provider = new PurchaserVo();
-            provider.Nickname = nickname;
-            provider.Phone = phone;
-            provider.Gender = gender;
-            provider.Address = address;
-            provider.Description = description;
+            PurchaserVo purchaserVo = new PurchaserVo();
+            purchaserVo.Nickname = nickname;
+            purchaserVo.Phone = phone;
+            purchaserVo.Gender = gender;
+            purchaserVo.Address = address;
+            purchaserVo.Description = description;
             // Region is stored as "province/city/county". RefreshData splits it on '/' and applies
             // it only when there are exactly three parts, so empty codes still keep both slashes,
             // e.g. "11//".
-            provider.Region = provinceCode + "/" + cityCode + "/" + countyCode;
+            purchaserVo.Region = provinceCode + "/" + cityCode + "/" + countyCode;
 
             BusyIndicator.Show();
             FutureUtils.QueueWorkItem(() =>
             {
-                BizVo saveBaseInfoResult = GBiz.ProfileService.SaveBaseInfo(provider);
+                BizVo saveBaseInfoResult = GBiz.ProfileService.SaveBaseInfo(purchaserVo);
                 // The busy indicator is hidden before the result is checked, so it closes on both
                 // success and failure.
                 Dispatcher.Invoke(() =>
@@ -160,23 +160,23 @@ namespace Syrenix.Pages.Profile
             ProfileBaseInfoViewModel profileBaseInfoViewModel = this.DataContext as ProfileBaseInfoViewModel;
             string provinceCode = profileBaseInfoViewModel.ProvinceCode;
 
-            Task<BizVo<List<RegionVo>>> provinceRegionTask = null;
+            Task<BizVo<List<RegionVo>>> cityRegionTask = null;
             if (String.IsNullOrWhiteSpace(provinceCode))
             {
-                provinceRegionTask = Task<BizVo<List<RegionVo>>>.Run(() =>
+                cityRegionTask = Task<BizVo<List<RegionVo>>>.Run(() =>
                 {
                     return BizVo.Success<List<RegionVo>>(new List<RegionVo>());
                 });
             }
             else
             {
-                provinceRegionTask = Task<BizVo<List<RegionVo>>>.Run(() =>
+                cityRegionTask = Task<BizVo<List<RegionVo>>>.Run(() =>
                 {
                     return GBiz.CommonService.GetCityList(provinceCode);
                 });
             }
 
-            provinceRegionTask.ContinueWith((task) =>
+            cityRegionTask.ContinueWith((task) =>
             {
                 if (task.Succeeded())
                 {
@@ -212,7 +212,7 @@ namespace Syrenix.Pages.Profile
                 }
             }, TaskScheduler.FromCurrentSynchronizationContext());
 
-            return provinceRegionTask;
+            return cityRegionTask;
         }
 
         /// <summary>
@@ -224,23 +224,23 @@ namespace Syrenix.Pages.Profile
             ProfileBaseInfoViewModel profileBaseInfoViewModel = this.DataContext as ProfileBaseInfoViewModel;
             string cityCode = profileBaseInfoViewModel.CityCode;
 
-            Task<BizVo<List<RegionVo>>> provinceRegionTask = null;
+            Task<BizVo<List<RegionVo>>> countyRegionTask = null;
             if (String.IsNullOrWhiteSpace(cityCode))
             {
-                provinceRegionTask = Task<BizVo<List<RegionVo>>>.Run(() =>
+                countyRegionTask = Task<BizVo<List<RegionVo>>>.Run(() =>
                 {
                     return BizVo.Success<List<RegionVo>>(new List<RegionVo>());
                 });
             }
             else
             {
-                provinceRegionTask = Task<BizVo<List<RegionVo>>>.Run(() =>
+                countyRegionTask = Task<BizVo<List<RegionVo>>>.Run(() =>
                 {
                     return GBiz.CommonService.GetCountyList(cityCode);
                 });
             }
 
-            provinceRegionTask.ContinueWith((task) =>
+            countyRegionTask.ContinueWith((task) =>
             {
                 if (task.Succeeded())
                 {
@@ -272,7 +272,7 @@ namespace Syrenix.Pages.Profile
                 }
             }, TaskScheduler.FromCurrentSynchronizationContext());
 
-            return provinceRegionTask;
+            return countyRegionTask;
         }
 
         private void ProfileBaseInfoPage_OnLoaded(object sender, RoutedEventArgs e)

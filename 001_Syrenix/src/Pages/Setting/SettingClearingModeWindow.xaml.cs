@@ -55,16 +55,16 @@ namespace Syrenix.Pages.Setting
             int clearingVolumeMode = 1;
             int clearingMoneyMode = 1;
 
-            object objClearingVolumeMode = CboClearingVolumeMode.SelectedValue;
-            if (objClearingVolumeMode != null)
+            object selectedVolumeMode = CboClearingVolumeMode.SelectedValue;
+            if (selectedVolumeMode != null)
             {
-                clearingVolumeMode = Convert.ToInt32(objClearingVolumeMode);
+                clearingVolumeMode = Convert.ToInt32(selectedVolumeMode);
             }
 
-            object objClearingMoneyMode = CboClearingMoneyMode.SelectedValue;
-            if (objClearingMoneyMode != null)
+            object selectedMoneyMode = CboClearingMoneyMode.SelectedValue;
+            if (selectedMoneyMode != null)
             {
-                clearingMoneyMode = Convert.ToInt32(objClearingMoneyMode);
+                clearingMoneyMode = Convert.ToInt32(selectedMoneyMode);
             }
             
             // The request runs on the thread pool. The continuation goes back to the UI thread

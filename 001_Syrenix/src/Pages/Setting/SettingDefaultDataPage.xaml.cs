@@ -129,9 +129,9 @@ namespace Syrenix.Pages.Setting
                         model.DefaultShipperConfigList.Add(new DataValueViewModel("上一次手动选择的方式", "DEFAULT_LAST_DATA"));
                         if (dataList != null && dataList.Count > 0)
                         {
-                            foreach (ShipperVo objectData in dataList)
+                            foreach (ShipperVo shipperVo in dataList)
                             {
-                                model.DefaultShipperConfigList.Add(new DataValueViewModel(objectData.Name, objectData.Id));
+                                model.DefaultShipperConfigList.Add(new DataValueViewModel(shipperVo.Name, shipperVo.Id));
                             }
                         }
                     }));
@@ -157,10 +157,10 @@ namespace Syrenix.Pages.Setting
                         model.DefaultPayeeConfigList.Add(new DataValueViewModel("上一次手动选择的方式", "DEFAULT_LAST_DATA"));
                         if (dataList != null && dataList.Count > 0)
                         {
-                            foreach (AccountVo objectData in dataList)
+                            foreach (AccountVo accountVo in dataList)
                             {
-                                model.DefaultPayConfigList.Add(new DataValueViewModel(objectData.Name, objectData.Id));
-                                model.DefaultPayeeConfigList.Add(new DataValueViewModel(objectData.Name, objectData.Id));
+                                model.DefaultPayConfigList.Add(new DataValueViewModel(accountVo.Name, accountVo.Id));
+                                model.DefaultPayeeConfigList.Add(new DataValueViewModel(accountVo.Name, accountVo.Id));
                             }
                         }
                     }));

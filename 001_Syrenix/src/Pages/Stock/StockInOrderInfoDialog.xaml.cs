@@ -165,10 +165,10 @@ namespace Syrenix.Pages.Stock
 
                     // Only the two known caller types are refreshed; any other owner gets no
                     // refresh.
-                    var stockInDetailWin = own as StockInDetailPage;
-                    if (stockInDetailWin != null)
+                    var stockInDetailPage = own as StockInDetailPage;
+                    if (stockInDetailPage != null)
                     {
-                        stockInDetailWin.RefreshData();
+                        stockInDetailPage.RefreshData();
                     }
                     else
                     {

@@ -115,7 +115,7 @@ namespace Syrenix.Pages.Stock
                 {
                     if (parameters.ContainsKey("stockOrder"))
                     {
-                        string soJson = (string)parameters["stockOrder"];
+                        string soJson = parameters["stockOrder"];
                         if (!string.IsNullOrWhiteSpace(soJson))
                         {
                             // The order arrives as Base64 of UTF-8 JSON. Malformed input throws
@@ -628,7 +628,7 @@ namespace Syrenix.Pages.Stock
                 // The current list is copied first so it can be read on this worker thread while
                 // the UI thread may be changing the collection.
                 List<ProductViewModel> productViewModelList = stockInViewModel.Products.ToList();
-                bool flag = false;
+                bool changed = false;
                 // The bound list is rebuilt only when the ids differ in either direction, so
                 // opening the drop-down with nothing changed does not reset its items or scroll
                 // position. An empty result clears a non-empty list.
@@ -638,7 +638,7 @@ namespace Syrenix.Pages.Stock
                     {
                         if (!productViewModelList.Any(x => x.Id == productVo.Id))
                         {
-                            flag = true;
+                            changed = true;
                             break;
                         }
                     }
@@ -646,16 +646,16 @@ namespace Syrenix.Pages.Stock
                     {
                         if (productVoList.All(x => x.Id != productViewModel.Id))
                         {
-                            flag = true;
+                            changed = true;
                             break;
                         }
                     }
                 }
                 else if (productViewModelList != null && productViewModelList.Count > 0)
                 {
-                    flag = true;
+                    changed = true;
                 }
-                if (flag)
+                if (changed)
                 {
                     Dispatcher.Invoke(new Action(() =>
                     {
@@ -696,9 +696,9 @@ namespace Syrenix.Pages.Stock
                 // After a removal, every remaining row is renumbered from 1 in grid order, so
                 // deleting row 2 of 1, 2, 3 gives 1, 2.
                 int i = 1;
-                foreach (StockInItemViewModel tmpStockInItemViewModel in stockInViewModel.StockProductItems)
+                foreach (StockInItemViewModel item in stockInViewModel.StockProductItems)
                 {
-                    tmpStockInItemViewModel.Sequence = Convert.ToString(i);
+                    item.Sequence = Convert.ToString(i);
                     i++;
                 }
                 
@@ -1331,7 +1331,7 @@ namespace Syrenix.Pages.Stock
                     // stock the user already picked stays selected.
                     string selectedStockId = stockInViewModel.SelectedStockId;
 
-                    bool flag = false;
+                    bool changed = false;
                     // The list is replaced only when the ids differ. An empty or null result
                     // clears a non-empty list. If the selected stock is gone, the restored id
                     // matches no item.
@@ -1341,7 +1341,7 @@ namespace Syrenix.Pages.Stock
                         {
                             if (!stockInViewModel.Stocks.Any(x => x.Id == stockVo.Id))
                             {
-                                flag = true;
+                                changed = true;
                                 break;
                             }
                         }
@@ -1349,17 +1349,17 @@ namespace Syrenix.Pages.Stock
                         {
                             if (stockVoList.All(x => x.Id != stockViewModel.Id))
                             {
-                                flag = true;
+                                changed = true;
                                 break;
                             }
                         }
                     }
                     else if (stockInViewModel.Stocks != null && stockInViewModel.Stocks.Count > 0)
                     {
-                        flag = true;
+                        changed = true;
                     }
                     
-                    if (flag)
+                    if (changed)
                     {
                         stockInViewModel.Stocks.Clear();
                         if (stockVoList != null && stockVoList.Count > 0)
@@ -1401,7 +1401,7 @@ namespace Syrenix.Pages.Stock
                     }
 
                     List<ShipperVo> shipperVoList = bizVo.Data;
-                    bool flag = false;
+                    bool changed = false;
                     // Saved before the rebuild and restored after it, as with the stock list, so
                     // the chosen shipper survives a refresh.
                     string selectedStockCustomerId = stockInViewModel.SelectedCustomerId;
@@ -1411,25 +1411,25 @@ namespace Syrenix.Pages.Stock
                         {
                             if (!stockInViewModel.Shippers.Any(x => x.Id == shipperVo.Id))
                             {
-                                flag = true;
+                                changed = true;
                                 break;
                             }
                         }
-                        foreach (ShipperViewModel delSV in stockInViewModel.Shippers.ToList())
+                        foreach (ShipperViewModel shipperViewModel in stockInViewModel.Shippers.ToList())
                         {
-                            if (shipperVoList.All(x => x.Id != delSV.Id))
+                            if (shipperVoList.All(x => x.Id != shipperViewModel.Id))
                             {
-                                flag = true;
+                                changed = true;
                                 break;
                             }
                         }
                     }
                     else if (stockInViewModel.Shippers != null && stockInViewModel.Shippers.Count > 0)
                     {
-                        flag = true;
+                        changed = true;
                     }
                     
-                    if (flag)
+                    if (changed)
                     {
                         stockInViewModel.Shippers.Clear();
                         if (shipperVoList != null && shipperVoList.Count > 0)

@@ -135,12 +135,12 @@ namespace Syrenix.Pages.Stock
 
         public void CancelStockOutOrder()
         {
-            var stockInOrderInfoViewModel = this.DataContext as StockOutOrderInfoViewModel;
+            var stockOutOrderInfoViewModel = this.DataContext as StockOutOrderInfoViewModel;
             // The cancel request runs on a worker thread, and every UI touch afterwards goes
             // through Dispatcher.Invoke.
             FutureUtils.QueueWorkItem(() =>
             {
-                var bizVo = GBiz.StockOutOrderService.CancelStockOutOrder(stockInOrderInfoViewModel.Id);
+                var bizVo = GBiz.StockOutOrderService.CancelStockOutOrder(stockOutOrderInfoViewModel.Id);
                 if (!bizVo.Flag)
                 {
                     this.Dispatcher.Invoke(() => UIHelper.HandleRemoteResult(bizVo));
@@ -170,15 +170,15 @@ namespace Syrenix.Pages.Stock
         private void BtnPrinter_OnClick(object sender, RoutedEventArgs e)
         {
             var viewModel = this.DataContext as StockOutOrderInfoViewModel;
-            var cgOrder = new StockOutOrderPrintVo();
-            cgOrder.StockCustomerName = viewModel.StockCustomerName;
-            cgOrder.StockCustomerPhone = viewModel.StockCustomerPhone;
-            cgOrder.StockName = viewModel.StockName;
-            cgOrder.Sn = viewModel.Sn;
+            var printVo = new StockOutOrderPrintVo();
+            printVo.StockCustomerName = viewModel.StockCustomerName;
+            printVo.StockCustomerPhone = viewModel.StockCustomerPhone;
+            printVo.StockName = viewModel.StockName;
+            printVo.Sn = viewModel.Sn;
             // OrderTime is parsed and re-formatted to a fixed pattern for the printout.
-            cgOrder.OrderTime = Convert.ToDateTime(viewModel.OrderTime).ToString("yyyy-MM-dd HH:mm:ss");
-            cgOrder.Remark = viewModel.Remark;
-            cgOrder.OtherPrice = viewModel.OtherPrice;
+            printVo.OrderTime = Convert.ToDateTime(viewModel.OrderTime).ToString("yyyy-MM-dd HH:mm:ss");
+            printVo.Remark = viewModel.Remark;
+            printVo.OtherPrice = viewModel.OtherPrice;
             var itemList = new List<StockOutOrderItemPrintVo>();
             foreach (var item in viewModel.StockOutOrderInfoItems)
             {
@@ -204,9 +204,9 @@ namespace Syrenix.Pages.Stock
             sum.TotalAmount = sumAmount;
             sum.TotalVolume = sumVolume;
 
-            cgOrder.StockOutOrderItemList = itemList;
-            cgOrder.StockOutOrderItemPrintSum = sum;
-            Task.Run(() => GBiz.StockOutOrderService.PrintStockOutOrder(cgOrder)).ContinueWith(task =>
+            printVo.StockOutOrderItemList = itemList;
+            printVo.StockOutOrderItemPrintSum = sum;
+            Task.Run(() => GBiz.StockOutOrderService.PrintStockOutOrder(printVo)).ContinueWith(task =>
             {
                 if (task.Succeeded())
                 {

@@ -118,17 +118,17 @@ namespace Syrenix.Pages.Upgrade
         private void UnZipUpgradePackage(object state)
         {
             String filename = Convert.ToString(state);
-            String filePath = Directory.GetParent(filename).FullName;
+            String targetDir = Directory.GetParent(filename).FullName;
             try
             {
                 using (ZipStorer zip = ZipStorer.Open(filename, FileAccess.ReadWrite))
                 {
-                    List<ZipStorer.ZipFileEntry> dir = zip.ReadCentralDir();
-                    int totalZipLen = dir.Count;
+                    List<ZipStorer.ZipFileEntry> entries = zip.ReadCentralDir();
+                    int totalZipLen = entries.Count;
                     int unZipLen = 0;
-                    foreach (ZipStorer.ZipFileEntry entry in dir)
+                    foreach (ZipStorer.ZipFileEntry entry in entries)
                     {
-                        if (zip.ExtractFile(entry, GetEntryTargetPath(filePath, entry.FilenameInZip)))
+                        if (zip.ExtractFile(entry, GetEntryTargetPath(targetDir, entry.FilenameInZip)))
                             unZipLen++;
                         Dispatcher.Invoke(() =>
                                           {

@@ -132,12 +132,12 @@ namespace Syrenix.ViewModels.Profit
 
             // The cost fields are summed from the raw row values and rounded only once, to 4
             // places, so rounding errors do not add up across rows.
-            decimal reamianActualCost=ProfitInfoList.Sum(x=>x.RemainActualCost);
-            decimal reamianProfitLossCost=ProfitInfoList.Sum(x=>x.RemainProfitLossCost);
+            decimal remainActualCost=ProfitInfoList.Sum(x=>x.RemainActualCost);
+            decimal remainProfitLossCost=ProfitInfoList.Sum(x=>x.RemainProfitLossCost);
             decimal profitLossPrice=ProfitInfoList.Sum(x=>x.ProfitLossPrice);
 
-            sumRow.RemainActualCost = CalcUtils.Round(reamianActualCost, 4);
-            sumRow.RemainProfitLossCost = CalcUtils.Round(reamianProfitLossCost, 4);
+            sumRow.RemainActualCost = CalcUtils.Round(remainActualCost, 4);
+            sumRow.RemainProfitLossCost = CalcUtils.Round(remainProfitLossCost, 4);
 
             /***
              * 应用手动重算盈亏价

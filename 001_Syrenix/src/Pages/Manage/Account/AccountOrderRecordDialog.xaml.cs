@@ -83,12 +83,12 @@ namespace Syrenix.Pages.Manage.Account
                         accountOrderRecordViewModel.AccountCollection.Clear();
                         foreach (AccountVo item in accountVoList)
                         {
-                            AccountViewModel dView = new AccountViewModel();
+                            AccountViewModel accountViewModel = new AccountViewModel();
 
-                            dView.Id = item.Id;
-                            dView.Name = item.Name;
+                            accountViewModel.Id = item.Id;
+                            accountViewModel.Name = item.Name;
 
-                            accountOrderRecordViewModel.AccountCollection.Add(dView);
+                            accountOrderRecordViewModel.AccountCollection.Add(accountViewModel);
                         }
 
                         //根据传入的账号ID设置选中

@@ -56,18 +56,18 @@ namespace Syrenix.Pages.Manage.Buyer
 
             // The detail is fetched off the UI thread; the continuation runs on the UI
             // synchronization context so it can touch the busy indicator and view model.
-            var shipperDetailTask = Task.Run(() =>
+            var buyerDetailTask = Task.Run(() =>
             {
                 var bizVo = GBiz.BuyerService.GetBuyerDetail(id);
                 return bizVo;
             });
             BusyIndicator.Show();
-            shipperDetailTask.ContinueWith((task) =>
+            buyerDetailTask.ContinueWith((task) =>
             {
                 BusyIndicator.Hide();
                 if (task.Succeeded())
                 {
-                    var resultBizVo = shipperDetailTask.Result;
+                    var resultBizVo = buyerDetailTask.Result;
                     if (!resultBizVo.Flag)
                     {
                         UIHelper.HandleRemoteResult(resultBizVo);

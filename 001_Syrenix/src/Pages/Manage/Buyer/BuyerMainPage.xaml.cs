@@ -227,12 +227,12 @@ namespace Syrenix.Pages.Manage.Buyer
 
         private void DataGrid_OnScrollChanged(object sender, ScrollChangedEventArgs e)
         {
-            var dataGrid = e.OriginalSource as ScrollViewer;
+            var scrollViewer = e.OriginalSource as ScrollViewer;
             //垂直滚动大小改变
             if (e.VerticalChange != 0)
             {
                 var verticalOffset = e.VerticalOffset;
-                var scrollableHeight = dataGrid.ScrollableHeight;
+                var scrollableHeight = scrollViewer.ScrollableHeight;
                 // Exact equality with ScrollableHeight means only reaching the very bottom loads
                 // more; a zero VerticalChange, as in a pure resize, is ignored.
                 if (verticalOffset == scrollableHeight && this.canRefreshPage)

@@ -164,13 +164,11 @@ namespace Syrenix.Pages.Manage.Permission
 
                 if (permsRolePartsViewModel != null)
                 {
-                    PermsRolePartsViewModel viewModel = permsRolePartsViewModel;
-
                     //赋值
-                    modelEdit.RoleId = viewModel.Id;
-                    modelEdit.RoleName = viewModel.RoleName;
+                    modelEdit.RoleId = permsRolePartsViewModel.Id;
+                    modelEdit.RoleName = permsRolePartsViewModel.RoleName;
 
-                    foreach (PermsTypePartsViewModel viewModelPermissionType in viewModel.PermissionTypeList)
+                    foreach (PermsTypePartsViewModel viewModelPermissionType in permsRolePartsViewModel.PermissionTypeList)
                     {
                         PermsTypePartsViewModel modelPermissionType = new PermsTypePartsViewModel(modelEdit);
 

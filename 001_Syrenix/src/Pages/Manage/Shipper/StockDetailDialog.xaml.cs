@@ -35,19 +35,19 @@ namespace Syrenix.Pages.Manage.Shipper
         /// </summary>
         private void BtnSaveProduct_Click(object sender, RoutedEventArgs e)
         {
-            var stockVo = DataContext as StockDetailViewModel;
-            var stockId = stockVo.Id;
-            var stockName = stockVo.Name;
-            var description = stockVo.Description;
+            var viewModel = DataContext as StockDetailViewModel;
+            var stockId = viewModel.Id;
+            var stockName = viewModel.Name;
+            var description = viewModel.Description;
             // Enabled is held as a string in the view model and sent as an int; "1" becomes 1.
-            var enabled = Convert.ToInt32(stockVo.Enabled);
+            var enabled = Convert.ToInt32(viewModel.Enabled);
             // Only the name is required. The description may be empty.
             if (string.IsNullOrWhiteSpace(stockName))
             {
                 Growl.Error("姓名不能为空");
                 return;
             }
-            if (stockVo.ActionMode == (int)StockDetailDialogActionMode.AddStock)
+            if (viewModel.ActionMode == (int)StockDetailDialogActionMode.AddStock)
             {
                 // The continuation runs on the captured UI context, so the dialog and Growl can be
                 // used directly.
@@ -94,20 +94,20 @@ namespace Syrenix.Pages.Manage.Shipper
         /// </summary>
         private Task<Dictionary<string, int>> LoadEnabledData()
         {
-            var shipperDetailViewModel = DataContext as StockDetailViewModel;
+            var stockDetailViewModel = DataContext as StockDetailViewModel;
             var enabledTask = Task.Run(() => GBiz.DataConstantService.GetEnableDictionary());
             enabledTask.ContinueWith(task =>
             {
                 if (task.Succeeded())
                 {
-                    if (shipperDetailViewModel.EnabledCollection.Count == 0)
+                    if (stockDetailViewModel.EnabledCollection.Count == 0)
                     {
                         foreach (var data in task.Result)
                         {
                             var dataValueViewModel = new DataValueViewModel();
                             dataValueViewModel.DataName = data.Key;
                             dataValueViewModel.DataValue = Convert.ToString(data.Value);
-                            shipperDetailViewModel.EnabledCollection.Add(dataValueViewModel);
+                            stockDetailViewModel.EnabledCollection.Add(dataValueViewModel);
                         }
                     }
                 }
@@ -122,14 +122,14 @@ namespace Syrenix.Pages.Manage.Shipper
         public void PrepareAddShipper()
         {
             TblTitle.Text = "新增仓库";
-            var shipperDetailViewModel = DataContext as StockDetailViewModel;
-            shipperDetailViewModel.Reset();
-            shipperDetailViewModel.ActionMode = (int)StockDetailDialogActionMode.AddStock;
+            var stockDetailViewModel = DataContext as StockDetailViewModel;
+            stockDetailViewModel.Reset();
+            stockDetailViewModel.ActionMode = (int)StockDetailDialogActionMode.AddStock;
             // Enabled is set to "1" only after the options are loaded, so the bound selector has
             // an item to match.
             LoadEnabledData().ContinueWith(task =>
             {
-                shipperDetailViewModel.Enabled = "1";
+                stockDetailViewModel.Enabled = "1";
             }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
@@ -140,9 +140,9 @@ namespace Syrenix.Pages.Manage.Shipper
         public void PrepareEditShipper(string id)
         {
             TblTitle.Text = "编辑仓库";
-            var shipperDetailViewModel = DataContext as StockDetailViewModel;
-            shipperDetailViewModel.Reset();
-            shipperDetailViewModel.ActionMode = (int)StockDetailDialogActionMode.ModifyStock;
+            var stockDetailViewModel = DataContext as StockDetailViewModel;
+            stockDetailViewModel.Reset();
+            stockDetailViewModel.ActionMode = (int)StockDetailDialogActionMode.ModifyStock;
             // The options and the stock detail load in parallel. Fields are filled only after both
             // have finished, so the loaded Enabled value can match an option.
             var loadenabledTask = LoadEnabledData();
@@ -164,10 +164,10 @@ namespace Syrenix.Pages.Manage.Shipper
                         return;
                     }
                     var modyfyStock = queryResultVo.Data;
-                    shipperDetailViewModel.Id = modyfyStock.Id;
-                    shipperDetailViewModel.Name = modyfyStock.Name;
-                    shipperDetailViewModel.Description = modyfyStock.Description;
-                    shipperDetailViewModel.Enabled = Convert.ToString(modyfyStock.Enabled);
+                    stockDetailViewModel.Id = modyfyStock.Id;
+                    stockDetailViewModel.Name = modyfyStock.Name;
+                    stockDetailViewModel.Description = modyfyStock.Description;
+                    stockDetailViewModel.Enabled = Convert.ToString(modyfyStock.Enabled);
                 }
             }, TaskScheduler.FromCurrentSynchronizationContext());
         }

@@ -58,8 +58,8 @@ namespace Syrenix.Pages.Manage.Staffer
         /// current page index and size.
         /// </summary>
         public void OnNavigatedTo(NavigationEventArgs e){
-            StafferMainViewModel stafferViewModel = (this.DataContext as StafferMainViewModel);
-            stafferViewModel.Keyword = null;
+            StafferMainViewModel stafferMainViewModel = (this.DataContext as StafferMainViewModel);
+            stafferMainViewModel.Keyword = null;
             RefreshData();
         }
 
@@ -141,10 +141,10 @@ namespace Syrenix.Pages.Manage.Staffer
         {
             // Keyword and paging values are copied before Task.Run, so the background query does
             // not read the view model from another thread.
-            StafferMainViewModel stafferViewModel = (this.DataContext as StafferMainViewModel);
-            String keyword = stafferViewModel.Keyword;
-            int pageIndex = stafferViewModel.PageIndex;
-            int pageSize = stafferViewModel.PageSize;
+            StafferMainViewModel stafferMainViewModel = (this.DataContext as StafferMainViewModel);
+            String keyword = stafferMainViewModel.Keyword;
+            int pageIndex = stafferMainViewModel.PageIndex;
+            int pageSize = stafferMainViewModel.PageSize;
             BusyIndicator.Show();
             Task.Run(() => { return GBiz.PurchaserStaffService.GetAllPage(keyword, pageIndex, pageSize); }).ContinueWith(task =>
             {
@@ -160,7 +160,7 @@ namespace Syrenix.Pages.Manage.Staffer
                     List<PurchaserStaffVo> staffVos = bizVo.Data;
                     // The list is cleared only after a successful reply, so a failed refresh keeps
                     // the rows already shown.
-                    stafferViewModel.Staffers.Clear();
+                    stafferMainViewModel.Staffers.Clear();
                     foreach (PurchaserStaffVo vo in staffVos)
                     {
                         StafferViewModel item = new StafferViewModel
@@ -175,7 +175,7 @@ namespace Syrenix.Pages.Manage.Staffer
                             RoleName = vo.RoleName,
                             AddTime = vo.AddTime
                         };
-                        stafferViewModel.Staffers.Add(item);
+                        stafferMainViewModel.Staffers.Add(item);
                     }
                 }
             }, TaskScheduler.FromCurrentSynchronizationContext());

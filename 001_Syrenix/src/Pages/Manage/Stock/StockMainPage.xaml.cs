@@ -248,10 +248,10 @@ namespace Syrenix.Pages.Manage.Stock
             if (e.VerticalChange != 0)
             {
                 double offset = e.VerticalOffset;//当前滚动条未知  
-                double tranform = viewer.ScrollableHeight;//可滚动的范围  
+                double scrollableHeight = viewer.ScrollableHeight;//可滚动的范围  
                 // Fires only when the offset exactly equals ScrollableHeight, i.e. the bottom;
                 // each further scroll at the bottom may start another request.
-                if (offset == tranform)//滑动到底部  
+                if (offset == scrollableHeight)//滑动到底部  
                 {
                     if (canRefreshPage)
                     {

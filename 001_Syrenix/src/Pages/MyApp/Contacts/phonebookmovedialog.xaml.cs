@@ -138,13 +138,13 @@ namespace Syrenix.Pages.MyApp.Contacts
                     phoneBookDialogViewModel.PhoneBookGroups.Clear();
 
                     // 未分组
-                    PhoneBookGroupViewModel phoneBookGroupViewModel11 = new PhoneBookGroupViewModel();
+                    PhoneBookGroupViewModel ungroupedViewModel = new PhoneBookGroupViewModel();
                     // "0" is the id for "ungrouped" and must match the default PhoneBookGroupId
                     // set below.
-                    phoneBookGroupViewModel11.Id = "0";
-                    phoneBookGroupViewModel11.Name = "未分组";
-                    phoneBookGroupViewModel11.Sequence = 0;
-                    phoneBookDialogViewModel.PhoneBookGroups.Add(phoneBookGroupViewModel11);
+                    ungroupedViewModel.Id = "0";
+                    ungroupedViewModel.Name = "未分组";
+                    ungroupedViewModel.Sequence = 0;
+                    phoneBookDialogViewModel.PhoneBookGroups.Add(ungroupedViewModel);
 
                     // 自定义
                     if (phoneBookGroupVoList != null)

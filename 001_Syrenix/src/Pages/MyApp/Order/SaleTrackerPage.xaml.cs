@@ -86,13 +86,13 @@ namespace Syrenix.Pages.MyApp.Order
                         // This 1-based counter marks the ends of the list. With 3 revisions the
                         // (FirstIndex, LastIndex) flags are (true, false), (false, false), (false,
                         // true). A single revision gets both set to true.
-                        int firstIndex = 0;
+                        int index = 0;
                         foreach (var item in exchangeOrderTrackerList)
                         {
-                            firstIndex++;
+                            index++;
                             ExchangeOrderTrackerViewModel exchangeOrderTrackerViewModel = new ExchangeOrderTrackerViewModel();
-                            exchangeOrderTrackerViewModel.FirstIndex = firstIndex == 1;
-                            exchangeOrderTrackerViewModel.LastIndex = exchangeOrderTrackerList.Count == firstIndex;
+                            exchangeOrderTrackerViewModel.FirstIndex = index == 1;
+                            exchangeOrderTrackerViewModel.LastIndex = exchangeOrderTrackerList.Count == index;
                             exchangeOrderTrackerViewModel.Id = item.Id;
                             exchangeOrderTrackerViewModel.Sn = item.Sn;
                             exchangeOrderTrackerViewModel.DataTemplateId = item.DataTemplateId;

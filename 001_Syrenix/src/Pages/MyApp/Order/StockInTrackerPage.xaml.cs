@@ -93,13 +93,13 @@ namespace Syrenix.Pages.MyApp.Order
                         // This 1-based counter marks the ends of the list. With 3 revisions the
                         // (FirstIndex, LastIndex) flags are (true, false), (false, false), (false,
                         // true). A single revision gets both set to true.
-                        int firstIndex = 0;
+                        int index = 0;
                         foreach (var item in stockOrderTrackerList)
                         {
-                            firstIndex++;
+                            index++;
                             StockOrderTrackerViewModel stockOrderTrackerViewModel = new StockOrderTrackerViewModel();
-                            stockOrderTrackerViewModel.FirstIndex = firstIndex == 1;
-                            stockOrderTrackerViewModel.LastIndex = stockOrderTrackerList.Count == firstIndex;
+                            stockOrderTrackerViewModel.FirstIndex = index == 1;
+                            stockOrderTrackerViewModel.LastIndex = stockOrderTrackerList.Count == index;
                             stockOrderTrackerViewModel.Id = item.Id;
                             stockOrderTrackerViewModel.Sn = item.Sn;
                             stockOrderTrackerViewModel.DataTemplateId = item.DataTemplateId;

@@ -22,17 +22,17 @@ namespace Syrenix.Pages.MyApp.Tally
         /// Page whose list is refreshed after a successful save; RefreshData is called on the UI
         /// thread.
         /// </summary>
-        private TallyPayerScanPage tallyPayeeScanPage;
+        private TallyPayerScanPage tallyPayerScanPage;
         /// <summary>
         /// Guards the adding flag so one Save click queues at most one backend add while a save is
         /// in flight.
         /// </summary>
         private object addLock = new object();
         private bool adding = false;
-        public TallyPayerAddDialog(TallyPayerScanPage tallyPayeeScanPage)
+        public TallyPayerAddDialog(TallyPayerScanPage tallyPayerScanPage)
         {
             InitializeComponent();
-            this.tallyPayeeScanPage = tallyPayeeScanPage;
+            this.tallyPayerScanPage = tallyPayerScanPage;
         }
 
         /// <summary>
@@ -156,9 +156,9 @@ namespace Syrenix.Pages.MyApp.Tally
         private void BtnSave_Click(object sender, RoutedEventArgs e)
         {
             TallyPayerDetailViewModel viewModel = DataContext as TallyPayerDetailViewModel;
-            string payeeName = viewModel.TraderName;
+            string payerName = viewModel.TraderName;
             string traderPhone = viewModel.TraderPhone;
-            if (string.IsNullOrWhiteSpace(payeeName))
+            if (string.IsNullOrWhiteSpace(payerName))
             {
                 Growl.Error("客户名称不能为空", 3);
                 return;
@@ -188,7 +188,7 @@ namespace Syrenix.Pages.MyApp.Tally
                         FutureUtils.QueueWorkItem(() =>
                         {
                             TallyPayerVo vo = new TallyPayerVo();
-                            vo.TraderName = payeeName;
+                            vo.TraderName = payerName;
                             vo.TraderPhone = traderPhone;
                             vo.Remark = viewModel.Remark;
                             vo.AccountId = viewModel.AccountId;
@@ -220,7 +220,7 @@ namespace Syrenix.Pages.MyApp.Tally
                             {
                                 DialogHost.Hide("MainDialogHost");
                                 Growl.Success("新增成功");
-                                tallyPayeeScanPage.RefreshData();
+                                tallyPayerScanPage.RefreshData();
                             });
                         });
                     }

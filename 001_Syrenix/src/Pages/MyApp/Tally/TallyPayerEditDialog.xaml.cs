@@ -17,15 +17,15 @@ namespace Syrenix.Pages.MyApp.Tally
     /// </summary>
     public partial class TallyPayerEditDialog
     {
-        private TallyPayerScanPage tallyPayeeScanPage;
+        private TallyPayerScanPage tallyPayerScanPage;
 
         /// <summary>
         /// 应付账编辑对话框
         /// </summary>
-        public TallyPayerEditDialog(TallyPayerScanPage tallyPayeeScanPage)
+        public TallyPayerEditDialog(TallyPayerScanPage tallyPayerScanPage)
         {
             InitializeComponent();
-            this.tallyPayeeScanPage = tallyPayeeScanPage;
+            this.tallyPayerScanPage = tallyPayerScanPage;
         }
 
         /// <summary>
@@ -35,8 +35,8 @@ namespace Syrenix.Pages.MyApp.Tally
         /// </summary>
         private void TallyPayerDetailDialog_OnLoaded(object sender, System.Windows.RoutedEventArgs e)
         {
-            var tallyPayeeDetailViewModel = this.DataContext as TallyPayerDetailViewModel;
-            long id = tallyPayeeDetailViewModel.Id;
+            var tallyPayerDetailViewModel = this.DataContext as TallyPayerDetailViewModel;
+            long id = tallyPayerDetailViewModel.Id;
 
             //加载所有账户信息
             IWorkItemResult accountWir = FutureUtils.QueueWorkItem(state =>
@@ -52,7 +52,7 @@ namespace Syrenix.Pages.MyApp.Tally
                     {
                         // Cleared even when the query returns no accounts, so entries from an
                         // earlier opening never stay in the list.
-                        tallyPayeeDetailViewModel.Accounts.Clear();
+                        tallyPayerDetailViewModel.Accounts.Clear();
                         if (accountVoList != null && accountVoList.Count > 0)
                         {
                             //将账户加载至账户下拉列表
@@ -61,7 +61,7 @@ namespace Syrenix.Pages.MyApp.Tally
                                 var accountViewModel = new AccountViewModel();
                                 accountViewModel.Id = accountVo.Id;
                                 accountViewModel.Name = accountVo.Name;
-                                tallyPayeeDetailViewModel.Accounts.Add(accountViewModel);
+                                tallyPayerDetailViewModel.Accounts.Add(accountViewModel);
                             }
                         }
                     }));
@@ -72,8 +72,8 @@ namespace Syrenix.Pages.MyApp.Tally
             //加载当前应付账详情
             IWorkItemResult loadWir = FutureUtils.QueueWorkItem(state =>
             {
-                var tallyPayeeBizVo = GBiz.TallyPayerService.GetDetail(Convert.ToString(id));
-                return tallyPayeeBizVo;
+                var tallyPayerBizVo = GBiz.TallyPayerService.GetDetail(Convert.ToString(id));
+                return tallyPayerBizVo;
             });
 
             //显示忙提示
@@ -82,7 +82,7 @@ namespace Syrenix.Pages.MyApp.Tally
             {
                 //等待并发调用结果
                 var accountBizVo = accountWir.GetResult() as BizVo<List<AccountVo>>;
-                var tallyPayeeBizVo = loadWir.GetResult() as BizVo<TallyPayerVo>;
+                var tallyPayerBizVo = loadWir.GetResult() as BizVo<TallyPayerVo>;
 
                 //隐藏忙提示
                 this.Dispatcher.Invoke(new System.Action(() =>
@@ -103,15 +103,15 @@ namespace Syrenix.Pages.MyApp.Tally
                 }
 
                 //应付账详情失败
-                if (!tallyPayeeBizVo.Flag)
+                if (!tallyPayerBizVo.Flag)
                 {
                     this.Dispatcher.Invoke(() =>
                     {
-                        UIHelper.HandleRemoteResult(tallyPayeeBizVo);
+                        UIHelper.HandleRemoteResult(tallyPayerBizVo);
                     });
                     return;
                 }
-                var tallyPayeeVo = tallyPayeeBizVo.Data;
+                var tallyPayerVo = tallyPayerBizVo.Data;
 
                 this.Dispatcher.Invoke(new System.Action(() =>
                 {
@@ -119,18 +119,18 @@ namespace Syrenix.Pages.MyApp.Tally
                     {
                         // A missing TraderId or Money becomes 0, so a record without an amount
                         // shows "0" rather than an empty field.
-                        tallyPayeeDetailViewModel.TraderId = tallyPayeeVo.TraderId.GetValueOrDefault();
-                        tallyPayeeDetailViewModel.TraderName = tallyPayeeVo.TraderName;
-                        tallyPayeeDetailViewModel.TraderPhone = tallyPayeeVo.TraderPhone;
+                        tallyPayerDetailViewModel.TraderId = tallyPayerVo.TraderId.GetValueOrDefault();
+                        tallyPayerDetailViewModel.TraderName = tallyPayerVo.TraderName;
+                        tallyPayerDetailViewModel.TraderPhone = tallyPayerVo.TraderPhone;
                         // TraderTime arrives as text. A value that does not parse throws here on
                         // the UI thread.
-                        tallyPayeeDetailViewModel.TraderTime = DateTime.Parse(tallyPayeeVo.TraderTime);
-                        tallyPayeeDetailViewModel.Money = Convert.ToString(tallyPayeeVo.Money.GetValueOrDefault());
-                        tallyPayeeDetailViewModel.AccountId = tallyPayeeVo.AccountId;
-                        tallyPayeeDetailViewModel.AccountName = tallyPayeeVo.AccountName;
-                        tallyPayeeDetailViewModel.Remark = tallyPayeeVo.Remark;
-                        tallyPayeeDetailViewModel.AddTime = tallyPayeeVo.AddTime;
-                        tallyPayeeDetailViewModel.LastUpdateTime = tallyPayeeVo.LastUpdateTime;
+                        tallyPayerDetailViewModel.TraderTime = DateTime.Parse(tallyPayerVo.TraderTime);
+                        tallyPayerDetailViewModel.Money = Convert.ToString(tallyPayerVo.Money.GetValueOrDefault());
+                        tallyPayerDetailViewModel.AccountId = tallyPayerVo.AccountId;
+                        tallyPayerDetailViewModel.AccountName = tallyPayerVo.AccountName;
+                        tallyPayerDetailViewModel.Remark = tallyPayerVo.Remark;
+                        tallyPayerDetailViewModel.AddTime = tallyPayerVo.AddTime;
+                        tallyPayerDetailViewModel.LastUpdateTime = tallyPayerVo.LastUpdateTime;
                     }
                 }));
             }), WorkItemPriority.High);
@@ -151,32 +151,32 @@ namespace Syrenix.Pages.MyApp.Tally
         /// </summary>
         private void BtnPrint_Click(object sender, System.Windows.RoutedEventArgs e)
         {
-            var tallyPayeeDetailViewModel = this.DataContext as TallyPayerDetailViewModel;
+            var tallyPayerDetailViewModel = this.DataContext as TallyPayerDetailViewModel;
             var money = 0M;
             // An amount that does not parse prints as 0 instead of stopping the print. Save, by
             // contrast, rejects it.
-            decimal.TryParse(tallyPayeeDetailViewModel.Money, out money);
+            decimal.TryParse(tallyPayerDetailViewModel.Money, out money);
             // The account name comes from the loaded list, not from the stored AccountName. If no
             // account matches, the account fields are left unset on the printout.
-            var accountViewModel = tallyPayeeDetailViewModel.Accounts.FirstOrDefault(x => x.Id == tallyPayeeDetailViewModel.AccountId);
-            var tallyPayeePrintVo = new TallyPayerPrintVo
+            var accountViewModel = tallyPayerDetailViewModel.Accounts.FirstOrDefault(x => x.Id == tallyPayerDetailViewModel.AccountId);
+            var tallyPayerPrintVo = new TallyPayerPrintVo
             {
-                TraderName = tallyPayeeDetailViewModel.TraderName,
-                TraderPhone = tallyPayeeDetailViewModel.TraderPhone,
-                Remark = tallyPayeeDetailViewModel.Remark,
+                TraderName = tallyPayerDetailViewModel.TraderName,
+                TraderPhone = tallyPayerDetailViewModel.TraderPhone,
+                Remark = tallyPayerDetailViewModel.Remark,
                 Money = money,
-                TraderTime = tallyPayeeDetailViewModel.TraderTime,
+                TraderTime = tallyPayerDetailViewModel.TraderTime,
             };
             if (accountViewModel != null)
             {
-                tallyPayeePrintVo.AccountId = accountViewModel.Id;
-                tallyPayeePrintVo.AccountName = accountViewModel.Name;
+                tallyPayerPrintVo.AccountId = accountViewModel.Id;
+                tallyPayerPrintVo.AccountName = accountViewModel.Name;
             }
 
             //提交打印
             FutureUtils.QueueWorkItem(() =>
             {
-                var bizVo = GBiz.TallyPayerService.Print(tallyPayeePrintVo);
+                var bizVo = GBiz.TallyPayerService.Print(tallyPayerPrintVo);
                 // Only failures reach the user. A successful print shows no message.
                 if (!bizVo.Flag)
                 {
@@ -196,10 +196,10 @@ namespace Syrenix.Pages.MyApp.Tally
         /// </summary>
         private void BtnSave_Click(object sender, System.Windows.RoutedEventArgs e)
         {
-            var tallyPayeeDetailViewModel = this.DataContext as TallyPayerDetailViewModel;
+            var tallyPayerDetailViewModel = this.DataContext as TallyPayerDetailViewModel;
 
-            string traderName = tallyPayeeDetailViewModel.TraderName;
-            string traderPhone = tallyPayeeDetailViewModel.TraderPhone;
+            string traderName = tallyPayerDetailViewModel.TraderName;
+            string traderPhone = tallyPayerDetailViewModel.TraderPhone;
             //1.表单验证
             if (String.IsNullOrWhiteSpace(traderName))
             {
@@ -216,7 +216,7 @@ namespace Syrenix.Pages.MyApp.Tally
             }
 
             decimal money = 0;
-            if (!decimal.TryParse(tallyPayeeDetailViewModel.Money, out money))
+            if (!decimal.TryParse(tallyPayerDetailViewModel.Money, out money))
             {
                 Growl.Error("付款金额不是正确的数字", 3);
                 return;
@@ -229,19 +229,19 @@ namespace Syrenix.Pages.MyApp.Tally
             FutureUtils.QueueWorkItem(() =>
             {
                 //2.组装数据
-                var tallyPayeeVo = new TallyPayerVo
+                var tallyPayerVo = new TallyPayerVo
                 {
-                    Id = tallyPayeeDetailViewModel.Id,
+                    Id = tallyPayerDetailViewModel.Id,
                     TraderName = traderName,
                     TraderPhone = traderPhone,
-                    Remark = tallyPayeeDetailViewModel.Remark,
-                    AccountId = tallyPayeeDetailViewModel.AccountId,
+                    Remark = tallyPayerDetailViewModel.Remark,
+                    AccountId = tallyPayerDetailViewModel.AccountId,
                     Money = money,
-                    TraderTime = tallyPayeeDetailViewModel.TraderTime.ToString("yyyy-MM-dd"),
+                    TraderTime = tallyPayerDetailViewModel.TraderTime.ToString("yyyy-MM-dd"),
                 };
 
                 //3.提交变更
-                var bizVo = GBiz.TallyPayerService.Edit(tallyPayeeVo);
+                var bizVo = GBiz.TallyPayerService.Edit(tallyPayerVo);
 
                 this.Dispatcher.Invoke(() =>
                 {
@@ -264,7 +264,7 @@ namespace Syrenix.Pages.MyApp.Tally
                     // edit. On failure the dialog stays open with the user's input.
                     DialogHost.Hide("MainDialogHost");
                     Growl.Success("修改成功");
-                    tallyPayeeScanPage.RefreshData();
+                    tallyPayerScanPage.RefreshData();
                 });
 
             }, WorkItemPriority.High);
@@ -283,16 +283,16 @@ namespace Syrenix.Pages.MyApp.Tally
         /// 在真正编辑前的准备工作
         /// </summary>
         /// <param name="tallyPayeeViewModel"></param>
-        public void PrepareEdit(TallyPayerViewModel tallyPayeeViewModel)
+        public void PrepareEdit(TallyPayerViewModel tallyPayerViewModel)
         {
-            var tallyPayeeDetailViewModel = this.DataContext as TallyPayerDetailViewModel;
+            var tallyPayerDetailViewModel = this.DataContext as TallyPayerDetailViewModel;
             // Reset comes before the Id is set so values from the previously edited record do not
             // show while the new one loads. Only the Id is copied here; everything else is loaded
             // when the dialog opens.
-            tallyPayeeDetailViewModel.Reset();
+            tallyPayerDetailViewModel.Reset();
 
             //将选中的项目数据赋值给编辑弹窗的本地ViewModel上
-            tallyPayeeDetailViewModel.Id = tallyPayeeViewModel.Id;
+            tallyPayerDetailViewModel.Id = tallyPayerViewModel.Id;
         }
 
     }

@@ -45,10 +45,10 @@ namespace Syrenix.Pages.MyApp.Track
             {
                 transItem = cur as ListBoxItem;
             }
-            var curTitle = UIPage.TranslateParentPage(e.Source.AbsolutePath);
+            var currentPageUrl = UIPage.TranslateParentPage(e.Source.AbsolutePath);
             // Matching is by suffix of the translated parent page path against the item Tag. If no
             // Tag matches, the selection stays as it is.
-            if (transItem == null || !curTitle.EndsWith(Convert.ToString(transItem.Tag)))
+            if (transItem == null || !currentPageUrl.EndsWith(Convert.ToString(transItem.Tag)))
             {
                 foreach (var item in BtnMenuListBox.Items)
                 {
@@ -56,7 +56,7 @@ namespace Syrenix.Pages.MyApp.Track
                     if (listBoxItem != null && listBoxItem.Tag != null)
                     {
                         var itemTag = Convert.ToString(listBoxItem.Tag);
-                        if (curTitle.EndsWith(itemTag))
+                        if (currentPageUrl.EndsWith(itemTag))
                         {
                             // Suppresses the selection handler so that syncing the menu does not
                             // navigate again to the page just reached.

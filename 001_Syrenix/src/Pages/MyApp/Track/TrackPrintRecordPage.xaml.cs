@@ -111,9 +111,9 @@ namespace Syrenix.Pages.MyApp.Track
 
         private void BtnScan_Click(object sender, RoutedEventArgs e)
         {
-            var llink = sender as Button;
+            var button = sender as Button;
             // The clicked button's DataContext is the row's TrackPrintViewModel.
-            var trackPrintViewModel = llink.DataContext as TrackPrintViewModel;
+            var trackPrintViewModel = button.DataContext as TrackPrintViewModel;
             if (trackPrintRecordInfoDialog == null)
                 trackPrintRecordInfoDialog = new TrackPrintRecordInfoDialog();
             var model = trackPrintRecordInfoDialog.DataContext as TrackPrintRecordInfoViewModel;

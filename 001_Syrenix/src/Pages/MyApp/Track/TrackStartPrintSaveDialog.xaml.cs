@@ -54,8 +54,8 @@ namespace Syrenix.Pages.MyApp.Track
 
             // ToList never returns null, so the count check is the one that matters. An empty
             // route list stops the save before any request is sent.
-            List<TrackRouteViewModel> lstTrackRouteVo = viewModel.TrackRoutes.ToList();
-            if (lstTrackRouteVo == null || lstTrackRouteVo.Count == 0)
+            List<TrackRouteViewModel> trackRouteViewModels = viewModel.TrackRoutes.ToList();
+            if (trackRouteViewModels == null || trackRouteViewModels.Count == 0)
             {
                 Growl.Error("TrackGrowlPanel", "追溯信息至少要有一条");
                 return;
@@ -92,7 +92,7 @@ namespace Syrenix.Pages.MyApp.Track
             trackTemplateVo.EnterpriseDistrictCode = viewModel.EnterpriseDistrictCode;
             trackTemplateVo.EnterpriseDistrictName = viewModel.EnterpriseDistrictName;
 
-            var lstTrackRouteVoTemp = new List<TrackRouteVo>();
+            var trackRouteVos = new List<TrackRouteVo>();
             foreach (var trackRouteViewModel in viewModel.TrackRoutes)
             {
                 var trackRouteVo = new TrackRouteVo();
@@ -109,10 +109,10 @@ namespace Syrenix.Pages.MyApp.Track
                 // Sequence is copied unchanged. The route page keeps it aligned with the display
                 // order when steps are moved or deleted.
                 trackRouteVo.Sequence = trackRouteViewModel.Sequence;
-                lstTrackRouteVoTemp.Add(trackRouteVo);
+                trackRouteVos.Add(trackRouteVo);
             }
 
-            trackTemplateVo.TrackRouteList = lstTrackRouteVoTemp;
+            trackTemplateVo.TrackRouteList = trackRouteVos;
 
             //没有ID,新增
             if (viewModel.Id == 0)

@@ -348,33 +348,33 @@ namespace Syrenix.ViewModels.PurchaseSale.Collect
             // below. That call also checks the switch, so it does nothing either.
             if (RefreshSwitch)
             {
-                double? rv = RoughVolume.ToDoubleNull();
-                double? tv = TareVolume.ToDoubleNull();
-                double? nv = NetVolume.ToDoubleNull();
+                double? _roughVolume = RoughVolume.ToDoubleNull();
+                double? _tareVolume = TareVolume.ToDoubleNull();
+                double? _netVolume = NetVolume.ToDoubleNull();
                 // The net weight is recomputed only when both gross and tare parse. Otherwise the
                 // existing NetVolume text is kept, and it is cleared only if it does not parse
                 // either.
-                if ((rv != null) && (tv != null))
+                if ((_roughVolume != null) && (_tareVolume != null))
                 {
-                    nv = (rv - tv);
-                    var pbv = PoundBottom.ToDoubleNull();
+                    _netVolume = (_roughVolume - _tareVolume);
+                    var _poundBottom = PoundBottom.ToDoubleNull();
                     // The tare percentage applies only when the status flag is 1 and the
                     // percentage is positive. A status of 0, an empty value or 0% leaves the net
                     // weight as gross minus tare.
-                    if ((pbv != null) && (PoundBottomStatus == 1) && (pbv > 0))
+                    if ((_poundBottom != null) && (PoundBottomStatus == 1) && (_poundBottom > 0))
                     {
                         // Keeps the remaining share of the weight. For example, gross 120 and tare
                         // 20 give a net of 100, and a 5% tare percentage gives 100 × 95 / 100 =
                         // 95.00, rounded to 2 decimals.
-                        var tbv = (double)(100 - pbv);
-                        nv = CalcUtils.Div(CalcUtils.Mul(nv.Value, tbv), 100, 2);
+                        var poundBottomValue = (double)(100 - _poundBottom);
+                        _netVolume = CalcUtils.Div(CalcUtils.Mul(_netVolume.Value, poundBottomValue), 100, 2);
                     }
                 }
-                if (nv != null)
+                if (_netVolume != null)
                 {
                     // The computed net weight is written back as text, which is what the bound
                     // text box shows.
-                    NetVolume = nv.ToStr();
+                    NetVolume = _netVolume.ToStr();
                 }
                 else
                 {
