@@ -107,15 +107,15 @@ namespace Syrenix.Biz.Service
             }
 
             // A success response with no data is treated as invalid data.
-            AccountOrderLogSummaryRBO accountRecord = httpRsq.Data;
-            if (accountRecord == null)
+            AccountOrderLogSummaryRBO summaryRbo = httpRsq.Data;
+            if (summaryRbo == null)
             {
                 return BizVo.Failure<AccountOrderLogSummaryVo>("服务器发生错了,原因：无效数据");
             }
-            accountOrderLogSummaryVo.OrderCount = accountRecord.OrderCount;
-            accountOrderLogSummaryVo.InComePrice = accountRecord.InComePrice;
-            accountOrderLogSummaryVo.ExpendPrice = accountRecord.ExpendPrice;
-            accountOrderLogSummaryVo.RemainPrice = accountRecord.RemainPrice;
+            accountOrderLogSummaryVo.OrderCount = summaryRbo.OrderCount;
+            accountOrderLogSummaryVo.InComePrice = summaryRbo.InComePrice;
+            accountOrderLogSummaryVo.ExpendPrice = summaryRbo.ExpendPrice;
+            accountOrderLogSummaryVo.RemainPrice = summaryRbo.RemainPrice;
             return BizVo.Success<AccountOrderLogSummaryVo>(accountOrderLogSummaryVo);
         }
     }

@@ -39,7 +39,7 @@ namespace Syrenix.Biz.Service
                 return BizVo.Failure<List<StaffVo>>("服务器发生错了,原因：无效数据");
             if (httpData.Code != 1000)
                 return BizVo.Failure<List<StaffVo>>(httpData.Code, httpData.Mistake);
-            var deptVos = new List<StaffVo>();
+            var staffVos = new List<StaffVo>();
             var datas = httpData.Data;
             // A missing or empty list is returned as a successful empty list, never as null and
             // never as a failure.
@@ -48,7 +48,7 @@ namespace Syrenix.Biz.Service
                 foreach (var data in datas)
                 {
                     // RegisterCount is not copied here. Only the paged list fills it in.
-                    var deptVo = new StaffVo()
+                    var staffVo = new StaffVo()
                     {
                         Id = data.Id,
                         Name = data.Name,
@@ -61,10 +61,10 @@ namespace Syrenix.Biz.Service
                         AddTime = data.AddTime,
                         LastUpdateTime = data.LastUpdateTime
                     };
-                    deptVos.Add(deptVo);
+                    staffVos.Add(staffVo);
                 }
             }
-            return BizVo.Success(deptVos);
+            return BizVo.Success(staffVos);
         }
 
         /// <summary>
@@ -86,13 +86,13 @@ namespace Syrenix.Biz.Service
                 return BizVo.Failure<List<StaffVo>>("服务器发生错了,原因：无效数据");
             if (httpData.Code != 1000)
                 return BizVo.Failure<List<StaffVo>>(httpData.Code, httpData.Mistake);
-            var deptVos = new List<StaffVo>();
+            var staffVos = new List<StaffVo>();
             var datas = httpData.Data;
             if (datas != null && datas.Count > 0)
             {
                 foreach (var data in datas)
                 {
-                    var deptVo = new StaffVo()
+                    var staffVo = new StaffVo()
                     {
                         Id = data.Id,
                         Name = data.Name,
@@ -106,10 +106,10 @@ namespace Syrenix.Biz.Service
                         LastUpdateTime = data.LastUpdateTime,
                         RegisterCount=data.RegisterCount
                     };
-                    deptVos.Add(deptVo);
+                    staffVos.Add(staffVo);
                 }
             }
-            return BizVo.Success(deptVos);
+            return BizVo.Success(staffVos);
         }
 
         /// <summary>

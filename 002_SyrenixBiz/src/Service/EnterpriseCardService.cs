@@ -171,10 +171,10 @@ namespace Syrenix.Biz.Service
             printer.NewRow();
             printer.PrintHorizontalLineWidthPen();
 
-            var width = new Boundary(0);
+            var footerBoundary = new Boundary(0);
             printer.NewRow();
             // Footer line with no padding and a smaller font, printed outside the bordered table.
-            printer.PrintText("示例名片 WWW.SAMPLE-CARD.EXAMPLE", "*", width, 10, Align.Center);
+            printer.PrintText("示例名片 WWW.SAMPLE-CARD.EXAMPLE", "*", footerBoundary, 10, Align.Center);
             printer.NewRow();
             // Nothing is sent to the device until Start. A print error is returned as a failure
             // message rather than thrown.

@@ -1298,44 +1298,44 @@ namespace Syrenix.Biz.Service
 
             /* 数据列表 */
             string keyWordTypeWidth = "92";
-            string className1 = "32";
-            int iOrderListWidth = 11;
+            string unitWidth = "32";
+            int fontSize = 11;
             Boundary textBoundary = new Boundary(0, 4, 0, 4);
             // Each field is drawn as a horizontal rule followed by a row of label, value and unit
             // between vertical rules. The next field's rule closes the previous row.
             printer.PrintHorizontalLineWidthPen();
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("客户姓名", keyWordTypeWidth, textBoundary, iOrderListWidth, Align.AlignCenter);
+            printer.PrintText("客户姓名", keyWordTypeWidth, textBoundary, fontSize, Align.AlignCenter);
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText(CommonUtils.DefaultIfBlank(collectOrderPrintVo.FarmerName, ""), "*", textBoundary, iOrderListWidth, Align.AlignLeft);
-            printer.PrintVerticalLineWidthPen();
-            printer.NewRow();
-
-            printer.PrintHorizontalLineWidthPen();
-            printer.NewRow();
-            printer.PrintVerticalLineWidthPen();
-            printer.PrintText("客户电话", keyWordTypeWidth, textBoundary, iOrderListWidth, Align.AlignCenter);
-            printer.PrintVerticalLineWidthPen();
-            printer.PrintText(CommonUtils.DefaultIfBlank(collectOrderPrintVo.FarmerPhone, ""), "*", textBoundary, iOrderListWidth, Align.AlignLeft);
+            printer.PrintText(CommonUtils.DefaultIfBlank(collectOrderPrintVo.FarmerName, ""), "*", textBoundary, fontSize, Align.AlignLeft);
             printer.PrintVerticalLineWidthPen();
             printer.NewRow();
 
             printer.PrintHorizontalLineWidthPen();
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("单据编号", keyWordTypeWidth, textBoundary, iOrderListWidth, Align.AlignCenter);
+            printer.PrintText("客户电话", keyWordTypeWidth, textBoundary, fontSize, Align.AlignCenter);
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText(CommonUtils.DefaultIfBlank(collectOrderPrintVo.Sn, ""), "*", textBoundary, iOrderListWidth, Align.AlignLeft);
+            printer.PrintText(CommonUtils.DefaultIfBlank(collectOrderPrintVo.FarmerPhone, ""), "*", textBoundary, fontSize, Align.AlignLeft);
             printer.PrintVerticalLineWidthPen();
             printer.NewRow();
 
             printer.PrintHorizontalLineWidthPen();
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("交易时间", keyWordTypeWidth, textBoundary, iOrderListWidth, Align.AlignCenter);
+            printer.PrintText("单据编号", keyWordTypeWidth, textBoundary, fontSize, Align.AlignCenter);
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText(CommonUtils.DefaultIfBlank(collectOrderPrintVo.OrderTime, ""), "*", textBoundary, iOrderListWidth, Align.AlignLeft);
+            printer.PrintText(CommonUtils.DefaultIfBlank(collectOrderPrintVo.Sn, ""), "*", textBoundary, fontSize, Align.AlignLeft);
+            printer.PrintVerticalLineWidthPen();
+            printer.NewRow();
+
+            printer.PrintHorizontalLineWidthPen();
+            printer.NewRow();
+            printer.PrintVerticalLineWidthPen();
+            printer.PrintText("交易时间", keyWordTypeWidth, textBoundary, fontSize, Align.AlignCenter);
+            printer.PrintVerticalLineWidthPen();
+            printer.PrintText(CommonUtils.DefaultIfBlank(collectOrderPrintVo.OrderTime, ""), "*", textBoundary, fontSize, Align.AlignLeft);
             printer.PrintVerticalLineWidthPen();
             printer.NewRow();
 
@@ -1348,9 +1348,9 @@ namespace Syrenix.Biz.Service
             printer.PrintHorizontalLineWidthPen();
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("商品", keyWordTypeWidth, textBoundary, iOrderListWidth, Align.AlignCenter);
+            printer.PrintText("商品", keyWordTypeWidth, textBoundary, fontSize, Align.AlignCenter);
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText(CommonUtils.DefaultIfBlank(collectOrderPrintVo.ProductName, ""), "*", textBoundary, iOrderListWidth, Align.AlignLeft);
+            printer.PrintText(CommonUtils.DefaultIfBlank(collectOrderPrintVo.ProductName, ""), "*", textBoundary, fontSize, Align.AlignLeft);
             printer.PrintVerticalLineWidthPen();
             printer.NewRow();
 
@@ -1358,10 +1358,10 @@ namespace Syrenix.Biz.Service
             printer.PrintHorizontalLineWidthPen();
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("单价", keyWordTypeWidth, textBoundary, iOrderListWidth, Align.AlignCenter);
+            printer.PrintText("单价", keyWordTypeWidth, textBoundary, fontSize, Align.AlignCenter);
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText(Convert.ToString(collectOrderPrintVo.UnitPrice), "*", textBoundary, iOrderListWidth, Align.AlignLeft);
-            printer.PrintText("元", className1, textBoundary, iOrderListWidth, Align.AlignLeft); // 单位
+            printer.PrintText(Convert.ToString(collectOrderPrintVo.UnitPrice), "*", textBoundary, fontSize, Align.AlignLeft);
+            printer.PrintText("元", unitWidth, textBoundary, fontSize, Align.AlignLeft); // 单位
             printer.PrintVerticalLineWidthPen();
             printer.NewRow();
 
@@ -1372,10 +1372,10 @@ namespace Syrenix.Biz.Service
             {
                 printer.NewRow();
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText("磅底", keyWordTypeWidth, textBoundary, iOrderListWidth, Align.AlignCenter);
+                printer.PrintText("磅底", keyWordTypeWidth, textBoundary, fontSize, Align.AlignCenter);
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText(Convert.ToString(collectOrderPrintVo.PoundBottom), "*", textBoundary, iOrderListWidth, Align.AlignLeft);
-                printer.PrintText("%", className1, textBoundary, iOrderListWidth, Align.AlignLeft); // 单位
+                printer.PrintText(Convert.ToString(collectOrderPrintVo.PoundBottom), "*", textBoundary, fontSize, Align.AlignLeft);
+                printer.PrintText("%", unitWidth, textBoundary, fontSize, Align.AlignLeft); // 单位
                 printer.PrintVerticalLineWidthPen();
                 printer.NewRow();
 
@@ -1384,65 +1384,65 @@ namespace Syrenix.Biz.Service
 
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("毛重", keyWordTypeWidth, textBoundary, iOrderListWidth, Align.AlignCenter);
+            printer.PrintText("毛重", keyWordTypeWidth, textBoundary, fontSize, Align.AlignCenter);
             printer.PrintVerticalLineWidthPen();
             // When no rough weight is present, the cell shows the manual-net-weight text instead
             // of a number. Tare weight below follows the same rule.
             string sRoughVolume = collectOrderPrintVo.RoughVolume.HasValue && collectOrderPrintVo.RoughVolume != null ? collectOrderPrintVo.RoughVolume.Value.ToString() : "手动输入净重";
-            printer.PrintText(sRoughVolume, "*", textBoundary, iOrderListWidth, Align.AlignLeft);
-            printer.PrintText("KG", className1, textBoundary, iOrderListWidth, Align.AlignLeft); // 单位
+            printer.PrintText(sRoughVolume, "*", textBoundary, fontSize, Align.AlignLeft);
+            printer.PrintText("KG", unitWidth, textBoundary, fontSize, Align.AlignLeft); // 单位
             printer.PrintVerticalLineWidthPen();
             printer.NewRow();
 
             printer.PrintHorizontalLineWidthPen();
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("皮重", keyWordTypeWidth, textBoundary, iOrderListWidth, Align.AlignCenter);
+            printer.PrintText("皮重", keyWordTypeWidth, textBoundary, fontSize, Align.AlignCenter);
             printer.PrintVerticalLineWidthPen();
             string sTareVolume = collectOrderPrintVo.TareVolume.HasValue && collectOrderPrintVo.TareVolume != null ? collectOrderPrintVo.TareVolume.Value.ToString() : "手动输入净重";
-            printer.PrintText(sTareVolume, "*", textBoundary, iOrderListWidth, Align.AlignLeft);
-            printer.PrintText("KG", className1, textBoundary, iOrderListWidth, Align.AlignLeft); // 单位
+            printer.PrintText(sTareVolume, "*", textBoundary, fontSize, Align.AlignLeft);
+            printer.PrintText("KG", unitWidth, textBoundary, fontSize, Align.AlignLeft); // 单位
             printer.PrintVerticalLineWidthPen();
             printer.NewRow();
 
             printer.PrintHorizontalLineWidthPen();
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("净重", keyWordTypeWidth, textBoundary, iOrderListWidth, Align.AlignCenter);
+            printer.PrintText("净重", keyWordTypeWidth, textBoundary, fontSize, Align.AlignCenter);
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText(Convert.ToString(collectOrderPrintVo.NetVolume), "*", textBoundary, iOrderListWidth, Align.AlignLeft);
-            printer.PrintText("KG", className1, textBoundary, iOrderListWidth, Align.AlignLeft); // 单位
-            printer.PrintVerticalLineWidthPen();
-            printer.NewRow();
-
-            printer.PrintHorizontalLineWidthPen();
-            printer.NewRow();
-            printer.PrintVerticalLineWidthPen();
-            printer.PrintText("斤重", keyWordTypeWidth, textBoundary, iOrderListWidth, Align.AlignCenter);
-            printer.PrintVerticalLineWidthPen();
-            printer.PrintText(Convert.ToString(collectOrderPrintVo.TotalVolume), "*", textBoundary, iOrderListWidth, Align.AlignLeft);
-            printer.PrintText("斤", className1, textBoundary, iOrderListWidth, Align.AlignLeft); // 单位
+            printer.PrintText(Convert.ToString(collectOrderPrintVo.NetVolume), "*", textBoundary, fontSize, Align.AlignLeft);
+            printer.PrintText("KG", unitWidth, textBoundary, fontSize, Align.AlignLeft); // 单位
             printer.PrintVerticalLineWidthPen();
             printer.NewRow();
 
             printer.PrintHorizontalLineWidthPen();
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("吨数", keyWordTypeWidth, textBoundary, iOrderListWidth, Align.AlignCenter);
+            printer.PrintText("斤重", keyWordTypeWidth, textBoundary, fontSize, Align.AlignCenter);
+            printer.PrintVerticalLineWidthPen();
+            printer.PrintText(Convert.ToString(collectOrderPrintVo.TotalVolume), "*", textBoundary, fontSize, Align.AlignLeft);
+            printer.PrintText("斤", unitWidth, textBoundary, fontSize, Align.AlignLeft); // 单位
+            printer.PrintVerticalLineWidthPen();
+            printer.NewRow();
+
+            printer.PrintHorizontalLineWidthPen();
+            printer.NewRow();
+            printer.PrintVerticalLineWidthPen();
+            printer.PrintText("吨数", keyWordTypeWidth, textBoundary, fontSize, Align.AlignCenter);
             printer.PrintVerticalLineWidthPen();
             // The ton figure is derived from the jin weight through CalcUtils.Ton.
-            printer.PrintText(Convert.ToString(CalcUtils.Ton(collectOrderPrintVo.TotalVolume)), "*", textBoundary, iOrderListWidth, Align.AlignLeft);
-            printer.PrintText("吨", className1, textBoundary, iOrderListWidth, Align.AlignLeft); // 单位
+            printer.PrintText(Convert.ToString(CalcUtils.Ton(collectOrderPrintVo.TotalVolume)), "*", textBoundary, fontSize, Align.AlignLeft);
+            printer.PrintText("吨", unitWidth, textBoundary, fontSize, Align.AlignLeft); // 单位
             printer.PrintVerticalLineWidthPen();
             printer.NewRow();
 
             printer.PrintHorizontalLineWidthPen();
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("金额", keyWordTypeWidth, textBoundary, iOrderListWidth, Align.AlignCenter);
+            printer.PrintText("金额", keyWordTypeWidth, textBoundary, fontSize, Align.AlignCenter);
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText(Convert.ToString(collectOrderPrintVo.TotalPrice), "*", textBoundary, iOrderListWidth, Align.AlignLeft);
-            printer.PrintText("元", className1, textBoundary, iOrderListWidth, Align.AlignLeft); // 单位
+            printer.PrintText(Convert.ToString(collectOrderPrintVo.TotalPrice), "*", textBoundary, fontSize, Align.AlignLeft);
+            printer.PrintText("元", unitWidth, textBoundary, fontSize, Align.AlignLeft); // 单位
             printer.PrintVerticalLineWidthPen();
             printer.NewRow();
 
@@ -1464,11 +1464,11 @@ namespace Syrenix.Biz.Service
             {
                 printer.NewRow();
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText("公司名称", keyWordTypeWidth, commonBoundary, iOrderListWidth, Align.AlignCenter);
+                printer.PrintText("公司名称", keyWordTypeWidth, commonBoundary, fontSize, Align.AlignCenter);
                 printer.PrintVerticalLineWidthPen();
                 // The company details and the worker name come from the session authority, not
                 // from the order being printed.
-                printer.PrintText(authority.CompanyName, "*", commonBoundary, iOrderListWidth, Align.AlignLeft);
+                printer.PrintText(authority.CompanyName, "*", commonBoundary, fontSize, Align.AlignLeft);
                 printer.PrintVerticalLineWidthPen();
                 printer.NewRow();
 
@@ -1478,9 +1478,9 @@ namespace Syrenix.Biz.Service
             {
                 printer.NewRow();
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText("公司地址", keyWordTypeWidth, commonBoundary, iOrderListWidth, Align.AlignCenter);
+                printer.PrintText("公司地址", keyWordTypeWidth, commonBoundary, fontSize, Align.AlignCenter);
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText(authority.CompanyFullAddress, "*", commonBoundary, iOrderListWidth, Align.AlignLeft);
+                printer.PrintText(authority.CompanyFullAddress, "*", commonBoundary, fontSize, Align.AlignLeft);
                 printer.PrintVerticalLineWidthPen();
                 printer.NewRow();
 
@@ -1490,9 +1490,9 @@ namespace Syrenix.Biz.Service
             {
                 printer.NewRow();
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText("联系电话", keyWordTypeWidth, commonBoundary, iOrderListWidth, Align.AlignCenter);
+                printer.PrintText("联系电话", keyWordTypeWidth, commonBoundary, fontSize, Align.AlignCenter);
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText(authority.CompanyContactPhone, "*", commonBoundary, iOrderListWidth, Align.AlignLeft);
+                printer.PrintText(authority.CompanyContactPhone, "*", commonBoundary, fontSize, Align.AlignLeft);
                 printer.PrintVerticalLineWidthPen();
                 printer.NewRow();
 
@@ -1502,9 +1502,9 @@ namespace Syrenix.Biz.Service
             {
                 printer.NewRow();
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText("操作人员", keyWordTypeWidth, commonBoundary, iOrderListWidth, Align.AlignCenter);
+                printer.PrintText("操作人员", keyWordTypeWidth, commonBoundary, fontSize, Align.AlignCenter);
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText(authority.WorkerName, "*", commonBoundary, iOrderListWidth, Align.AlignLeft);
+                printer.PrintText(authority.WorkerName, "*", commonBoundary, fontSize, Align.AlignLeft);
                 printer.PrintVerticalLineWidthPen();
                 printer.NewRow();
 
@@ -1514,9 +1514,9 @@ namespace Syrenix.Biz.Service
             {
                 printer.NewRow();
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText("备注说明", keyWordTypeWidth, commonBoundary, iOrderListWidth, Align.AlignCenter);
+                printer.PrintText("备注说明", keyWordTypeWidth, commonBoundary, fontSize, Align.AlignCenter);
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText(collectOrderPrintVo.Remark, "*", commonBoundary, iOrderListWidth, Align.AlignLeft);
+                printer.PrintText(collectOrderPrintVo.Remark, "*", commonBoundary, fontSize, Align.AlignLeft);
                 printer.PrintVerticalLineWidthPen();
                 printer.NewRow();
 

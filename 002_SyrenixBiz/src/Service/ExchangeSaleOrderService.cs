@@ -995,12 +995,12 @@ namespace Syrenix.Biz.Service
 
 
             #region 打开 Excel（XSSFWorkbook）
-            var getStream = new XSSFWorkbook();
+            var workbook = new XSSFWorkbook();
             #endregion
 
             #region 创建 Sheet
 
-            var sheet = getStream.CreateSheet("数据报表");
+            var sheet = workbook.CreateSheet("数据报表");
 
             #endregion
 
@@ -1053,8 +1053,8 @@ namespace Syrenix.Biz.Service
 
             //公司标题
             var companyTitleCell = companyTitleRow.CreateCell(0);//首格Cell单元
-            var companyTitleStyle = getStream.CreateCellStyle();
-            var companyTitleFont = getStream.CreateFont();
+            var companyTitleStyle = workbook.CreateCellStyle();
+            var companyTitleFont = workbook.CreateFont();
             companyTitleFont.FontName = fontName;
             companyTitleFont.FontHeightInPoints = 26;
             companyTitleFont.IsBold = true;
@@ -1098,8 +1098,8 @@ namespace Syrenix.Biz.Service
 
             //终端导出日期
             var contentCell = consoleExportLocalOneRow.CreateCell(0);//首格Cell单元
-            var contentCellStyle = getStream.CreateCellStyle();
-            var contentCellFont = getStream.CreateFont();
+            var contentCellStyle = workbook.CreateCellStyle();
+            var contentCellFont = workbook.CreateFont();
             contentCellFont.FontName = fontName;
             // FontHeight is in twentieths of a point, so the 11 set here is replaced by the
             // FontHeightInPoints line that follows it.
@@ -1171,8 +1171,8 @@ namespace Syrenix.Biz.Service
             var tableHeaderCell17 = tableHeaderRow.CreateCell(17);
             var tableHeaderCell18 = tableHeaderRow.CreateCell(18);
 
-            var tableHeaderStyle = getStream.CreateCellStyle();
-            var tableHeaderFont = getStream.CreateFont();
+            var tableHeaderStyle = workbook.CreateCellStyle();
+            var tableHeaderFont = workbook.CreateFont();
             tableHeaderFont.FontName = fontName;
             tableHeaderFont.FontHeight = 11;
             tableHeaderFont.FontHeightInPoints = 11;
@@ -1246,8 +1246,8 @@ namespace Syrenix.Biz.Service
             // once per order.
             var tongjiRownum = 9;
             //该条目单元格样式
-            var rowItemStyle = getStream.CreateCellStyle();
-            var rowItemFont = getStream.CreateFont();
+            var rowItemStyle = workbook.CreateCellStyle();
+            var rowItemFont = workbook.CreateFont();
             rowItemFont.FontName = fontName;
             rowItemFont.FontHeight = 11;
             rowItemFont.FontHeightInPoints = 11;
@@ -1534,8 +1534,8 @@ namespace Syrenix.Biz.Service
                 var itemRow = sheet.CreateRow(tongjiRownum);
                 itemRow.HeightInPoints = row_height;
 
-                var rowItemStyleTj = getStream.CreateCellStyle();
-                var rowItemFontTj = getStream.CreateFont();
+                var rowItemStyleTj = workbook.CreateCellStyle();
+                var rowItemFontTj = workbook.CreateFont();
                 rowItemFontTj.FontName = fontName;
                 rowItemFontTj.FontHeight = 11;
                 rowItemFontTj.FontHeightInPoints = 11;
@@ -1645,7 +1645,7 @@ namespace Syrenix.Biz.Service
 
                 using (FileStream resFs = new FileStream(saveFileName, FileMode.Create, FileAccess.Write))
                 {
-                    getStream.Write(resFs);
+                    workbook.Write(resFs);
                 }
             }
             catch (Exception err)
@@ -1750,8 +1750,8 @@ namespace Syrenix.Biz.Service
 
             var userData = LocalSession.Authority;
 
-            var bigFontName = "92";
-            var smallFontName = "32";
+            var labelWidth = "92";
+            var unitWidth = "32";
             var defaultFontSize = 11;
             var bd_top = "25";
             var printBd = new Boundary(0f);
@@ -1770,7 +1770,7 @@ namespace Syrenix.Biz.Service
             printer.NewRow();
 
             printer.PrintVerticalLineWidthPen();//打印竖线
-            printer.PrintText("客户姓名", bigFontName, bd, defaultFontSize, Align.CENTER);
+            printer.PrintText("客户姓名", labelWidth, bd, defaultFontSize, Align.CENTER);
             printer.PrintVerticalLineWidthPen();//打印竖线
             printer.PrintText(saleOrderPrintVo.BuyerName.DefaultIfBlank(""), "*", bd, defaultFontSize, Align.LEFT);
             printer.PrintVerticalLineWidthPen();//打印竖线
@@ -1780,7 +1780,7 @@ namespace Syrenix.Biz.Service
             printer.NewRow();
 
             printer.PrintVerticalLineWidthPen();//打印竖线
-            printer.PrintText("客户电话", bigFontName, bd, defaultFontSize, Align.CENTER);
+            printer.PrintText("客户电话", labelWidth, bd, defaultFontSize, Align.CENTER);
             printer.PrintVerticalLineWidthPen();//打印竖线
             printer.PrintText(saleOrderPrintVo.BuyerPhone.DefaultIfBlank(""), "*", bd, defaultFontSize, Align.LEFT);
             printer.PrintVerticalLineWidthPen();//打印竖线
@@ -1790,7 +1790,7 @@ namespace Syrenix.Biz.Service
             printer.NewRow();
 
             printer.PrintVerticalLineWidthPen();//打印竖线
-            printer.PrintText("单据编号", bigFontName, bd, defaultFontSize, Align.CENTER);
+            printer.PrintText("单据编号", labelWidth, bd, defaultFontSize, Align.CENTER);
             printer.PrintVerticalLineWidthPen();//打印竖线
             printer.PrintText(saleOrderPrintVo.Sn.DefaultIfBlank(""), "*", bd, defaultFontSize, Align.LEFT);
             printer.PrintVerticalLineWidthPen();//打印竖线
@@ -1800,7 +1800,7 @@ namespace Syrenix.Biz.Service
             printer.NewRow();
 
             printer.PrintVerticalLineWidthPen();//打印竖线
-            printer.PrintText("交易时间", bigFontName, bd, defaultFontSize, Align.CENTER);
+            printer.PrintText("交易时间", labelWidth, bd, defaultFontSize, Align.CENTER);
             printer.PrintVerticalLineWidthPen();//打印竖线
             printer.PrintText(saleOrderPrintVo.OrderTime.DefaultIfBlank(""), "*", bd, defaultFontSize, Align.LEFT);
             printer.PrintVerticalLineWidthPen();//打印竖线
@@ -1818,7 +1818,7 @@ namespace Syrenix.Biz.Service
             printer.NewRow();
 
             printer.PrintVerticalLineWidthPen();//打印竖线
-            printer.PrintText("商品", bigFontName, bd, defaultFontSize, Align.CENTER);
+            printer.PrintText("商品", labelWidth, bd, defaultFontSize, Align.CENTER);
             printer.PrintVerticalLineWidthPen();//打印竖线
             printer.PrintText(saleOrderPrintVo.ProductName.DefaultIfBlank(""), "*", bd, defaultFontSize, Align.LEFT);
             printer.PrintVerticalLineWidthPen();//打印竖线
@@ -1828,10 +1828,10 @@ namespace Syrenix.Biz.Service
             printer.NewRow();
 
             printer.PrintVerticalLineWidthPen();//打印竖线
-            printer.PrintText("单价", bigFontName, bd, defaultFontSize, Align.CENTER);
+            printer.PrintText("单价", labelWidth, bd, defaultFontSize, Align.CENTER);
             printer.PrintVerticalLineWidthPen();//打印竖线
             printer.PrintText(Convert.ToString(saleOrderPrintVo.UnitPrice), "*", bd, defaultFontSize, Align.LEFT);
-            printer.PrintText("元", smallFontName, bd, defaultFontSize, Align.LEFT);
+            printer.PrintText("元", unitWidth, bd, defaultFontSize, Align.LEFT);
             printer.PrintVerticalLineWidthPen();//打印竖线
             printer.NewRow();
 
@@ -1843,10 +1843,10 @@ namespace Syrenix.Biz.Service
             {
                 printer.NewRow();
                 printer.PrintVerticalLineWidthPen();//打印竖线
-                printer.PrintText("磅底", bigFontName, bd, defaultFontSize, Align.CENTER);
+                printer.PrintText("磅底", labelWidth, bd, defaultFontSize, Align.CENTER);
                 printer.PrintVerticalLineWidthPen();//打印竖线
                 printer.PrintText(Convert.ToString(saleOrderPrintVo.PoundBottom), "*", bd, defaultFontSize, Align.LEFT);
-                printer.PrintText("%", smallFontName, bd, defaultFontSize, Align.LEFT);
+                printer.PrintText("%", unitWidth, bd, defaultFontSize, Align.LEFT);
                 printer.PrintVerticalLineWidthPen();//打印竖线
                 printer.NewRow();
 
@@ -1856,7 +1856,7 @@ namespace Syrenix.Biz.Service
             printer.NewRow();
 
             printer.PrintVerticalLineWidthPen();//打印竖线
-            printer.PrintText("毛重", bigFontName, bd, defaultFontSize, Align.CENTER);
+            printer.PrintText("毛重", labelWidth, bd, defaultFontSize, Align.CENTER);
             printer.PrintVerticalLineWidthPen();//打印竖线
             // A null gross or tare weight prints a fixed text in its place, so a slip for an order
             // entered by net weight only still shows the row.
@@ -1865,7 +1865,7 @@ namespace Syrenix.Biz.Service
                 "手动输入净重" :
                     (saleOrderPrintVo.RoughVolume.Value.ToString())
                 , "*", bd, defaultFontSize, Align.LEFT);
-            printer.PrintText("KG", smallFontName, bd, defaultFontSize, Align.LEFT);
+            printer.PrintText("KG", unitWidth, bd, defaultFontSize, Align.LEFT);
             printer.PrintVerticalLineWidthPen();//打印竖线
             printer.NewRow();
 
@@ -1873,7 +1873,7 @@ namespace Syrenix.Biz.Service
             printer.NewRow();
 
             printer.PrintVerticalLineWidthPen();//打印竖线
-            printer.PrintText("皮重", bigFontName, bd, defaultFontSize, Align.CENTER);
+            printer.PrintText("皮重", labelWidth, bd, defaultFontSize, Align.CENTER);
             printer.PrintVerticalLineWidthPen();//打印竖线
 
             printer.PrintText(
@@ -1881,7 +1881,7 @@ namespace Syrenix.Biz.Service
                 "手动输入净重" :
                     (saleOrderPrintVo.TareVolume.Value.ToString())
                 , "*", bd, defaultFontSize, Align.LEFT);
-            printer.PrintText("KG", smallFontName, bd, defaultFontSize, Align.LEFT);
+            printer.PrintText("KG", unitWidth, bd, defaultFontSize, Align.LEFT);
             printer.PrintVerticalLineWidthPen();//打印竖线
             printer.NewRow();
 
@@ -1889,10 +1889,10 @@ namespace Syrenix.Biz.Service
             printer.NewRow();
 
             printer.PrintVerticalLineWidthPen();//打印竖线
-            printer.PrintText("净重", bigFontName, bd, defaultFontSize, Align.CENTER);
+            printer.PrintText("净重", labelWidth, bd, defaultFontSize, Align.CENTER);
             printer.PrintVerticalLineWidthPen();//打印竖线
             printer.PrintText(Convert.ToString(saleOrderPrintVo.NetVolume), "*", bd, defaultFontSize, Align.LEFT);
-            printer.PrintText("KG", smallFontName, bd, defaultFontSize, Align.LEFT);
+            printer.PrintText("KG", unitWidth, bd, defaultFontSize, Align.LEFT);
             printer.PrintVerticalLineWidthPen();//打印竖线
             printer.NewRow();
 
@@ -1900,10 +1900,10 @@ namespace Syrenix.Biz.Service
             printer.NewRow();
 
             printer.PrintVerticalLineWidthPen();//打印竖线
-            printer.PrintText("斤重", bigFontName, bd, defaultFontSize, Align.CENTER);
+            printer.PrintText("斤重", labelWidth, bd, defaultFontSize, Align.CENTER);
             printer.PrintVerticalLineWidthPen();//打印竖线
             printer.PrintText(Convert.ToString(saleOrderPrintVo.TotalVolume), "*", bd, defaultFontSize, Align.LEFT);
-            printer.PrintText("斤", smallFontName, bd, defaultFontSize, Align.LEFT);
+            printer.PrintText("斤", unitWidth, bd, defaultFontSize, Align.LEFT);
             printer.PrintVerticalLineWidthPen();//打印竖线
             printer.NewRow();
 
@@ -1911,10 +1911,10 @@ namespace Syrenix.Biz.Service
             printer.NewRow();
 
             printer.PrintVerticalLineWidthPen();//打印竖线
-            printer.PrintText("吨数", bigFontName, bd, defaultFontSize, Align.CENTER);
+            printer.PrintText("吨数", labelWidth, bd, defaultFontSize, Align.CENTER);
             printer.PrintVerticalLineWidthPen();//打印竖线
             printer.PrintText(CalcUtils.Ton(saleOrderPrintVo.TotalVolume).ToString(), "*", bd, defaultFontSize, Align.LEFT);
-            printer.PrintText("吨", smallFontName, bd, defaultFontSize, Align.LEFT);
+            printer.PrintText("吨", unitWidth, bd, defaultFontSize, Align.LEFT);
             printer.PrintVerticalLineWidthPen();//打印竖线
             printer.NewRow();
 
@@ -1922,10 +1922,10 @@ namespace Syrenix.Biz.Service
             printer.NewRow();
 
             printer.PrintVerticalLineWidthPen();//打印竖线
-            printer.PrintText("金额", bigFontName, bd, defaultFontSize, Align.CENTER);
+            printer.PrintText("金额", labelWidth, bd, defaultFontSize, Align.CENTER);
             printer.PrintVerticalLineWidthPen();//打印竖线
             printer.PrintText(Convert.ToString(saleOrderPrintVo.TotalPrice), "*", bd, defaultFontSize, Align.LEFT);
-            printer.PrintText("元", smallFontName, bd, defaultFontSize, Align.LEFT);
+            printer.PrintText("元", unitWidth, bd, defaultFontSize, Align.LEFT);
             printer.PrintVerticalLineWidthPen();//打印竖线
             printer.NewRow();
 
@@ -1953,7 +1953,7 @@ namespace Syrenix.Biz.Service
                 printer.NewRow();
 
                 printer.PrintVerticalLineWidthPen();//打印竖线
-                printer.PrintText("公司名称", bigFontName, bd1, defaultFontSize, Align.CENTER);
+                printer.PrintText("公司名称", labelWidth, bd1, defaultFontSize, Align.CENTER);
                 printer.PrintVerticalLineWidthPen();//打印竖线
                 printer.PrintText(userData.CompanyName, "*", bd1, defaultFontSize, Align.LEFT);
                 printer.PrintVerticalLineWidthPen();//打印竖线
@@ -1966,7 +1966,7 @@ namespace Syrenix.Biz.Service
                 printer.NewRow();
 
                 printer.PrintVerticalLineWidthPen();//打印竖线
-                printer.PrintText("公司地址", bigFontName, bd1, defaultFontSize, Align.CENTER);
+                printer.PrintText("公司地址", labelWidth, bd1, defaultFontSize, Align.CENTER);
                 printer.PrintVerticalLineWidthPen();//打印竖线
                 printer.PrintText(userData.CompanyFullAddress, "*", bd1, defaultFontSize, Align.LEFT);
                 printer.PrintVerticalLineWidthPen();//打印竖线
@@ -1979,7 +1979,7 @@ namespace Syrenix.Biz.Service
                 printer.NewRow();
 
                 printer.PrintVerticalLineWidthPen();//打印竖线
-                printer.PrintText("联系电话", bigFontName, bd1, defaultFontSize, Align.CENTER);
+                printer.PrintText("联系电话", labelWidth, bd1, defaultFontSize, Align.CENTER);
                 printer.PrintVerticalLineWidthPen();//打印竖线
                 printer.PrintText(userData.CompanyContactPhone, "*", bd1, defaultFontSize, Align.LEFT);
                 printer.PrintVerticalLineWidthPen();//打印竖线
@@ -1992,7 +1992,7 @@ namespace Syrenix.Biz.Service
                 printer.NewRow();
 
                 printer.PrintVerticalLineWidthPen();//打印竖线
-                printer.PrintText("操作人员", bigFontName, bd1, defaultFontSize, Align.CENTER);
+                printer.PrintText("操作人员", labelWidth, bd1, defaultFontSize, Align.CENTER);
                 printer.PrintVerticalLineWidthPen();//打印竖线
                 printer.PrintText(userData.WorkerName, "*", bd1, defaultFontSize, Align.LEFT);
                 printer.PrintVerticalLineWidthPen();//打印竖线
@@ -2005,7 +2005,7 @@ namespace Syrenix.Biz.Service
                 printer.NewRow();
 
                 printer.PrintVerticalLineWidthPen();//打印竖线
-                printer.PrintText("备注说明", bigFontName, bd1, defaultFontSize, Align.CENTER);
+                printer.PrintText("备注说明", labelWidth, bd1, defaultFontSize, Align.CENTER);
                 printer.PrintVerticalLineWidthPen();//打印竖线
                 printer.PrintText(saleOrderPrintVo.Remark, "*", bd1, defaultFontSize, Align.LEFT);
                 printer.PrintVerticalLineWidthPen();//打印竖线

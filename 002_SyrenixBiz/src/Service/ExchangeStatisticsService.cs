@@ -54,8 +54,8 @@ namespace Syrenix.Biz.Service
             }
             // Data, CollectList and SaleList are enumerated without a null check. A success
             // response that lacks either list throws here instead of returning a failure.
-            ExchangeStatisticsRespRO exchangeStatisticsRespRo = httpRsq.Data;
-            List<ExchangeStatisticsProductRespRO> CollectList = exchangeStatisticsRespRo.CollectList;
+            ExchangeStatisticsRespRO productRows = httpRsq.Data;
+            List<ExchangeStatisticsProductRespRO> CollectList = productRows.CollectList;
             List<StatisticsCollectOrderVo> statisticsCollectOrderList = new List<StatisticsCollectOrderVo>();
             foreach (var item in CollectList)
             {
@@ -70,7 +70,7 @@ namespace Syrenix.Biz.Service
                 collect.Tonnage = item.Tonnage ?? default(double);
                 statisticsCollectOrderList.Add(collect);
             }
-            List<ExchangeStatisticsProductRespRO> SaleList = exchangeStatisticsRespRo.SaleList;
+            List<ExchangeStatisticsProductRespRO> SaleList = productRows.SaleList;
             List<StatisticsSaleOrderVo> statisticsSaleOrderList = new List<StatisticsSaleOrderVo>();
             foreach (var item in SaleList)
             {
@@ -117,9 +117,9 @@ namespace Syrenix.Biz.Service
             {
                 return BizVo.Failure<List<StatisticsCollectOrderVo>>(httpRsq.Code, httpRsq.Mistake);
             }
-            List<ExchangeStatisticsProductRespRO> exchangeStatisticsRespRo = httpRsq.Data;
+            List<ExchangeStatisticsProductRespRO> productRows = httpRsq.Data;
             List<StatisticsCollectOrderVo> statisticsCollectOrderList = new List<StatisticsCollectOrderVo>();
-            foreach(var item in exchangeStatisticsRespRo)
+            foreach(var item in productRows)
             {
                 StatisticsCollectOrderVo collect = new StatisticsCollectOrderVo();
                 collect.ProductId = item.ProductId;
@@ -161,9 +161,9 @@ namespace Syrenix.Biz.Service
             {
                 return BizVo.Failure<List<StatisticsSaleOrderVo>>(httpRsq.Code, httpRsq.Mistake);
             }
-            List<ExchangeStatisticsProductRespRO> exchangeStatisticsRespRo = httpRsq.Data;
+            List<ExchangeStatisticsProductRespRO> productRows = httpRsq.Data;
             List<StatisticsSaleOrderVo> statisticsSaleOrderList = new List<StatisticsSaleOrderVo>();
-            foreach (var item in exchangeStatisticsRespRo)
+            foreach (var item in productRows)
             {
                 StatisticsSaleOrderVo saleOrder = new StatisticsSaleOrderVo();
                 saleOrder.ProductId = item.ProductId;
@@ -210,31 +210,31 @@ namespace Syrenix.Biz.Service
             printer.DefaultPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
             // Only the "SmallPrinter" driver honours the configured copy count; every other driver
             // prints one copy. The count is narrowed to short.
-            if (printerDriver == "SmallPrinter") { printer.PageCount = (short)printerConfig.SmallPrinterCount; } else { printer.PageCount = (short)1; }
-            var titleB = new Syrenix.Framework.Stamp.Boundary(0);
-            printer.PrintText(sTime + "至" + eTime, "2*", titleB, Syrenix.Framework.Stamp.Align.Left);
-            printer.PrintText(" ", "*", titleB, Syrenix.Framework.Stamp.Align.Left);
-            printer.PrintText(authority.CompanyName + " "+title, "auto", titleB, Syrenix.Framework.Stamp.Align.Center);
-            printer.PrintText("收购商：" + shipperName, "2*", titleB);
+            if (printerDriver == "SmallPrinter") { printer.PageCount = (short)printerConfig.SmallPrinterCount; } else { printer.PageCount = 1; }
+            var titleBoundary = new Syrenix.Framework.Stamp.Boundary(0);
+            printer.PrintText(sTime + "至" + eTime, "2*", titleBoundary, Syrenix.Framework.Stamp.Align.Left);
+            printer.PrintText(" ", "*", titleBoundary, Syrenix.Framework.Stamp.Align.Left);
+            printer.PrintText(authority.CompanyName + " "+title, "auto", titleBoundary, Syrenix.Framework.Stamp.Align.Center);
+            printer.PrintText("收购商：" + shipperName, "2*", titleBoundary);
             printer.NewRow();
             // Cell boundary with padding on two sides, shared by every table cell so the columns
             // line up.
-            var b = new Syrenix.Framework.Stamp.Boundary(0, 4, 0, 4);
+            var cellBoundary = new Syrenix.Framework.Stamp.Boundary(0, 4, 0, 4);
             // Each row is drawn as rule, new row, vertical bar before and after every cell, then
             // another rule. The five header cells and the five data cells must stay in the same
             // order, or the columns shift.
             printer.PrintHorizontalLineWidthPen();
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("商品", "*", b, Syrenix.Framework.Stamp.Align.Center);
+            printer.PrintText("商品", "*", cellBoundary, Syrenix.Framework.Stamp.Align.Center);
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("总重量", "*", b, Syrenix.Framework.Stamp.Align.Center);
+            printer.PrintText("总重量", "*", cellBoundary, Syrenix.Framework.Stamp.Align.Center);
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("总金额", "*", b, Syrenix.Framework.Stamp.Align.Center);
+            printer.PrintText("总金额", "*", cellBoundary, Syrenix.Framework.Stamp.Align.Center);
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("平均价", "*", b, Syrenix.Framework.Stamp.Align.Center);
+            printer.PrintText("平均价", "*", cellBoundary, Syrenix.Framework.Stamp.Align.Center);
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("总吨数", "*", b, Syrenix.Framework.Stamp.Align.Center);
+            printer.PrintText("总吨数", "*", cellBoundary, Syrenix.Framework.Stamp.Align.Center);
             printer.PrintVerticalLineWidthPen();
             printer.NewRow();
             printer.PrintHorizontalLineWidthPen();
@@ -245,15 +245,15 @@ namespace Syrenix.Biz.Service
             {
                 printer.NewRow();
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText(item.ProductName, "*", b, Syrenix.Framework.Stamp.Align.Center);
+                printer.PrintText(item.ProductName, "*", cellBoundary, Syrenix.Framework.Stamp.Align.Center);
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText(Convert.ToString(item.TotalVolume), "*", b, Syrenix.Framework.Stamp.Align.Center);
+                printer.PrintText(Convert.ToString(item.TotalVolume), "*", cellBoundary, Syrenix.Framework.Stamp.Align.Center);
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText(Convert.ToString(item.TotalPrice), "*", b, Syrenix.Framework.Stamp.Align.Center);
+                printer.PrintText(Convert.ToString(item.TotalPrice), "*", cellBoundary, Syrenix.Framework.Stamp.Align.Center);
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText(Convert.ToString(item.AvgPrice), "*", b, Syrenix.Framework.Stamp.Align.Center);
+                printer.PrintText(Convert.ToString(item.AvgPrice), "*", cellBoundary, Syrenix.Framework.Stamp.Align.Center);
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText(Convert.ToString(item.Tunnage), "*", b, Syrenix.Framework.Stamp.Align.Center);
+                printer.PrintText(Convert.ToString(item.Tunnage), "*", cellBoundary, Syrenix.Framework.Stamp.Align.Center);
                 printer.PrintVerticalLineWidthPen();
                 printer.NewRow();
                 printer.PrintHorizontalLineWidthPen();
@@ -266,15 +266,15 @@ namespace Syrenix.Biz.Service
             {
                 printer.NewRow();
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText(" ", "*", b, Syrenix.Framework.Stamp.Align.Center);
+                printer.PrintText(" ", "*", cellBoundary, Syrenix.Framework.Stamp.Align.Center);
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText(" ", "*", b, Syrenix.Framework.Stamp.Align.Center);
+                printer.PrintText(" ", "*", cellBoundary, Syrenix.Framework.Stamp.Align.Center);
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText(" ", "*", b, Syrenix.Framework.Stamp.Align.Center);
+                printer.PrintText(" ", "*", cellBoundary, Syrenix.Framework.Stamp.Align.Center);
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText(" ", "*", b, Syrenix.Framework.Stamp.Align.Center);
+                printer.PrintText(" ", "*", cellBoundary, Syrenix.Framework.Stamp.Align.Center);
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText(" ", "*", b, Syrenix.Framework.Stamp.Align.Center);
+                printer.PrintText(" ", "*", cellBoundary, Syrenix.Framework.Stamp.Align.Center);
                 printer.PrintVerticalLineWidthPen();
                 printer.NewRow();
                 printer.PrintHorizontalLineWidthPen();
@@ -285,15 +285,15 @@ namespace Syrenix.Biz.Service
             printer.PrintVerticalLineWidthPen();
             // The totals row reuses the product column for its label, so the caller decides what
             // text appears there.
-            printer.PrintText(sumStatisticsInfoPrinter.ProductName, "*", b, Syrenix.Framework.Stamp.Align.Center);
+            printer.PrintText(sumStatisticsInfoPrinter.ProductName, "*", cellBoundary, Syrenix.Framework.Stamp.Align.Center);
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText(Convert.ToString(sumStatisticsInfoPrinter.TotalVolume), "*", b, Syrenix.Framework.Stamp.Align.Center);
+            printer.PrintText(Convert.ToString(sumStatisticsInfoPrinter.TotalVolume), "*", cellBoundary, Syrenix.Framework.Stamp.Align.Center);
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText(Convert.ToString(sumStatisticsInfoPrinter.TotalPrice), "*", b, Syrenix.Framework.Stamp.Align.Center);
+            printer.PrintText(Convert.ToString(sumStatisticsInfoPrinter.TotalPrice), "*", cellBoundary, Syrenix.Framework.Stamp.Align.Center);
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText(Convert.ToString(sumStatisticsInfoPrinter.AvgPrice), "*", b, Syrenix.Framework.Stamp.Align.Center);
+            printer.PrintText(Convert.ToString(sumStatisticsInfoPrinter.AvgPrice), "*", cellBoundary, Syrenix.Framework.Stamp.Align.Center);
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText(Convert.ToString(sumStatisticsInfoPrinter.Tunnage), "*", b, Syrenix.Framework.Stamp.Align.Center);
+            printer.PrintText(Convert.ToString(sumStatisticsInfoPrinter.Tunnage), "*", cellBoundary, Syrenix.Framework.Stamp.Align.Center);
             printer.PrintVerticalLineWidthPen();
             printer.NewRow();
             printer.PrintHorizontalLineWidthPen();

@@ -181,7 +181,7 @@ namespace Syrenix.Biz.Service
         {
             // Reads the logged-in operator from LocalSession.Authority; throws if no one is logged
             // in.
-            HomeCompanyVo homeCustomerInfoVo = new HomeCompanyVo
+            HomeCompanyVo homeCompanyVo = new HomeCompanyVo
             {
                 //操作员用户名
                 Username = LocalSession.Authority.WorkerName,
@@ -197,10 +197,10 @@ namespace Syrenix.Biz.Service
             // is called.
             var purchaseCompanyInfo = LocalSession.PurchaserCompany;
             //联系方式
-            homeCustomerInfoVo.Contact = purchaseCompanyInfo.Contact;
+            homeCompanyVo.Contact = purchaseCompanyInfo.Contact;
             //地址
-            homeCustomerInfoVo.AddressDetail = purchaseCompanyInfo.FullAddress;
-            return homeCustomerInfoVo;
+            homeCompanyVo.AddressDetail = purchaseCompanyInfo.FullAddress;
+            return homeCompanyVo;
         }
     }
 }

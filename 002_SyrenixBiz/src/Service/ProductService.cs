@@ -341,11 +341,11 @@ namespace Syrenix.Biz.Service
             // Deletion needs a verification code. It is obtained by calling SendDelValidCode
             // first, and the server checks it. This method sends the id and code as given, with no
             // local check for null or empty values.
-            ProductDelReqRO proEditReqVo = new ProductDelReqRO();
-            proEditReqVo.Id = id;
-            proEditReqVo.ValidCode = validCode;
+            ProductDelReqRO proDelReqVo = new ProductDelReqRO();
+            proDelReqVo.Id = id;
+            proDelReqVo.ValidCode = validCode;
 
-            RemoteResponse<HttpRemote> remoteResponse = this.ProductHttpService.Del(proEditReqVo);
+            RemoteResponse<HttpRemote> remoteResponse = this.ProductHttpService.Del(proDelReqVo);
 
             if (null == remoteResponse || (int)remoteResponse.StatusCode == 408)
             {

@@ -117,19 +117,19 @@ namespace Syrenix.Biz.Service
                         purchaserCompanyLiteCollection.Update(purchaserCompanyLite);
                     }
 
-                    ILiteCollection<AuthorityLite> authorityRigsterLiteCollection = localDatabase.GetCollection<AuthorityLite> ("Authority");
+                    ILiteCollection<AuthorityLite> authorityCollection = localDatabase.GetCollection<AuthorityLite> ("Authority");
                     // The login record is read the same way, as the single first document. The
                     // code has no null branch here, so a login record is expected to exist by the
                     // time company info is loaded.
-                    AuthorityLite authorityRigsterLite = authorityRigsterLiteCollection.FindOne(LiteDB.Query.All(LiteDB.Query.Ascending));
-                    authorityRigsterLite.CompanyAvatar = purchaserCompanyRespRO.Avatar;
-                    authorityRigsterLite.CompanyName = purchaserCompanyRespRO.CompanyName;
-                    authorityRigsterLite.CompanyContact = purchaserCompanyRespRO.Contact;
-                    authorityRigsterLite.CompanyContactPhone = purchaserCompanyRespRO.Phone;
+                    AuthorityLite authorityLite = authorityCollection.FindOne(LiteDB.Query.All(LiteDB.Query.Ascending));
+                    authorityLite.CompanyAvatar = purchaserCompanyRespRO.Avatar;
+                    authorityLite.CompanyName = purchaserCompanyRespRO.CompanyName;
+                    authorityLite.CompanyContact = purchaserCompanyRespRO.Contact;
+                    authorityLite.CompanyContactPhone = purchaserCompanyRespRO.Phone;
                     // The full address comes only from the server response. It is not sent by Save
                     // and not copied into the returned view object.
-                    authorityRigsterLite.CompanyFullAddress = purchaserCompanyRespRO.FullAddress;
-                    authorityRigsterLiteCollection.Update(authorityRigsterLite);
+                    authorityLite.CompanyFullAddress = purchaserCompanyRespRO.FullAddress;
+                    authorityCollection.Update(authorityLite);
 
                     // Clear the caches only after both local records are updated, so the next read
                     // through the session loads the values just stored.
@@ -242,14 +242,14 @@ namespace Syrenix.Biz.Service
                 purchaserCompanyLite.Avatar = purchaserCompanyRespRO.Avatar;
                 affectedRows = purchaserCompanyLiteCollection.Update(purchaserCompanyLite) ? 1 : 0;
 
-                ILiteCollection<AuthorityLite> authorityRigsterLiteCollection = localDatabase.GetCollection<AuthorityLite> ("Authority");
-                AuthorityLite authorityRigsterLite = authorityRigsterLiteCollection.FindOne(LiteDB.Query.All(LiteDB.Query.Ascending));
-                authorityRigsterLite.CompanyAvatar = purchaserCompanyRespRO.Avatar;
-                authorityRigsterLite.CompanyName = purchaserCompanyRespRO.CompanyName;
-                authorityRigsterLite.CompanyContact = purchaserCompanyRespRO.Contact;
-                authorityRigsterLite.CompanyContactPhone = purchaserCompanyRespRO.Phone;
-                authorityRigsterLite.CompanyFullAddress = purchaserCompanyRespRO.FullAddress;
-                authorityRigsterLiteCollection.Update(authorityRigsterLite);
+                ILiteCollection<AuthorityLite> authorityCollection = localDatabase.GetCollection<AuthorityLite> ("Authority");
+                AuthorityLite authorityLite = authorityCollection.FindOne(LiteDB.Query.All(LiteDB.Query.Ascending));
+                authorityLite.CompanyAvatar = purchaserCompanyRespRO.Avatar;
+                authorityLite.CompanyName = purchaserCompanyRespRO.CompanyName;
+                authorityLite.CompanyContact = purchaserCompanyRespRO.Contact;
+                authorityLite.CompanyContactPhone = purchaserCompanyRespRO.Phone;
+                authorityLite.CompanyFullAddress = purchaserCompanyRespRO.FullAddress;
+                authorityCollection.Update(authorityLite);
 
                 LocalSession.ClearPurchaserCompanyCache();
                 LocalSession.ClearAuthorityLiteCache();

@@ -338,14 +338,14 @@ namespace Syrenix.Biz.Service {
         /// </summary>
         public BizVo<PurchaserConfigWarningVo> GetWarning() {
             var configValue = GetConfigValue("warning");
-            PurchaserConfigWarningVo purchaserConfigOpenVo = null;
+            PurchaserConfigWarningVo purchaserConfigWarningVo = null;
             if (!string.IsNullOrWhiteSpace(configValue)) {
-                purchaserConfigOpenVo = JsonConvert.DeserializeObject<PurchaserConfigWarningVo>(configValue);
+                purchaserConfigWarningVo = JsonConvert.DeserializeObject<PurchaserConfigWarningVo>(configValue);
             }
-            if(purchaserConfigOpenVo == null) {
-                purchaserConfigOpenVo = new PurchaserConfigWarningVo();
+            if(purchaserConfigWarningVo == null) {
+                purchaserConfigWarningVo = new PurchaserConfigWarningVo();
             }
-            return BizVo.Success<PurchaserConfigWarningVo>(purchaserConfigOpenVo);
+            return BizVo.Success<PurchaserConfigWarningVo>(purchaserConfigWarningVo);
         }
 
         /// <summary>
@@ -353,14 +353,14 @@ namespace Syrenix.Biz.Service {
         /// discarded, so this always reports success even if the update fails.
         /// </summary>
         public BizVo SaveWarning(string unitPriceWarning, string roughVolumeWarning, string tareVolumeWarning, string netVolumeWarning, string jinWeightWarning, string poundBottomWarning) {
-            var purchaserConfigOpenVo = new PurchaserConfigWarningVo();
-            purchaserConfigOpenVo.UnitPriceWarning = unitPriceWarning;
-            purchaserConfigOpenVo.RoughVolumeWarning = roughVolumeWarning;
-            purchaserConfigOpenVo.TareVolumeWarning = tareVolumeWarning;
-            purchaserConfigOpenVo.NetVolumeWarning = netVolumeWarning;
-            purchaserConfigOpenVo.JinWeightWarning = jinWeightWarning;
-            purchaserConfigOpenVo.PoundBottomWarning = poundBottomWarning;
-            SetConfigValue("warning", JsonConvert.SerializeObject(purchaserConfigOpenVo));
+            var purchaserConfigWarningVo = new PurchaserConfigWarningVo();
+            purchaserConfigWarningVo.UnitPriceWarning = unitPriceWarning;
+            purchaserConfigWarningVo.RoughVolumeWarning = roughVolumeWarning;
+            purchaserConfigWarningVo.TareVolumeWarning = tareVolumeWarning;
+            purchaserConfigWarningVo.NetVolumeWarning = netVolumeWarning;
+            purchaserConfigWarningVo.JinWeightWarning = jinWeightWarning;
+            purchaserConfigWarningVo.PoundBottomWarning = poundBottomWarning;
+            SetConfigValue("warning", JsonConvert.SerializeObject(purchaserConfigWarningVo));
             return BizVo.Success();
         }
 

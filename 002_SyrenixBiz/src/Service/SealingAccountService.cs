@@ -48,21 +48,21 @@ namespace Syrenix.Biz.Service
             #region 查询成功
 
             List<SealingAccountVo> retList = new List<SealingAccountVo>();
-            List<SealingAccountRBO> vList = response.Data;
+            List<SealingAccountRBO> rbos = response.Data;
             // A null or empty Data list yields an empty success list, not a failure.
-            if (vList != null && vList.Count > 0)
+            if (rbos != null && rbos.Count > 0)
             {
-                foreach (var v in vList)
+                foreach (var rbo in rbos)
                 {
                     SealingAccountVo vo = new SealingAccountVo()
                     {
-                        Id = v.Id,
-                        SealingTime = v.SealingTime,
-                        Description = v.Description,
-                        WorkerId = v.WorkerId,
-                        WorkerName = v.WorkerName,
-                        AddTime = v.AddTime,
-                        LastUpdateTime = v.LastUpdateTime
+                        Id = rbo.Id,
+                        SealingTime = rbo.SealingTime,
+                        Description = rbo.Description,
+                        WorkerId = rbo.WorkerId,
+                        WorkerName = rbo.WorkerName,
+                        AddTime = rbo.AddTime,
+                        LastUpdateTime = rbo.LastUpdateTime
                     };
                     retList.Add(vo);
                 }

@@ -574,7 +574,7 @@ namespace Syrenix.Biz.Service
 
             var printerDev = printerVo.SmallPrinterName;
             var printerDriver = printerVo.PrinterDriver;
-            var printerWidth = (int)printerVo.SmallPageType;
+            var printerWidth = printerVo.SmallPageType;
             var offsetX = printerVo.SmallLeftMargin.GetValueOrDefault();
             var offsetY = printerVo.SmallTopMargin.GetValueOrDefault();
 
@@ -610,7 +610,7 @@ namespace Syrenix.Biz.Service
             const string Star = "*";
             // Label cells use "96" as their width spec, while value cells use "*", which takes the
             // remaining width of the row.
-            string sType1 = "96";
+            string labelWidth = "96";
             int fSize = 11;
             Boundary boundary;
 
@@ -630,7 +630,7 @@ namespace Syrenix.Biz.Service
 
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("客户姓名", sType1, boundary, fSize, Align.Center);
+            printer.PrintText("客户姓名", labelWidth, boundary, fSize, Align.Center);
             printer.PrintVerticalLineWidthPen();
             // A blank customer name prints as an empty cell, so the row and its borders are still
             // drawn.
@@ -643,7 +643,7 @@ namespace Syrenix.Biz.Service
 
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("客户电话", sType1, boundary, fSize, Align.Center);
+            printer.PrintText("客户电话", labelWidth, boundary, fSize, Align.Center);
             printer.PrintVerticalLineWidthPen();
             printer.PrintText(CommonUtils.DefaultIfBlank(stockInOrderPrintVo.StockCustomerPhone, ""), Star, boundary, fSize, Align.Left);
             printer.PrintVerticalLineWidthPen();
@@ -653,7 +653,7 @@ namespace Syrenix.Biz.Service
             printer.PrintHorizontalLineWidthPen();
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("仓库名称", sType1, boundary, fSize, Align.Center);
+            printer.PrintText("仓库名称", labelWidth, boundary, fSize, Align.Center);
             printer.PrintVerticalLineWidthPen();
             printer.PrintText(CommonUtils.DefaultIfBlank(stockInOrderPrintVo.StockName, ""), Star, boundary, fSize, Align.Left);
             printer.PrintVerticalLineWidthPen();
@@ -664,7 +664,7 @@ namespace Syrenix.Biz.Service
 
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("单据编号", sType1, boundary, fSize, Align.Center);
+            printer.PrintText("单据编号", labelWidth, boundary, fSize, Align.Center);
             printer.PrintVerticalLineWidthPen();
             printer.PrintText(CommonUtils.DefaultIfBlank(stockInOrderPrintVo.Sn, ""), Star, boundary, fSize, Align.Left);
             printer.PrintVerticalLineWidthPen();
@@ -674,7 +674,7 @@ namespace Syrenix.Biz.Service
             printer.PrintHorizontalLineWidthPen();
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("入库时间", sType1, boundary, fSize, Align.Center);
+            printer.PrintText("入库时间", labelWidth, boundary, fSize, Align.Center);
             printer.PrintVerticalLineWidthPen();
             printer.PrintText(CommonUtils.DefaultIfBlank(stockInOrderPrintVo.OrderTime, ""), Star, boundary, fSize, Align.Left);
             printer.PrintVerticalLineWidthPen();
@@ -684,7 +684,7 @@ namespace Syrenix.Biz.Service
             printer.PrintHorizontalLineWidthPen();
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("其他费用", sType1, boundary, fSize, Align.Center);
+            printer.PrintText("其他费用", labelWidth, boundary, fSize, Align.Center);
             printer.PrintVerticalLineWidthPen();
             // OtherPrice is converted with Convert.ToString. A null value prints as an empty cell.
             printer.PrintText(Convert.ToString(stockInOrderPrintVo.OtherPrice), Star, boundary, fSize, Align.Left);
@@ -701,18 +701,17 @@ namespace Syrenix.Biz.Service
 
             boundary = new Boundary(0, 4, 0, 4);
 
-            int fSize1 = fSize;
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("商品", Star, boundary, fSize1, Align.Center);
+            printer.PrintText("商品", Star, boundary, fSize, Align.Center);
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("数量", Star, boundary, fSize1, Align.Center);
+            printer.PrintText("数量", Star, boundary, fSize, Align.Center);
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("每件", Star, boundary, fSize1, Align.Center);
+            printer.PrintText("每件", Star, boundary, fSize, Align.Center);
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("重量", Star, boundary, fSize1, Align.Center);
+            printer.PrintText("重量", Star, boundary, fSize, Align.Center);
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("吨数", Star, boundary, fSize1, Align.Center);
+            printer.PrintText("吨数", Star, boundary, fSize, Align.Center);
 
             printer.PrintVerticalLineWidthPen();
 
@@ -731,18 +730,18 @@ namespace Syrenix.Biz.Service
                 printer.PrintVerticalLineWidthPen();
                 // A null product name is replaced with a single space, so the cell still takes up
                 // its column.
-                printer.PrintText(StringUtils.DefaultOfNull(stockInOrderItemPrintVo.ProductName, " "), Star, boundary, fSize1, Align.Center);
+                printer.PrintText(StringUtils.DefaultOfNull(stockInOrderItemPrintVo.ProductName, " "), Star, boundary, fSize, Align.Center);
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText(Convert.ToString(stockInOrderItemPrintVo.Amount), Star, boundary, fSize1, Align.Center);
+                printer.PrintText(Convert.ToString(stockInOrderItemPrintVo.Amount), Star, boundary, fSize, Align.Center);
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText(Convert.ToString(stockInOrderItemPrintVo.SingleVolume), Star, boundary, fSize1, Align.Center);
+                printer.PrintText(Convert.ToString(stockInOrderItemPrintVo.SingleVolume), Star, boundary, fSize, Align.Center);
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText(Convert.ToString(stockInOrderItemPrintVo.Volume), Star, boundary, fSize1, Align.Center);
+                printer.PrintText(Convert.ToString(stockInOrderItemPrintVo.Volume), Star, boundary, fSize, Align.Center);
                 printer.PrintVerticalLineWidthPen();
 
                 // Tonnage is recomputed here from the item's Volume rather than taken from a
                 // stored value, so the printed figure always follows the volume column.
-                printer.PrintText(Convert.ToString(CalcUtils.Tonnage(stockInOrderItemPrintVo.Volume)), Star, boundary, fSize1, Align.Center);
+                printer.PrintText(Convert.ToString(CalcUtils.Tonnage(stockInOrderItemPrintVo.Volume)), Star, boundary, fSize, Align.Center);
 
                 printer.PrintVerticalLineWidthPen();
 
@@ -763,15 +762,15 @@ namespace Syrenix.Biz.Service
                 printer.NewRow();
 
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText("合计", Star, boundary, fSize1, Align.Center);
+                printer.PrintText("合计", Star, boundary, fSize, Align.Center);
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText(Convert.ToString(stockInOrderItemPrintSumVo.TotalAmount), Star, boundary, fSize1, Align.Center);
+                printer.PrintText(Convert.ToString(stockInOrderItemPrintSumVo.TotalAmount), Star, boundary, fSize, Align.Center);
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText(Convert.ToString(" "), Star, boundary, fSize1, Align.Center);
+                printer.PrintText(Convert.ToString(" "), Star, boundary, fSize, Align.Center);
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText(Convert.ToString(stockInOrderItemPrintSumVo.TotalVolume), Star, boundary, fSize1, Align.Center);
+                printer.PrintText(Convert.ToString(stockInOrderItemPrintSumVo.TotalVolume), Star, boundary, fSize, Align.Center);
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText(Convert.ToString(CalcUtils.Tonnage(stockInOrderItemPrintSumVo.TotalVolume)), Star, boundary, fSize1, Align.Center);
+                printer.PrintText(Convert.ToString(CalcUtils.Tonnage(stockInOrderItemPrintSumVo.TotalVolume)), Star, boundary, fSize, Align.Center);
                 printer.PrintVerticalLineWidthPen();
 
                 printer.NewRow();
@@ -796,7 +795,7 @@ namespace Syrenix.Biz.Service
             {
                 printer.NewRow();
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText("公司名称", sType1, boundary, fSize, Align.Center);
+                printer.PrintText("公司名称", labelWidth, boundary, fSize, Align.Center);
                 printer.PrintVerticalLineWidthPen();
                 printer.PrintText(authorityLite.CompanyName, Star, boundary, fSize, Align.Left);
                 printer.PrintVerticalLineWidthPen();
@@ -810,7 +809,7 @@ namespace Syrenix.Biz.Service
             {
                 printer.NewRow();
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText("公司地址", sType1, boundary, fSize, Align.Center);
+                printer.PrintText("公司地址", labelWidth, boundary, fSize, Align.Center);
                 printer.PrintVerticalLineWidthPen();
                 printer.PrintText(authorityLite.CompanyFullAddress, Star, boundary, fSize, Align.Left);
                 printer.PrintVerticalLineWidthPen();
@@ -823,7 +822,7 @@ namespace Syrenix.Biz.Service
             {
                 printer.NewRow();
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText("联系电话", sType1, boundary, fSize, Align.Center);
+                printer.PrintText("联系电话", labelWidth, boundary, fSize, Align.Center);
                 printer.PrintVerticalLineWidthPen();
                 printer.PrintText(authorityLite.CompanyContactPhone, Star, boundary, fSize, Align.Left);
                 printer.PrintVerticalLineWidthPen();
@@ -836,7 +835,7 @@ namespace Syrenix.Biz.Service
             {
                 printer.NewRow();
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText("操作人员", sType1, boundary, fSize, Align.Center);
+                printer.PrintText("操作人员", labelWidth, boundary, fSize, Align.Center);
                 printer.PrintVerticalLineWidthPen();
                 printer.PrintText(authorityLite.WorkerName, Star, boundary, fSize, Align.Left);
                 printer.PrintVerticalLineWidthPen();
@@ -850,7 +849,7 @@ namespace Syrenix.Biz.Service
             {
                 printer.NewRow();
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText("备注说明", sType1, boundary, fSize, Align.Center);
+                printer.PrintText("备注说明", labelWidth, boundary, fSize, Align.Center);
                 printer.PrintVerticalLineWidthPen();
                 printer.PrintText(stockInOrderPrintVo.Remark, Star, boundary, fSize, Align.Left);
                 printer.PrintVerticalLineWidthPen();

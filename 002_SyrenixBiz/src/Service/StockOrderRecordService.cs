@@ -92,26 +92,26 @@ namespace Syrenix.Biz.Service
                     // Always set to a new list, even when the entity has no items, so callers can
                     // enumerate it without a null check.
                     so.StockOrderItemList = new List<StockOrderItemTrackerVo>();
-                    var foiList = entity.StockOrderItemList;
+                    var itemRbos = entity.StockOrderItemList;
 
-                    if (foiList != null && foiList.Count > 0)
+                    if (itemRbos != null && itemRbos.Count > 0)
                     {
-                        foreach (var foi in foiList)
+                        foreach (var itemRbo in itemRbos)
                         {
-                            var so1 = new StockOrderItemTrackerVo();
-                            so1.Id = foi.Id;
-                            so1.ProductId = foi.ProductId;
-                            so1.ProductName = foi.ProductName;
-                            so1.Amount = foi.Amount;
-                            so1.Volume = foi.Volume;
-                            so1.SingleVolume = foi.SingleVolume;
-                            so1.Tonnage = foi.Tonnage;
-                            so1.ProductNameChanged = foi.ProductNameChanged;
-                            so1.AmountChanged = foi.AmountChanged;
-                            so1.VolumeChanged = foi.VolumeChanged;
-                            so1.SingleVolumeChanged = foi.SingleVolumeChanged;
+                            var itemVo = new StockOrderItemTrackerVo();
+                            itemVo.Id = itemRbo.Id;
+                            itemVo.ProductId = itemRbo.ProductId;
+                            itemVo.ProductName = itemRbo.ProductName;
+                            itemVo.Amount = itemRbo.Amount;
+                            itemVo.Volume = itemRbo.Volume;
+                            itemVo.SingleVolume = itemRbo.SingleVolume;
+                            itemVo.Tonnage = itemRbo.Tonnage;
+                            itemVo.ProductNameChanged = itemRbo.ProductNameChanged;
+                            itemVo.AmountChanged = itemRbo.AmountChanged;
+                            itemVo.VolumeChanged = itemRbo.VolumeChanged;
+                            itemVo.SingleVolumeChanged = itemRbo.SingleVolumeChanged;
 
-                            so.StockOrderItemList.Add(so1);
+                            so.StockOrderItemList.Add(itemVo);
                         }
                     }
 

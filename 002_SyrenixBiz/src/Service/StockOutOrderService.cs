@@ -74,26 +74,26 @@ namespace Syrenix.Biz.Service
                 {
                     foreach (StockOutOrderItemRBO rItem in rList)
                     {
-                        StockOutOrderDescVo s = new StockOutOrderDescVo();
-                        s.Id = dataItem.Id;
-                        s.StockId = dataItem.StockId;
-                        s.StockName = dataItem.StockName;
-                        s.StockCustomerId = dataItem.StockCustomerId;
-                        s.StockCustomerName = dataItem.StockCustomerName;
+                        StockOutOrderDescVo descVo = new StockOutOrderDescVo();
+                        descVo.Id = dataItem.Id;
+                        descVo.StockId = dataItem.StockId;
+                        descVo.StockName = dataItem.StockName;
+                        descVo.StockCustomerId = dataItem.StockCustomerId;
+                        descVo.StockCustomerName = dataItem.StockCustomerName;
                         // Missing numeric fields from the service become zero through
                         // GetValueOrDefault, so a zero status or source may mean the field was
                         // absent.
-                        s.Status = dataItem.Status.GetValueOrDefault();
-                        s.OrderTime = dataItem.OrderTime;
-                        s.Sn = dataItem.Sn;
-                        s.Source = dataItem.Source.GetValueOrDefault();
-                        s.ProductId = rItem.ProductId;
-                        s.ProductName = rItem.ProductName;
-                        s.Amount = rItem.Amount.GetValueOrDefault();
-                        s.SingleVolume = rItem.SingleVolume.GetValueOrDefault();
-                        s.Volume = rItem.Volume.GetValueOrDefault();
-                        s.Tonnage = rItem.Tonnage.GetValueOrDefault();
-                        voList.Add(s);
+                        descVo.Status = dataItem.Status.GetValueOrDefault();
+                        descVo.OrderTime = dataItem.OrderTime;
+                        descVo.Sn = dataItem.Sn;
+                        descVo.Source = dataItem.Source.GetValueOrDefault();
+                        descVo.ProductId = rItem.ProductId;
+                        descVo.ProductName = rItem.ProductName;
+                        descVo.Amount = rItem.Amount.GetValueOrDefault();
+                        descVo.SingleVolume = rItem.SingleVolume.GetValueOrDefault();
+                        descVo.Volume = rItem.Volume.GetValueOrDefault();
+                        descVo.Tonnage = rItem.Tonnage.GetValueOrDefault();
+                        voList.Add(descVo);
                     }
                 }
             }
@@ -180,14 +180,14 @@ namespace Syrenix.Biz.Service
             List<StockProductVo> voList = new List<StockProductVo>();
             foreach (StockProductRBO dataItem in dataList)
             {
-                StockProductVo s = new StockProductVo();
-                s.ProductId = dataItem.ProductId;
-                s.ProductName = dataItem.ProductName;
-                s.Amount = dataItem.Amount.GetValueOrDefault();
-                s.SingleVolume = dataItem.SingleVolume.GetValueOrDefault();
-                s.Volume = dataItem.Volume.GetValueOrDefault();
-                s.Tonnage = dataItem.Tonnage.GetValueOrDefault();
-                voList.Add(s);
+                StockProductVo productVo = new StockProductVo();
+                productVo.ProductId = dataItem.ProductId;
+                productVo.ProductName = dataItem.ProductName;
+                productVo.Amount = dataItem.Amount.GetValueOrDefault();
+                productVo.SingleVolume = dataItem.SingleVolume.GetValueOrDefault();
+                productVo.Volume = dataItem.Volume.GetValueOrDefault();
+                productVo.Tonnage = dataItem.Tonnage.GetValueOrDefault();
+                voList.Add(productVo);
             }
             return BizVo.Success(voList);
         }
@@ -226,14 +226,14 @@ namespace Syrenix.Biz.Service
             List<StockProductVo> voList = new List<StockProductVo>();
             foreach (StockProductRBO dataItem in dataList)
             {
-                StockProductVo s = new StockProductVo();
-                s.ProductId = dataItem.ProductId;
-                s.ProductName = dataItem.ProductName;
-                s.Amount = dataItem.Amount.GetValueOrDefault();
-                s.SingleVolume = dataItem.SingleVolume.GetValueOrDefault();
-                s.Volume = dataItem.Volume.GetValueOrDefault();
-                s.Tonnage = dataItem.Tonnage.GetValueOrDefault();
-                voList.Add(s);
+                StockProductVo productVo = new StockProductVo();
+                productVo.ProductId = dataItem.ProductId;
+                productVo.ProductName = dataItem.ProductName;
+                productVo.Amount = dataItem.Amount.GetValueOrDefault();
+                productVo.SingleVolume = dataItem.SingleVolume.GetValueOrDefault();
+                productVo.Volume = dataItem.Volume.GetValueOrDefault();
+                productVo.Tonnage = dataItem.Tonnage.GetValueOrDefault();
+                voList.Add(productVo);
             }
             return BizVo.Success(voList);
         }
@@ -269,11 +269,11 @@ namespace Syrenix.Biz.Service
             List<StockOutCustomerVo> voList = new List<StockOutCustomerVo>();
             foreach (Model.Remote.Stock.StockOutCustomerRespRO dataItem in dataList)
             {
-                StockOutCustomerVo s = new StockOutCustomerVo();
-                s.StockCustomerId = dataItem.StockCustomerId;
-                s.StockCustomerName = dataItem.StockCustomerName;
-                s.StockCustomerPhone = dataItem.StockCustomerPhone;
-                voList.Add(s);
+                StockOutCustomerVo customerVo = new StockOutCustomerVo();
+                customerVo.StockCustomerId = dataItem.StockCustomerId;
+                customerVo.StockCustomerName = dataItem.StockCustomerName;
+                customerVo.StockCustomerPhone = dataItem.StockCustomerPhone;
+                voList.Add(customerVo);
             }
             return BizVo.Success(voList);
         }
@@ -309,10 +309,10 @@ namespace Syrenix.Biz.Service
             List<StockOutStockVo> voList = new List<StockOutStockVo>();
             foreach (Model.Remote.Stock.StockOutStockRespRO dataItem in dataList)
             {
-                StockOutStockVo s = new StockOutStockVo();
-                s.StockId = dataItem.StockId;
-                s.StockName = dataItem.StockName;
-                voList.Add(s);
+                StockOutStockVo stockVo = new StockOutStockVo();
+                stockVo.StockId = dataItem.StockId;
+                stockVo.StockName = dataItem.StockName;
+                voList.Add(stockVo);
             }
             return BizVo.Success(voList);
         }
@@ -333,24 +333,24 @@ namespace Syrenix.Biz.Service
             rDTO.OrderTime = stockOutOrderVo.OrderTime;
             rDTO.Remark = stockOutOrderVo.Remark;
             rDTO.OtherPrice = stockOutOrderVo.OtherPrice;
-            List<StockOutOrderItemVo> v = stockOutOrderVo.StockOutOrderItemList;
-            List<AddStockOutOrderItemRDTO> c = new List<AddStockOutOrderItemRDTO>();
+            List<StockOutOrderItemVo> itemVos = stockOutOrderVo.StockOutOrderItemList;
+            List<AddStockOutOrderItemRDTO> itemRdtos = new List<AddStockOutOrderItemRDTO>();
             // An order with no items is refused locally, before any request is sent.
-            if (v == null || v.Count == 0)
+            if (itemVos == null || itemVos.Count == 0)
             {
                 return BizVo.Failure<string>("出库商品不能为空");
             }
             // Only the product, amount and per-unit volume of each item are sent. Any volume or
             // tonnage the client holds is not part of the request.
-            foreach (StockOutOrderItemVo item in v)
+            foreach (StockOutOrderItemVo item in itemVos)
             {
-                AddStockOutOrderItemRDTO pd = new AddStockOutOrderItemRDTO();
-                pd.ProductId = item.ProductId;
-                pd.Amount = item.Amount;
-                pd.SingleVolume = item.SingleVolume;
-                c.Add(pd);
+                AddStockOutOrderItemRDTO itemRdto = new AddStockOutOrderItemRDTO();
+                itemRdto.ProductId = item.ProductId;
+                itemRdto.Amount = item.Amount;
+                itemRdto.SingleVolume = item.SingleVolume;
+                itemRdtos.Add(itemRdto);
             }
-            rDTO.StockOrderItemList = c;
+            rDTO.StockOrderItemList = itemRdtos;
             RemoteResponse<HttpRemote<string>> httpResponse = StockOutOrderHttpService.Add(rDTO);
             if (httpResponse is null || (int)httpResponse.StatusCode == 408)
             {
@@ -371,7 +371,7 @@ namespace Syrenix.Biz.Service
                 {
                     return BizVo.Failure<string>(httpRemote.Code, httpRemote.Mistake);
                 }
-                return BizVo.Success((string)httpRemote.Data);
+                return BizVo.Success(httpRemote.Data);
             }
         }
 
@@ -404,28 +404,28 @@ namespace Syrenix.Biz.Service
                 // Data and its item list are read without null checks, so the service must return
                 // both when Code is 1000.
                 StockOutOrderRBO dataItem = httpRemote.Data;
-                StockOutOrderVo s = new StockOutOrderVo();
-                s.Id = dataItem.Id;
-                s.Sn = dataItem.Sn;
-                s.StockId = dataItem.StockId;
-                s.StockName = dataItem.StockName;
-                s.StockCustomerId = dataItem.StockCustomerId;
-                s.StockCustomerName = dataItem.StockCustomerName;
-                s.StockCustomerPhone = dataItem.StockCustomerPhone;
-                s.OrderTime = dataItem.OrderTime;
-                s.AccountId = dataItem.AccountId;
-                s.AccountName = dataItem.AccountName;
-                s.Source = dataItem.Source.GetValueOrDefault();
-                s.Status = dataItem.Status.GetValueOrDefault();
-                s.Remark = dataItem.Remark;
-                s.OtherPrice = dataItem.OtherPrice;
-                s.WorkerId = dataItem.WorkerId;
-                s.WorkerName = dataItem.WorkerName;
-                s.AddTime = dataItem.AddTime;
-                s.LastUpdateTime = dataItem.LastUpdateTime;
-                List<StockOutOrderItemRBO> ltrModel = dataItem.StockOrderItemList;
-                List<StockOutOrderItemVo> ltvModel = new List<StockOutOrderItemVo>();
-                foreach (StockOutOrderItemRBO item in ltrModel)
+                StockOutOrderVo orderVo = new StockOutOrderVo();
+                orderVo.Id = dataItem.Id;
+                orderVo.Sn = dataItem.Sn;
+                orderVo.StockId = dataItem.StockId;
+                orderVo.StockName = dataItem.StockName;
+                orderVo.StockCustomerId = dataItem.StockCustomerId;
+                orderVo.StockCustomerName = dataItem.StockCustomerName;
+                orderVo.StockCustomerPhone = dataItem.StockCustomerPhone;
+                orderVo.OrderTime = dataItem.OrderTime;
+                orderVo.AccountId = dataItem.AccountId;
+                orderVo.AccountName = dataItem.AccountName;
+                orderVo.Source = dataItem.Source.GetValueOrDefault();
+                orderVo.Status = dataItem.Status.GetValueOrDefault();
+                orderVo.Remark = dataItem.Remark;
+                orderVo.OtherPrice = dataItem.OtherPrice;
+                orderVo.WorkerId = dataItem.WorkerId;
+                orderVo.WorkerName = dataItem.WorkerName;
+                orderVo.AddTime = dataItem.AddTime;
+                orderVo.LastUpdateTime = dataItem.LastUpdateTime;
+                List<StockOutOrderItemRBO> itemRbos = dataItem.StockOrderItemList;
+                List<StockOutOrderItemVo> itemVos = new List<StockOutOrderItemVo>();
+                foreach (StockOutOrderItemRBO item in itemRbos)
                 {
                     StockOutOrderItemVo stockOutOrderItemVo = new StockOutOrderItemVo();
                     stockOutOrderItemVo.Id = item.Id;
@@ -439,10 +439,10 @@ namespace Syrenix.Biz.Service
                     stockOutOrderItemVo.Volume = item.Volume.GetValueOrDefault();
                     stockOutOrderItemVo.AddTime = item.AddTime;
                     stockOutOrderItemVo.LastUpdateTime = item.LastUpdateTime;
-                    ltvModel.Add(stockOutOrderItemVo);
+                    itemVos.Add(stockOutOrderItemVo);
                 }
-                s.StockOutOrderItemList = ltvModel;
-                return BizVo.Success(s);
+                orderVo.StockOutOrderItemList = itemVos;
+                return BizVo.Success(orderVo);
             }
         }
 
@@ -476,27 +476,27 @@ namespace Syrenix.Biz.Service
                 else
                 {
                     StockOutOrderRBO dataItem = httpRemote.Data;
-                    StockOutOrderVo s = new StockOutOrderVo();
-                    s.Id = dataItem.Id;
-                    s.Sn = dataItem.Sn;
-                    s.StockId = dataItem.StockId;
-                    s.StockName = dataItem.StockName;
-                    s.StockCustomerId = dataItem.StockCustomerId;
-                    s.StockCustomerName = dataItem.StockCustomerName;
-                    s.OrderTime = dataItem.OrderTime;
-                    s.AccountId = dataItem.AccountId;
-                    s.AccountName = dataItem.AccountName;
-                    s.Source = dataItem.Source.GetValueOrDefault();
-                    s.Status = dataItem.Status.GetValueOrDefault();
-                    s.Remark = dataItem.Remark;
-                    s.OtherPrice = dataItem.OtherPrice;
-                    s.WorkerId = dataItem.WorkerId;
-                    s.WorkerName = dataItem.WorkerName;
-                    s.AddTime = dataItem.AddTime;
-                    s.LastUpdateTime = dataItem.LastUpdateTime;
-                    List<StockOutOrderItemRBO> ltrModel = dataItem.StockOrderItemList;
-                    List<StockOutOrderItemVo> ltvModel = new List<StockOutOrderItemVo>();
-                    foreach (StockOutOrderItemRBO item in ltrModel)
+                    StockOutOrderVo orderVo = new StockOutOrderVo();
+                    orderVo.Id = dataItem.Id;
+                    orderVo.Sn = dataItem.Sn;
+                    orderVo.StockId = dataItem.StockId;
+                    orderVo.StockName = dataItem.StockName;
+                    orderVo.StockCustomerId = dataItem.StockCustomerId;
+                    orderVo.StockCustomerName = dataItem.StockCustomerName;
+                    orderVo.OrderTime = dataItem.OrderTime;
+                    orderVo.AccountId = dataItem.AccountId;
+                    orderVo.AccountName = dataItem.AccountName;
+                    orderVo.Source = dataItem.Source.GetValueOrDefault();
+                    orderVo.Status = dataItem.Status.GetValueOrDefault();
+                    orderVo.Remark = dataItem.Remark;
+                    orderVo.OtherPrice = dataItem.OtherPrice;
+                    orderVo.WorkerId = dataItem.WorkerId;
+                    orderVo.WorkerName = dataItem.WorkerName;
+                    orderVo.AddTime = dataItem.AddTime;
+                    orderVo.LastUpdateTime = dataItem.LastUpdateTime;
+                    List<StockOutOrderItemRBO> itemRbos = dataItem.StockOrderItemList;
+                    List<StockOutOrderItemVo> itemVos = new List<StockOutOrderItemVo>();
+                    foreach (StockOutOrderItemRBO item in itemRbos)
                     {
                         StockOutOrderItemVo stockOutOrderItemVo = new StockOutOrderItemVo();
                         stockOutOrderItemVo.Id = item.Id;
@@ -514,10 +514,10 @@ namespace Syrenix.Biz.Service
                         stockOutOrderItemVo.StockVolume = item.StockVolume.GetValueOrDefault();
                         stockOutOrderItemVo.AddTime = item.AddTime;
                         stockOutOrderItemVo.LastUpdateTime = item.LastUpdateTime;
-                        ltvModel.Add(stockOutOrderItemVo);
+                        itemVos.Add(stockOutOrderItemVo);
                     }
-                    s.StockOutOrderItemList = ltvModel;
-                    return BizVo.Success(s);
+                    orderVo.StockOutOrderItemList = itemVos;
+                    return BizVo.Success(orderVo);
                 }
             }
         }
@@ -551,27 +551,27 @@ namespace Syrenix.Biz.Service
                 else
                 {
                     StockOutOrderRBO dataItem = httpRemote.Data;
-                    StockOutOrderVo s = new StockOutOrderVo();
-                    s.Id = dataItem.Id;
-                    s.Sn = dataItem.Sn;
-                    s.StockId = dataItem.StockId;
-                    s.StockName = dataItem.StockName;
-                    s.StockCustomerId = dataItem.StockCustomerId;
-                    s.StockCustomerName = dataItem.StockCustomerName;
-                    s.OrderTime = dataItem.OrderTime;
-                    s.AccountId = dataItem.AccountId;
-                    s.AccountName = dataItem.AccountName;
-                    s.Source = dataItem.Source.GetValueOrDefault();
-                    s.Status = dataItem.Status.GetValueOrDefault();
-                    s.Remark = dataItem.Remark;
-                    s.OtherPrice = dataItem.OtherPrice;
-                    s.WorkerId = dataItem.WorkerId;
-                    s.WorkerName = dataItem.WorkerName;
-                    s.AddTime = dataItem.AddTime;
-                    s.LastUpdateTime = dataItem.LastUpdateTime;
-                    List<StockOutOrderItemRBO> ltrModel = dataItem.StockOrderItemList;
-                    List<StockOutOrderItemVo> ltvModel = new List<StockOutOrderItemVo>();
-                    foreach (StockOutOrderItemRBO item in ltrModel)
+                    StockOutOrderVo orderVo = new StockOutOrderVo();
+                    orderVo.Id = dataItem.Id;
+                    orderVo.Sn = dataItem.Sn;
+                    orderVo.StockId = dataItem.StockId;
+                    orderVo.StockName = dataItem.StockName;
+                    orderVo.StockCustomerId = dataItem.StockCustomerId;
+                    orderVo.StockCustomerName = dataItem.StockCustomerName;
+                    orderVo.OrderTime = dataItem.OrderTime;
+                    orderVo.AccountId = dataItem.AccountId;
+                    orderVo.AccountName = dataItem.AccountName;
+                    orderVo.Source = dataItem.Source.GetValueOrDefault();
+                    orderVo.Status = dataItem.Status.GetValueOrDefault();
+                    orderVo.Remark = dataItem.Remark;
+                    orderVo.OtherPrice = dataItem.OtherPrice;
+                    orderVo.WorkerId = dataItem.WorkerId;
+                    orderVo.WorkerName = dataItem.WorkerName;
+                    orderVo.AddTime = dataItem.AddTime;
+                    orderVo.LastUpdateTime = dataItem.LastUpdateTime;
+                    List<StockOutOrderItemRBO> itemRbos = dataItem.StockOrderItemList;
+                    List<StockOutOrderItemVo> itemVos = new List<StockOutOrderItemVo>();
+                    foreach (StockOutOrderItemRBO item in itemRbos)
                     {
                         StockOutOrderItemVo stockOutOrderItemVo = new StockOutOrderItemVo();
                         stockOutOrderItemVo.Id = item.Id;
@@ -587,10 +587,10 @@ namespace Syrenix.Biz.Service
                         stockOutOrderItemVo.StockVolume = item.StockVolume.GetValueOrDefault();
                         stockOutOrderItemVo.AddTime = item.AddTime;
                         stockOutOrderItemVo.LastUpdateTime = item.LastUpdateTime;
-                        ltvModel.Add(stockOutOrderItemVo);
+                        itemVos.Add(stockOutOrderItemVo);
                     }
-                    s.StockOutOrderItemList = ltvModel;
-                    return BizVo.Success(s);
+                    orderVo.StockOutOrderItemList = itemVos;
+                    return BizVo.Success(orderVo);
                 }
             }
         }
@@ -610,19 +610,19 @@ namespace Syrenix.Biz.Service
             rDTO.OrderTime = stockOutOrderVo.OrderTime;
             rDTO.Remark = stockOutOrderVo.Remark;
             rDTO.OtherPrice = stockOutOrderVo.OtherPrice;
-            List<StockOutOrderItemVo> v = stockOutOrderVo.StockOutOrderItemList;
-            List<AddStockOutOrderItemRDTO> c = new List<AddStockOutOrderItemRDTO>();
+            List<StockOutOrderItemVo> itemVos = stockOutOrderVo.StockOutOrderItemList;
+            List<AddStockOutOrderItemRDTO> itemRdtos = new List<AddStockOutOrderItemRDTO>();
             // The item list is iterated without a null check, so a null list throws here instead
             // of returning a failure.
-            foreach (StockOutOrderItemVo item in v)
+            foreach (StockOutOrderItemVo item in itemVos)
             {
-                AddStockOutOrderItemRDTO pd = new AddStockOutOrderItemRDTO();
-                pd.ProductId = item.ProductId;
-                pd.Amount = item.Amount;
-                pd.SingleVolume = item.SingleVolume;
-                c.Add(pd);
+                AddStockOutOrderItemRDTO itemRdto = new AddStockOutOrderItemRDTO();
+                itemRdto.ProductId = item.ProductId;
+                itemRdto.Amount = item.Amount;
+                itemRdto.SingleVolume = item.SingleVolume;
+                itemRdtos.Add(itemRdto);
             }
-            rDTO.StockOrderItemList = c;
+            rDTO.StockOrderItemList = itemRdtos;
             RemoteResponse<HttpRemote<string>> httpResponse = StockOutOrderHttpService.Hang(rDTO);
             if (httpResponse is null || (int)httpResponse.StatusCode == 408)
             {
@@ -643,7 +643,7 @@ namespace Syrenix.Biz.Service
                 {
                     return BizVo.Failure<string>(httpRemote.Code, httpRemote.Mistake);
                 }
-                return BizVo.Success((string)httpRemote.Data);
+                return BizVo.Success(httpRemote.Data);
             }
         }
 

@@ -33,31 +33,31 @@ namespace Syrenix.Biz.Service
             // the server unchanged.
             rdto.PageIndex = pageIndex;
             rdto.PageSize = pageSize;
-            var list = StockRemainHttpService.List(rdto);
+            var response = StockRemainHttpService.List(rdto);
             // A null response and HTTP 408 (request timeout) are both treated as a network problem
             // and reported with code 1500; this check must run before the generic non-200 check,
             // or timeouts would surface as a server error instead.
-            if (list == null || (int)list.StatusCode == 408)
+            if (response == null || (int)response.StatusCode == 408)
             {
                 return BizVo.Failure<List<StockProductVo>>(1500, "您的网络状态异常，请检查后重试！");
             }
-            if ((int)list.StatusCode != 200)
+            if ((int)response.StatusCode != 200)
             {
                 return BizVo.Failure<List<StockProductVo>>("服务器发生错了");
             }
             //处理远程数据
-            var strbo = list.Body;
-            if (strbo == null)
+            var httpRemote = response.Body;
+            if (httpRemote == null)
             {
                 return BizVo.Failure<List<StockProductVo>>("服务器发生错了,原因：无效数据");
             }
             // The server signals success with Code 1000 inside a 200 body; any other code is
             // passed through with the server's own message so callers see the remote reason.
-            if (strbo.Code != 1000)
+            if (httpRemote.Code != 1000)
             {
-                return BizVo.Failure<List<StockProductVo>>(strbo.Code, strbo.Mistake);
+                return BizVo.Failure<List<StockProductVo>>(httpRemote.Code, httpRemote.Mistake);
             }
-            var stockRemainRboList = strbo.Data;
+            var stockRemainRboList = httpRemote.Data;
             var lists = new List<StockProductVo>();
             // Data is iterated without a null check, so a success body with no Data list throws
             // here rather than returning a failure.
@@ -104,28 +104,28 @@ namespace Syrenix.Biz.Service
             {
                 return BizVo.Failure<StockProductSummaryVo>("服务器发生错了");
             }
-            var strbo = summaryResponse.Body;
-            if (strbo == null)
+            var httpRemote = summaryResponse.Body;
+            if (httpRemote == null)
             {
                 return BizVo.Failure<StockProductSummaryVo>("服务器发生错了,原因：无效数据");
             }
-            if (strbo.Code != 1000)
+            if (httpRemote.Code != 1000)
             {
-                return BizVo.Failure<StockProductSummaryVo>(strbo.Code, strbo.Mistake);
+                return BizVo.Failure<StockProductSummaryVo>(httpRemote.Code, httpRemote.Mistake);
             }
             // Data is read without a null check; a 1000 response with no summary throws when the
             // totals are copied below.
-            StockRemainSummaryRBO strbo_Summary = strbo.Data;
+            StockRemainSummaryRBO summaryRbo = httpRemote.Data;
             var stockProductSummaryVo = new StockProductSummaryVo()
             {
-                TotalCustomerNumber = strbo_Summary.TotalCustomerNumber,
-                TotalProductNumber = strbo_Summary.TotalProductNumber,
-                TotalOrderNumber = strbo_Summary.TotalOrderNumber,
-                TotalStockNumber = strbo_Summary.TotalStockNumber,
+                TotalCustomerNumber = summaryRbo.TotalCustomerNumber,
+                TotalProductNumber = summaryRbo.TotalProductNumber,
+                TotalOrderNumber = summaryRbo.TotalOrderNumber,
+                TotalStockNumber = summaryRbo.TotalStockNumber,
 
-                TotalRemainVolume = strbo_Summary.TotalRemainVolume,
-                TotalRemainAmount = strbo_Summary.TotalRemainAmount,
-                TotalRemainTonnage = strbo_Summary.TotalRemainTonnage
+                TotalRemainVolume = summaryRbo.TotalRemainVolume,
+                TotalRemainAmount = summaryRbo.TotalRemainAmount,
+                TotalRemainTonnage = summaryRbo.TotalRemainTonnage
             };
             return BizVo.Success<StockProductSummaryVo>(stockProductSummaryVo);
         }
@@ -137,25 +137,25 @@ namespace Syrenix.Biz.Service
         public BizVo<List<StockFeatureAmountVo>> GetRemainAmountByProductId(string productId)
         {
             // productId is sent as is; an empty or unknown id is left for the server to answer.
-            var rResponse = StockRemainHttpService.ListFeatureAmount(productId);
-            if (rResponse == null || (int)rResponse.StatusCode == 408)
+            var response = StockRemainHttpService.ListFeatureAmount(productId);
+            if (response == null || (int)response.StatusCode == 408)
             {
                 return BizVo.Failure<List<StockFeatureAmountVo>>(1500, "您的网络状态异常，请检查后重试！");
             }
-            if ((int)rResponse.StatusCode != 200)
+            if ((int)response.StatusCode != 200)
             {
                 return BizVo.Failure<List<StockFeatureAmountVo>>("服务器发生错了");
             }
-            var strbo = rResponse.Body;
-            if (strbo == null)
+            var httpRemote = response.Body;
+            if (httpRemote == null)
             {
                 return BizVo.Failure<List<StockFeatureAmountVo>>("服务器发生错了,原因：无效数据");
             }
-            if (strbo.Code != 1000)
+            if (httpRemote.Code != 1000)
             {
-                return BizVo.Failure<List<StockFeatureAmountVo>>(strbo.Code, strbo.Mistake);
+                return BizVo.Failure<List<StockFeatureAmountVo>>(httpRemote.Code, httpRemote.Mistake);
             }
-            var stockFeatureAmount = strbo.Data;
+            var stockFeatureAmount = httpRemote.Data;
             var lists = new List<StockFeatureAmountVo>();
             foreach (var item in stockFeatureAmount)
             {

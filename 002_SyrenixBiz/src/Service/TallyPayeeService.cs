@@ -318,9 +318,9 @@ namespace Syrenix.Biz.Service
                 printer.PageCount = 1;
             }
             AuthorityLite authorityLite = LocalSession.Authority;
-            // The same title color and font size are used for every label cell so all rows look
+            // The same label width and font size are used for every label cell so all rows look
             // alike.
-            string titleForeColor = "106";
+            string labelWidth = "106";
             int tableFontSize = 11;
             Boundary boundaryTableTxt = new Boundary(0f);
             printer.PrintText("收款单", "*", boundaryTableTxt, 14, Align.Center);
@@ -337,7 +337,7 @@ namespace Syrenix.Biz.Service
 
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("客户姓名", titleForeColor, boundaryTable, tableFontSize, Align.Center);
+            printer.PrintText("客户姓名", labelWidth, boundaryTable, tableFontSize, Align.Center);
             printer.PrintVerticalLineWidthPen();
             printer.PrintText(tallyPayeePrintVo.TraderName, "*", boundaryTable, tableFontSize, Align.NearLeft);
             printer.PrintVerticalLineWidthPen();
@@ -346,7 +346,7 @@ namespace Syrenix.Biz.Service
 
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("客户电话", titleForeColor, boundaryTable, tableFontSize, Align.Center);
+            printer.PrintText("客户电话", labelWidth, boundaryTable, tableFontSize, Align.Center);
             printer.PrintVerticalLineWidthPen();
             printer.PrintText(tallyPayeePrintVo.TraderPhone, "*", boundaryTable, tableFontSize, Align.NearLeft);
             printer.PrintVerticalLineWidthPen();
@@ -355,7 +355,7 @@ namespace Syrenix.Biz.Service
 
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("收款方式", titleForeColor, boundaryTable, tableFontSize, Align.Center);
+            printer.PrintText("收款方式", labelWidth, boundaryTable, tableFontSize, Align.Center);
             printer.PrintVerticalLineWidthPen();
             printer.PrintText(tallyPayeePrintVo.AccountName, "*", boundaryTable, tableFontSize, Align.NearLeft);
             printer.PrintVerticalLineWidthPen();
@@ -364,7 +364,7 @@ namespace Syrenix.Biz.Service
 
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("收款金额", titleForeColor, boundaryTable, tableFontSize, Align.Center);
+            printer.PrintText("收款金额", labelWidth, boundaryTable, tableFontSize, Align.Center);
             printer.PrintVerticalLineWidthPen();
             // Money is printed with Convert.ToString, so its format follows the current culture
             // and has no fixed number of decimals.
@@ -375,7 +375,7 @@ namespace Syrenix.Biz.Service
 
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("收款时间", titleForeColor, boundaryTable, tableFontSize, Align.Center);
+            printer.PrintText("收款时间", labelWidth, boundaryTable, tableFontSize, Align.Center);
             printer.PrintVerticalLineWidthPen();
             // The time is printed as a fixed 24-hour pattern, for example 2000-01-02 13:05:09.
             printer.PrintText(tallyPayeePrintVo.TraderTime.ToString("yyyy-MM-dd HH:mm:ss"), "*", boundaryTable, tableFontSize, Align.NearLeft);
@@ -403,7 +403,7 @@ namespace Syrenix.Biz.Service
             {
                 printer.NewRow();
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText("公司名称", titleForeColor, boundaryTableInfo, tableFontSize, Align.Center);
+                printer.PrintText("公司名称", labelWidth, boundaryTableInfo, tableFontSize, Align.Center);
                 printer.PrintVerticalLineWidthPen();
                 // Company name, address, phone and operator come from the logged-in session, while
                 // the remark comes from the receipt being printed.
@@ -416,7 +416,7 @@ namespace Syrenix.Biz.Service
             {
                 printer.NewRow();
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText("公司地址", titleForeColor, boundaryTableInfo, tableFontSize, Align.Center);
+                printer.PrintText("公司地址", labelWidth, boundaryTableInfo, tableFontSize, Align.Center);
                 printer.PrintVerticalLineWidthPen();
                 printer.PrintText(authorityLite.CompanyFullAddress, "*", boundaryTableInfo, tableFontSize, Align.NearLeft);
                 printer.PrintVerticalLineWidthPen();
@@ -427,7 +427,7 @@ namespace Syrenix.Biz.Service
             {
                 printer.NewRow();
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText("联系电话", titleForeColor, boundaryTableInfo, tableFontSize, Align.Center);
+                printer.PrintText("联系电话", labelWidth, boundaryTableInfo, tableFontSize, Align.Center);
                 printer.PrintVerticalLineWidthPen();
                 printer.PrintText(authorityLite.CompanyContactPhone, "*", boundaryTableInfo, tableFontSize, Align.NearLeft);
                 printer.PrintVerticalLineWidthPen();
@@ -438,7 +438,7 @@ namespace Syrenix.Biz.Service
             {
                 printer.NewRow();
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText("操作人员", titleForeColor, boundaryTableInfo, tableFontSize, Align.Center);
+                printer.PrintText("操作人员", labelWidth, boundaryTableInfo, tableFontSize, Align.Center);
                 printer.PrintVerticalLineWidthPen();
                 printer.PrintText(authorityLite.WorkerName, "*", boundaryTableInfo, tableFontSize, Align.NearLeft);
                 printer.PrintVerticalLineWidthPen();
@@ -449,7 +449,7 @@ namespace Syrenix.Biz.Service
             {
                 printer.NewRow();
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText("备注说明", titleForeColor, boundaryTableInfo, tableFontSize, Align.Center);
+                printer.PrintText("备注说明", labelWidth, boundaryTableInfo, tableFontSize, Align.Center);
                 printer.PrintVerticalLineWidthPen();
                 printer.PrintText(tallyPayeePrintVo.Remark, "*", boundaryTableInfo, tableFontSize, Align.NearLeft);
                 printer.PrintVerticalLineWidthPen();
@@ -465,7 +465,7 @@ namespace Syrenix.Biz.Service
 
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("收款人(签字)", titleForeColor, boundaryTableOther, tableFontSize, Align.Center);
+            printer.PrintText("收款人(签字)", labelWidth, boundaryTableOther, tableFontSize, Align.Center);
             printer.PrintVerticalLineWidthPen();
             // A single space fills the value cell so the signature row keeps its height and
             // borders with nothing written in it.

@@ -51,48 +51,48 @@ namespace Syrenix.Biz.Service {
             }
             // An empty list is still a success: a null or empty Data gives an empty page, never a
             // failure, so callers need no null check on the result.
-            List<TallyPayerVo> tallyPayeeVos = new List<TallyPayerVo>();
-            List<TallyPayerRBO> tallyPayeeRBOs = httpRemote.Data;
-            if (tallyPayeeRBOs != null && tallyPayeeRBOs.Count > 0) {
+            List<TallyPayerVo> tallyPayerVos = new List<TallyPayerVo>();
+            List<TallyPayerRBO> tallyPayerRBOs = httpRemote.Data;
+            if (tallyPayerRBOs != null && tallyPayerRBOs.Count > 0) {
                 // Remark is not copied here, so listed records always have a null Remark;
                 // GetDetail is the only method that fills it.
-                foreach (TallyPayerRBO tallyPayeeRBO in tallyPayeeRBOs) {
-                    TallyPayerVo tallyPayeeVo = new TallyPayerVo();
-                    tallyPayeeVo.Id = tallyPayeeRBO.Id;
-                    tallyPayeeVo.TraderId = tallyPayeeRBO.TraderId;
-                    tallyPayeeVo.TraderName = tallyPayeeRBO.TraderName;
-                    tallyPayeeVo.TraderPhone = tallyPayeeRBO.TraderPhone;
-                    tallyPayeeVo.TraderTime = tallyPayeeRBO.TraderTime;
-                    tallyPayeeVo.Money = tallyPayeeRBO.Money;
-                    tallyPayeeVo.AccumulateMoney = tallyPayeeRBO.AccumulateMoney;
-                    tallyPayeeVo.AccountId = tallyPayeeRBO.AccountId;
-                    tallyPayeeVo.AccountName = tallyPayeeRBO.AccountName;
-                    tallyPayeeVo.AddTime = tallyPayeeRBO.AddTime;
-                    tallyPayeeVo.LastUpdateTime = tallyPayeeRBO.LastUpdateTime;
-                    tallyPayeeVos.Add(tallyPayeeVo);
+                foreach (TallyPayerRBO tallyPayerRBO in tallyPayerRBOs) {
+                    TallyPayerVo tallyPayerVo = new TallyPayerVo();
+                    tallyPayerVo.Id = tallyPayerRBO.Id;
+                    tallyPayerVo.TraderId = tallyPayerRBO.TraderId;
+                    tallyPayerVo.TraderName = tallyPayerRBO.TraderName;
+                    tallyPayerVo.TraderPhone = tallyPayerRBO.TraderPhone;
+                    tallyPayerVo.TraderTime = tallyPayerRBO.TraderTime;
+                    tallyPayerVo.Money = tallyPayerRBO.Money;
+                    tallyPayerVo.AccumulateMoney = tallyPayerRBO.AccumulateMoney;
+                    tallyPayerVo.AccountId = tallyPayerRBO.AccountId;
+                    tallyPayerVo.AccountName = tallyPayerRBO.AccountName;
+                    tallyPayerVo.AddTime = tallyPayerRBO.AddTime;
+                    tallyPayerVo.LastUpdateTime = tallyPayerRBO.LastUpdateTime;
+                    tallyPayerVos.Add(tallyPayerVo);
                 }
             }
-            return BizVo.Success<List<TallyPayerVo>>(tallyPayeeVos);
+            return BizVo.Success<List<TallyPayerVo>>(tallyPayerVos);
         }
 
         /// <summary>
         /// Adds a payment record. The trader is sent by name and phone, not by TraderId, so the
         /// server resolves or creates the partner.
         /// </summary>
-        public BizVo Add(TallyPayerVo tallyPayeeVo) {
-            // Whitespace-only names are rejected locally before any network call. tallyPayeeVo
+        public BizVo Add(TallyPayerVo tallyPayerVo) {
+            // Whitespace-only names are rejected locally before any network call. tallyPayerVo
             // itself must not be null, or this line throws.
-            if (String.IsNullOrWhiteSpace(tallyPayeeVo.TraderName)) {
+            if (String.IsNullOrWhiteSpace(tallyPayerVo.TraderName)) {
                 return BizVo.Failure("客户名称不能为空");
             }
-            AddTallyPayerRDTO tallyPayeeRDTO = new AddTallyPayerRDTO();
-            tallyPayeeRDTO.TraderName = tallyPayeeVo.TraderName;
-            tallyPayeeRDTO.TraderPhone = tallyPayeeVo.TraderPhone;
-            tallyPayeeRDTO.Remark = tallyPayeeVo.Remark;
-            tallyPayeeRDTO.TraderTime = tallyPayeeVo.TraderTime;
-            tallyPayeeRDTO.Money = tallyPayeeVo.Money;
-            tallyPayeeRDTO.AccountId = tallyPayeeVo.AccountId;
-            RemoteResponse<HttpRemote> response = this.TallyPayerHttpService.Add(tallyPayeeRDTO);
+            AddTallyPayerRDTO tallyPayerRDTO = new AddTallyPayerRDTO();
+            tallyPayerRDTO.TraderName = tallyPayerVo.TraderName;
+            tallyPayerRDTO.TraderPhone = tallyPayerVo.TraderPhone;
+            tallyPayerRDTO.Remark = tallyPayerVo.Remark;
+            tallyPayerRDTO.TraderTime = tallyPayerVo.TraderTime;
+            tallyPayerRDTO.Money = tallyPayerVo.Money;
+            tallyPayerRDTO.AccountId = tallyPayerVo.AccountId;
+            RemoteResponse<HttpRemote> response = this.TallyPayerHttpService.Add(tallyPayerRDTO);
             if (response == null || (int)response.StatusCode == 408) {
                 return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
             } if ((int)response.StatusCode != 200) {
@@ -107,7 +107,7 @@ namespace Syrenix.Biz.Service {
             }
             // Runs only after the server has accepted the record, so a failed add never changes
             // the remembered account. The next new payment then starts with the account used last.
-            GBiz.DataConfigService.SetTallyPayerAccountId(tallyPayeeVo.AccountId);
+            GBiz.DataConfigService.SetTallyPayerAccountId(tallyPayerVo.AccountId);
             return BizVo.Success();
         }
 
@@ -115,21 +115,21 @@ namespace Syrenix.Biz.Service {
         /// Same mapping as Add, plus the record Id. Unlike Add, a successful edit does not update
         /// the remembered account.
         /// </summary>
-        public BizVo Edit(TallyPayerVo tallyPayeeVo) {
-            if (String.IsNullOrWhiteSpace(tallyPayeeVo.TraderName)) {
+        public BizVo Edit(TallyPayerVo tallyPayerVo) {
+            if (String.IsNullOrWhiteSpace(tallyPayerVo.TraderName)) {
                 return BizVo.Failure("客户名称不能为空");
             }
-            EditTallyPayerRDTO tallyPayeeRDTO = new EditTallyPayerRDTO();
+            EditTallyPayerRDTO tallyPayerRDTO = new EditTallyPayerRDTO();
             // A missing Id is sent as the default value rather than rejected here; the server
             // decides what an edit of that id means.
-            tallyPayeeRDTO.Id = tallyPayeeVo.Id.GetValueOrDefault();
-            tallyPayeeRDTO.TraderName = tallyPayeeVo.TraderName;
-            tallyPayeeRDTO.TraderPhone = tallyPayeeVo.TraderPhone;
-            tallyPayeeRDTO.Remark = tallyPayeeVo.Remark;
-            tallyPayeeRDTO.TraderTime = tallyPayeeVo.TraderTime;
-            tallyPayeeRDTO.Money = tallyPayeeVo.Money;
-            tallyPayeeRDTO.AccountId = tallyPayeeVo.AccountId;
-            RemoteResponse<HttpRemote> response = this.TallyPayerHttpService.Edit(tallyPayeeRDTO);
+            tallyPayerRDTO.Id = tallyPayerVo.Id.GetValueOrDefault();
+            tallyPayerRDTO.TraderName = tallyPayerVo.TraderName;
+            tallyPayerRDTO.TraderPhone = tallyPayerVo.TraderPhone;
+            tallyPayerRDTO.Remark = tallyPayerVo.Remark;
+            tallyPayerRDTO.TraderTime = tallyPayerVo.TraderTime;
+            tallyPayerRDTO.Money = tallyPayerVo.Money;
+            tallyPayerRDTO.AccountId = tallyPayerVo.AccountId;
+            RemoteResponse<HttpRemote> response = this.TallyPayerHttpService.Edit(tallyPayerRDTO);
             if (response == null || (int)response.StatusCode == 408) {
                 return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
             } if ((int)response.StatusCode != 200) {
@@ -166,22 +166,22 @@ namespace Syrenix.Biz.Service {
             if (httpRemote.Data == null) {
                 return BizVo.Failure<TallyPayerVo>("服务器发生错了,原因：无效数据");
             }
-            TallyPayerRBO tallyPayeeRBO = httpRemote.Data;
-            TallyPayerVo tallyPayeeVo = new TallyPayerVo() {
-                Id = tallyPayeeRBO.Id,
-                TraderId = tallyPayeeRBO.TraderId,
-                TraderName = tallyPayeeRBO.TraderName,
-                TraderPhone = tallyPayeeRBO.TraderPhone,
-                TraderTime = tallyPayeeRBO.TraderTime,
-                Money = tallyPayeeRBO.Money,
-                AccumulateMoney = tallyPayeeRBO.AccumulateMoney,
-                AccountId = tallyPayeeRBO.AccountId,
-                AccountName = tallyPayeeRBO.AccountName,
-                Remark = tallyPayeeRBO.Remark,
-                AddTime = tallyPayeeRBO.AddTime,
-                LastUpdateTime = tallyPayeeRBO.LastUpdateTime
+            TallyPayerRBO tallyPayerRBO = httpRemote.Data;
+            TallyPayerVo tallyPayerVo = new TallyPayerVo() {
+                Id = tallyPayerRBO.Id,
+                TraderId = tallyPayerRBO.TraderId,
+                TraderName = tallyPayerRBO.TraderName,
+                TraderPhone = tallyPayerRBO.TraderPhone,
+                TraderTime = tallyPayerRBO.TraderTime,
+                Money = tallyPayerRBO.Money,
+                AccumulateMoney = tallyPayerRBO.AccumulateMoney,
+                AccountId = tallyPayerRBO.AccountId,
+                AccountName = tallyPayerRBO.AccountName,
+                Remark = tallyPayerRBO.Remark,
+                AddTime = tallyPayerRBO.AddTime,
+                LastUpdateTime = tallyPayerRBO.LastUpdateTime
             };
-            return BizVo.Success<TallyPayerVo>(tallyPayeeVo);
+            return BizVo.Success<TallyPayerVo>(tallyPayerVo);
         }
 
         /// <summary>
@@ -265,14 +265,14 @@ namespace Syrenix.Biz.Service {
             // The company name, address, phone and worker in the optional rows below come from the
             // current login session, not from the record.
             AuthorityLite loginLite = LocalSession.Authority;
-            string fontName = "*";
-            string nameFontName = "106";
+            string valueWidth = "*";
+            string labelWidth = "106";
             int titleFontSize = 14;
             int nameFontSize = 11;
             int valueFontSize = 11;
             // 标题
             Boundary boundaryAlignCenterTitle = new Boundary(0);
-            printer.PrintText("付款单", fontName, boundaryAlignCenterTitle, titleFontSize, Align.Center);
+            printer.PrintText("付款单", valueWidth, boundaryAlignCenterTitle, titleFontSize, Align.Center);
             printer.NewRow();
             printer.PrintHorizontalBlank("25");
             printer.NewRow();
@@ -281,48 +281,48 @@ namespace Syrenix.Biz.Service {
             printer.PrintHorizontalLineWidthPen();
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("客户姓名", nameFontName, boundaryPrintValue, nameFontSize, Align.Center);
+            printer.PrintText("客户姓名", labelWidth, boundaryPrintValue, nameFontSize, Align.Center);
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText(tallyPayerPrintVo.TraderName, fontName, boundaryPrintValue, valueFontSize, Align.MiddleLeft);
+            printer.PrintText(tallyPayerPrintVo.TraderName, valueWidth, boundaryPrintValue, valueFontSize, Align.MiddleLeft);
             printer.PrintVerticalLineWidthPen();
             printer.NewRow();
             // 客户电话
             printer.PrintHorizontalLineWidthPen();
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("客户电话", nameFontName, boundaryPrintValue, nameFontSize, Align.Center);
+            printer.PrintText("客户电话", labelWidth, boundaryPrintValue, nameFontSize, Align.Center);
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText(tallyPayerPrintVo.TraderPhone, fontName, boundaryPrintValue, valueFontSize, Align.MiddleLeft);
+            printer.PrintText(tallyPayerPrintVo.TraderPhone, valueWidth, boundaryPrintValue, valueFontSize, Align.MiddleLeft);
             printer.PrintVerticalLineWidthPen();
             printer.NewRow();
             // 付款方式
             printer.PrintHorizontalLineWidthPen();
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("付款方式", nameFontName, boundaryPrintValue, nameFontSize, Align.Center);
+            printer.PrintText("付款方式", labelWidth, boundaryPrintValue, nameFontSize, Align.Center);
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText(tallyPayerPrintVo.AccountName, fontName, boundaryPrintValue, valueFontSize, Align.MiddleLeft);
+            printer.PrintText(tallyPayerPrintVo.AccountName, valueWidth, boundaryPrintValue, valueFontSize, Align.MiddleLeft);
             printer.PrintVerticalLineWidthPen();
             printer.NewRow();
             // 付款金额
             printer.PrintHorizontalLineWidthPen();
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("付款金额", nameFontName, boundaryPrintValue, nameFontSize, Align.Center);
+            printer.PrintText("付款金额", labelWidth, boundaryPrintValue, nameFontSize, Align.Center);
             printer.PrintVerticalLineWidthPen();
             // Convert.ToString uses the current culture, so the decimal separator depends on the
             // machine's settings.
-            printer.PrintText(Convert.ToString(tallyPayerPrintVo.Money), fontName, boundaryPrintValue, valueFontSize, Align.MiddleLeft);
+            printer.PrintText(Convert.ToString(tallyPayerPrintVo.Money), valueWidth, boundaryPrintValue, valueFontSize, Align.MiddleLeft);
             printer.PrintVerticalLineWidthPen();
             printer.NewRow();
             // 付款时间
             printer.PrintHorizontalLineWidthPen();
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("付款时间", nameFontName, boundaryPrintValue, nameFontSize, Align.Center);
+            printer.PrintText("付款时间", labelWidth, boundaryPrintValue, nameFontSize, Align.Center);
             printer.PrintVerticalLineWidthPen();
             // Fixed 24-hour format, so the printed time does not depend on the machine's culture.
-            printer.PrintText(tallyPayerPrintVo.TraderTime.ToString("yyyy-MM-dd HH:mm:ss"), fontName, boundaryPrintValue, valueFontSize, Align.MiddleLeft);
+            printer.PrintText(tallyPayerPrintVo.TraderTime.ToString("yyyy-MM-dd HH:mm:ss"), valueWidth, boundaryPrintValue, valueFontSize, Align.MiddleLeft);
             printer.PrintVerticalLineWidthPen();
             printer.NewRow();
             printer.PrintHorizontalLineWidthPen();
@@ -343,9 +343,9 @@ namespace Syrenix.Biz.Service {
             if (purchaserPrintSettingVo.SmallPrintCompanyNameChecked) {
                 printer.NewRow();
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText("公司名称", nameFontName, boundaryAlignLeftString, nameFontSize, Align.Center);
+                printer.PrintText("公司名称", labelWidth, boundaryAlignLeftString, nameFontSize, Align.Center);
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText(loginLite.CompanyName, fontName, boundaryAlignLeftString, valueFontSize, Align.MiddleLeft);
+                printer.PrintText(loginLite.CompanyName, valueWidth, boundaryAlignLeftString, valueFontSize, Align.MiddleLeft);
                 printer.PrintVerticalLineWidthPen();
                 printer.NewRow();
                 printer.PrintHorizontalLineWidthPen();
@@ -353,9 +353,9 @@ namespace Syrenix.Biz.Service {
             if (purchaserPrintSettingVo.SmallPrintAddressChecked) {
                 printer.NewRow();
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText("公司地址", nameFontName, boundaryAlignLeftString, nameFontSize, Align.Center);
+                printer.PrintText("公司地址", labelWidth, boundaryAlignLeftString, nameFontSize, Align.Center);
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText(loginLite.CompanyFullAddress, fontName, boundaryAlignLeftString, valueFontSize, Align.MiddleLeft);
+                printer.PrintText(loginLite.CompanyFullAddress, valueWidth, boundaryAlignLeftString, valueFontSize, Align.MiddleLeft);
                 printer.PrintVerticalLineWidthPen();
                 printer.NewRow();
                 printer.PrintHorizontalLineWidthPen();
@@ -363,9 +363,9 @@ namespace Syrenix.Biz.Service {
             if (purchaserPrintSettingVo.SmallPrintPhoneChecked) {
                 printer.NewRow();
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText("联系电话", nameFontName, boundaryAlignLeftString, nameFontSize, Align.Center);
+                printer.PrintText("联系电话", labelWidth, boundaryAlignLeftString, nameFontSize, Align.Center);
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText(loginLite.CompanyContactPhone, fontName, boundaryAlignLeftString, valueFontSize, Align.MiddleLeft);
+                printer.PrintText(loginLite.CompanyContactPhone, valueWidth, boundaryAlignLeftString, valueFontSize, Align.MiddleLeft);
                 printer.PrintVerticalLineWidthPen();
                 printer.NewRow();
                 printer.PrintHorizontalLineWidthPen();
@@ -373,9 +373,9 @@ namespace Syrenix.Biz.Service {
             if (purchaserPrintSettingVo.SmallPrintWorkerChecked) {
                 printer.NewRow();
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText("操作人员", nameFontName, boundaryAlignLeftString, nameFontSize, Align.Center);
+                printer.PrintText("操作人员", labelWidth, boundaryAlignLeftString, nameFontSize, Align.Center);
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText(loginLite.WorkerName, fontName, boundaryAlignLeftString, valueFontSize, Align.MiddleLeft);
+                printer.PrintText(loginLite.WorkerName, valueWidth, boundaryAlignLeftString, valueFontSize, Align.MiddleLeft);
                 printer.PrintVerticalLineWidthPen();
                 printer.NewRow();
                 printer.PrintHorizontalLineWidthPen();
@@ -383,9 +383,9 @@ namespace Syrenix.Biz.Service {
             if (purchaserPrintSettingVo.SmallPrintRemarkChecked) {
                 printer.NewRow();
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText("备注说明", nameFontName, boundaryAlignLeftString, nameFontSize, Align.Center);
+                printer.PrintText("备注说明", labelWidth, boundaryAlignLeftString, nameFontSize, Align.Center);
                 printer.PrintVerticalLineWidthPen();
-                printer.PrintText(tallyPayerPrintVo.Remark, fontName, boundaryAlignLeftString, valueFontSize, Align.MiddleLeft);
+                printer.PrintText(tallyPayerPrintVo.Remark, valueWidth, boundaryAlignLeftString, valueFontSize, Align.MiddleLeft);
                 printer.PrintVerticalLineWidthPen();
                 printer.NewRow();
                 printer.PrintHorizontalLineWidthPen();
@@ -398,11 +398,11 @@ namespace Syrenix.Biz.Service {
             printer.PrintHorizontalLineWidthPen();
             printer.NewRow();
             printer.PrintVerticalLineWidthPen();
-            printer.PrintText("付款人(签字)", nameFontName, boundarySign, nameFontSize, Align.Center);
+            printer.PrintText("付款人(签字)", labelWidth, boundarySign, nameFontSize, Align.Center);
             printer.PrintVerticalLineWidthPen();
             // A single space leaves an empty bordered cell for a handwritten signature; an empty
             // string might not reserve the cell.
-            printer.PrintText(" ", fontName, boundarySign, valueFontSize, Align.MiddleLeft);
+            printer.PrintText(" ", valueWidth, boundarySign, valueFontSize, Align.MiddleLeft);
             printer.PrintVerticalLineWidthPen();
             printer.NewRow();
             printer.PrintHorizontalLineWidthPen();
@@ -411,7 +411,7 @@ namespace Syrenix.Biz.Service {
             printer.PrintHorizontalBlank("25");
             printer.NewRow();
             Boundary boundaryAlignCenterPromotion = new Boundary(0);
-            printer.PrintText("示例商店 WWW.SHOP.EXAMPLE", fontName, boundaryAlignCenterPromotion, 10, Align.Center);
+            printer.PrintText("示例商店 WWW.SHOP.EXAMPLE", valueWidth, boundaryAlignCenterPromotion, 10, Align.Center);
             printer.NewRow();
             // 打印
             try {

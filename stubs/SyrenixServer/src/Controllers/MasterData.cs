@@ -24,10 +24,10 @@ namespace SyrenixServer.Controllers
                 .View("view", "productId").Add("add").Edit("edit").SendCode("sendDelValidCode").Del("del", "Id", true);
             foreach (string name in new[] { "Farmer", "Buyer" })
             {
-                string id = name.ToLower() + "Id";
+                string idParam = name.ToLower() + "Id";
                 new Crud(s, "Main/" + name, name, "Name,Phone,Description", "Name,Phone")
                     .List("list").List("listSimple", false).List("listDrop", false, name.ToLower() + "Name")
-                    .View("view", id).Add("add").Edit("edit").Del("del", id);
+                    .View("view", idParam).Add("add").Edit("edit").Del("del", idParam);
             }
             new Crud(s, "Main/Shipper", "Shipper", "Name,Phone,Enabled,Description", "Name,Phone")
                 .List("list").List("listSimple", false).View("view", "shipperId").Add("add").Edit("edit").SendCode("sendDelValidCode").Del("del", "Id", true);

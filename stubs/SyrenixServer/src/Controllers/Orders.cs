@@ -213,7 +213,7 @@ namespace SyrenixServer.Controllers
 
         private void Map(Server s, Kind kind)
         {
-            string c = "Main/" + kind.Table + "/", party = kind.Party;
+            string prefix = "Main/" + kind.Table + "/", party = kind.Party;
             s.Derive(party, (r, x) =>
             {
                 List<JObject> mine = r.T(kind.Table).Where(o => (string)o[party + "Id"] == (string)x["Id"]);
@@ -222,31 +222,31 @@ namespace SyrenixServer.Controllers
                 x["ExchangeOrderPrice"] = mine.Sum(o => (decimal)o["TotalPrice"]);
                 x["ExchangeLastTime"] = mine.Max(o => (string)o["OrderTime"]);
             });
-            s.Map(c + "list", r => r.Page(Find(r, kind)));
-            s.Map(c + "listSummary", r =>
+            s.Map(prefix + "list", r => r.Page(Find(r, kind)));
+            s.Map(prefix + "listSummary", r =>
             {
                 List<JObject> orders = Find(r, kind).ToList();
                 JObject totals = Figures.Totals(orders, "Total");
                 totals["OrderCount"] = orders.Count;
                 return totals;
             });
-            s.Map(c + "listExport", r =>
+            s.Map(prefix + "listExport", r =>
             {
                 StringBuilder csv = new StringBuilder("\uFEFF单据编号,客户名称,客户电话,商品,货主,单价,净重(kg),总重量(斤),总金额(元),账户,交易时间\r\n");
                 foreach (JObject o in Find(r, kind))
                 {
                     csv.AppendLine(string.Join(",", new[] { "Sn", party + "Name", party + "Phone", "ProductName", "ShipperName", "UnitPrice", "NetVolume", "TotalVolume", "TotalPrice", "AccountName", "OrderTime" }
-                        .Select(f => Convert.ToString((object)(o[f] as JValue)?.Value, CultureInfo.InvariantCulture).Replace(",", " "))));
+                        .Select(f => Convert.ToString((o[f] as JValue)?.Value, CultureInfo.InvariantCulture).Replace(",", " "))));
                 }
                 string name = Guid.NewGuid().ToString("N") + ".csv";
                 files[name] = Encoding.UTF8.GetBytes(csv.ToString());
                 return r.Context.Request.Url.GetLeftPart(UriPartial.Authority) + "/Main/Export/file/" + name;
             });
-            s.Map(c + "listHang", r => r.Page(r.T(kind.Hang).All().AsEnumerable().Reverse()));
-            s.Map(c + "hangOrderCount", r => r.T(kind.Hang).All().Count);
-            s.Map(c + "fetch", r => r.T(kind.Hang).Get(r.S("id")));
-            s.Map(c + "view", r => r.T(kind.Table).Get(r.S("id")));
-            s.Map(c + "hang", r =>
+            s.Map(prefix + "listHang", r => r.Page(r.T(kind.Hang).All().AsEnumerable().Reverse()));
+            s.Map(prefix + "hangOrderCount", r => r.T(kind.Hang).All().Count);
+            s.Map(prefix + "fetch", r => r.T(kind.Hang).Get(r.S("id")));
+            s.Map(prefix + "view", r => r.T(kind.Table).Get(r.S("id")));
+            s.Map(prefix + "hang", r =>
             {
                 JObject draft = Ticket(r, kind, true);
                 if (null == r.T(kind.Hang).Find(r.S("HangId")))
@@ -255,12 +255,12 @@ namespace SyrenixServer.Controllers
                 }
                 return (string)r.T(kind.Hang).Put(x => (string)x["Id"] == r.S("HangId"), draft)["Id"];
             });
-            s.Map(c + "delHang", r =>
+            s.Map(prefix + "delHang", r =>
             {
                 r.T(kind.Hang).Del(r.S("id"));
                 return null;
             });
-            s.Map(c + "add", r =>
+            s.Map(prefix + "add", r =>
             {
                 JObject order = Ticket(r, kind, false);
                 order["Sn"] = Trade.Sn(kind);
@@ -271,13 +271,13 @@ namespace SyrenixServer.Controllers
                 Keep(r, kind, order, 1);
                 return (string)order["Id"];
             });
-            s.Map(c + "edit", r =>
+            s.Map(prefix + "edit", r =>
             {
                 Trade.Sealed(r, r.T(kind.Table).Get(r.S("Id")));
                 Keep(r, kind, r.T(kind.Table).Edit(r.S("Id"), Ticket(r, kind, false)), 2);
                 return null;
             });
-            s.Map(c + "del", r =>
+            s.Map(prefix + "del", r =>
             {
                 JObject order = r.T(kind.Table).Get(r.S("Id"));
                 Trade.Sealed(r, order);

@@ -143,9 +143,9 @@ namespace SyrenixServer.Controllers
 
         private static void Map(Server s, Kind kind)
         {
-            string c = "Main/" + kind.Table + "/";
-            s.Map(c + "list", r => r.Page(Find(r, kind)));
-            s.Map(c + "listSummary", r =>
+            string prefix = "Main/" + kind.Table + "/";
+            s.Map(prefix + "list", r => r.Page(Find(r, kind)));
+            s.Map(prefix + "listSummary", r =>
             {
                 List<JObject> orders = Find(r, kind).ToList();
                 List<JToken> items = orders.SelectMany(o => o["StockOrderItemList"]).ToList();
@@ -161,22 +161,22 @@ namespace SyrenixServer.Controllers
                     ["TotalProductNumber"] = items.Select(i => (string)i["ProductId"]).Distinct().Count()
                 };
             });
-            s.Map(c + "view", r => Stocked(r, kind, r.T(kind.Table).Get(r.S("id"))));
-            s.Map(c + "fetch", r => Stocked(r, kind, r.T(kind.Hang).Find(r.S("id")) ?? r.T(kind.Table).Get(r.S("id"))));
-            s.Map(c + "copy", r =>
+            s.Map(prefix + "view", r => Stocked(r, kind, r.T(kind.Table).Get(r.S("id"))));
+            s.Map(prefix + "fetch", r => Stocked(r, kind, r.T(kind.Hang).Find(r.S("id")) ?? r.T(kind.Table).Get(r.S("id"))));
+            s.Map(prefix + "copy", r =>
             {
                 JObject order = Stocked(r, kind, r.T(kind.Table).Get(r.S("id")));
                 order.Remove("Id");
                 order.Remove("Sn");
                 return order;
             });
-            s.Map(c + "hang", r =>
+            s.Map(prefix + "hang", r =>
             {
                 JObject draft = Order(r, kind, true);
                 r.T(kind.Hang).Remove(x => (string)x["Id"] == r.S("HangId"));
                 return (string)r.T(kind.Hang).Add(draft)["Id"];
             });
-            s.Map(c + "add", r =>
+            s.Map(prefix + "add", r =>
             {
                 JObject order = Order(r, kind, false);
                 Check(r, Saved(r).Concat(new[] { order }));
@@ -185,13 +185,13 @@ namespace SyrenixServer.Controllers
                 Keep(r, kind, order, 1);
                 return (string)order["Id"];
             });
-            s.Map(c + "back", r =>
+            s.Map(prefix + "back", r =>
             {
                 JObject order = Revisable(r, kind, r.S("orderId"));
                 Keep(r, kind, r.T(kind.Table).Edit((string)order["Id"], new JObject { ["Status"] = 3 }), 2);
                 return null;
             });
-            s.Map(c + "del", r =>
+            s.Map(prefix + "del", r =>
             {
                 if (r.T(kind.Hang).Remove(x => (string)x["Id"] == r.S("Id")) > 0)
                 {
