@@ -28,7 +28,7 @@ namespace Syrenix.Biz.Service
             var httpRsp = AccountOrderLogHttpService.List(accountId, sTime, eTime, pageIndex, pageSize);
             if (httpRsp == null || (Int32)httpRsp.StatusCode == 408)
             {
-                return BizVo.Failure<List<AccountOrderLogVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<AccountOrderLogVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             else if ((Int32)httpRsp.StatusCode != 200)
             {
@@ -90,7 +90,7 @@ namespace Syrenix.Biz.Service
             var httpRsp = AccountOrderLogHttpService.ListSummary(accountId, sTime, eTime);
             if (httpRsp == null || (Int32)httpRsp.StatusCode == 408)
             {
-                return BizVo.Failure<AccountOrderLogSummaryVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<AccountOrderLogSummaryVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             else if ((Int32)httpRsp.StatusCode != 200)
             {

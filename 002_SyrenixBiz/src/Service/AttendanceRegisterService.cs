@@ -38,7 +38,7 @@ namespace Syrenix.Biz.Service
             // check reads a field that an earlier check guarantees is present.
             if (resp == null || resp.StatusCode == 408)
             {
-                return BizVo.Failure<HomeRegisterVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<HomeRegisterVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (resp.StatusCode != 200)
             {
@@ -188,7 +188,7 @@ namespace Syrenix.Biz.Service
 
             if (resp == null || resp.StatusCode == 408)
             {
-                return BizVo.Failure<List<AttendScanVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<AttendScanVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (resp.StatusCode != 200)
             {
@@ -260,7 +260,7 @@ namespace Syrenix.Biz.Service
 
             if (resp == null || resp.StatusCode == 408)
             {
-                return BizVo.Failure<List<StaffAttendStaMonthVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<StaffAttendStaMonthVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (resp.StatusCode != 200)
             {
@@ -323,7 +323,7 @@ namespace Syrenix.Biz.Service
 
             if (resp == null || resp.StatusCode == 408)
             {
-                return BizVo.Failure<List<StaffAttendStaYearVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<StaffAttendStaYearVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (resp.StatusCode != 200)
             {
@@ -387,7 +387,7 @@ namespace Syrenix.Biz.Service
 
             if (resp == null || resp.StatusCode == 408)
             {
-                return BizVo.Failure<List<StaffSalaryVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<StaffSalaryVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (resp.StatusCode != 200)
             {
@@ -443,7 +443,7 @@ namespace Syrenix.Biz.Service
 
             if (resp == null || resp.StatusCode == 408)
             {
-                return BizVo.Failure<List<StaffSalaryVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<StaffSalaryVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (resp.StatusCode != 200)
             {
@@ -503,7 +503,7 @@ namespace Syrenix.Biz.Service
 
             if (resp == null || resp.StatusCode == 408)
             {
-                return BizVo.Failure<List<AttendRegisterVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<AttendRegisterVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (resp.StatusCode != 200)
             {
@@ -559,7 +559,7 @@ namespace Syrenix.Biz.Service
 
             if (resp == null || resp.StatusCode == 408)
             {
-                return BizVo.Failure<List<AttendRegisterStaffVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<AttendRegisterStaffVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (resp.StatusCode != 200)
             {
@@ -610,7 +610,7 @@ namespace Syrenix.Biz.Service
 
             if (resp == null || resp.StatusCode == 408)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (resp.StatusCode != 200)
             {
@@ -642,7 +642,7 @@ namespace Syrenix.Biz.Service
 
             if (resp == null || resp.StatusCode == 408)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (resp.StatusCode != 200)
             {

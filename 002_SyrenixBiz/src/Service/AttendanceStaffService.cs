@@ -31,7 +31,7 @@ namespace Syrenix.Biz.Service
         {
             var remote = AttendanceStaffHttpService.ListByDeptId(deptId);
             if (remote == null || remote.StatusCode == 408)
-                return BizVo.Failure<List<StaffVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<StaffVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             if (remote.StatusCode != 200)
                 return BizVo.Failure<List<StaffVo>>("服务器发生错了");
             var httpData = remote.Body;
@@ -78,7 +78,7 @@ namespace Syrenix.Biz.Service
         {
             var remote = AttendanceStaffHttpService.List(keyword, pageIndex, pageSize);
             if (remote == null || remote.StatusCode == 408)
-                return BizVo.Failure<List<StaffVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<StaffVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             if (remote.StatusCode != 200)
                 return BizVo.Failure<List<StaffVo>>("服务器发生错了");
             var httpData = remote.Body;
@@ -135,7 +135,7 @@ namespace Syrenix.Biz.Service
             };
             var remote = AttendanceStaffHttpService.Add(addDto);
             if (remote == null || remote.StatusCode == 408)
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             if (remote.StatusCode != 200)
                 return BizVo.Failure("服务器发生错了");
 
@@ -175,7 +175,7 @@ namespace Syrenix.Biz.Service
             };
             var remote = AttendanceStaffHttpService.Edit(updateDto);
             if (remote == null || remote.StatusCode == 408)
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             if (remote.StatusCode != 200)
                 return BizVo.Failure("服务器发生错了");
             var httpData = remote.Body;
@@ -196,7 +196,7 @@ namespace Syrenix.Biz.Service
             // decides the outcome.
             var remote = AttendanceStaffHttpService.Del(id);
             if (remote == null || remote.StatusCode == 408)
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             if (remote.StatusCode != 200)
                 return BizVo.Failure("服务器发生错了");
             var httpData = remote.Body;
@@ -216,7 +216,7 @@ namespace Syrenix.Biz.Service
         {
             var remote = AttendanceStaffHttpService.View(staffId);
             if (remote == null || remote.StatusCode == 408)
-                return BizVo.Failure<StaffVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<StaffVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             if (remote.StatusCode != 200)
             {
                 return BizVo.Failure<StaffVo>("服务器发生错了");

@@ -43,7 +43,7 @@ namespace Syrenix.Biz.Service
             // repeated in each call below.
             if (response == null || response.StatusCode == HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             else if (response.StatusCode != HttpStatusCode.OK)
             {
@@ -79,7 +79,7 @@ namespace Syrenix.Biz.Service
             var response = AuthorityHttpService.LoginPassword(loginPasswordReqRo);
             if (response == null || response.StatusCode == HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure<LoginResultVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<LoginResultVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             else if (response.StatusCode != HttpStatusCode.OK)
             {
@@ -114,7 +114,7 @@ namespace Syrenix.Biz.Service
             var response = AuthorityHttpService.LoginPhone(loginPhoneReqRo);
             if (response == null || response.StatusCode == HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure<LoginResultVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<LoginResultVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             else if (response.StatusCode != HttpStatusCode.OK)
             {
@@ -146,7 +146,7 @@ namespace Syrenix.Biz.Service
             var response = AuthorityHttpService.ScanCode(scanCodeReqRo);
             if (response == null || response.StatusCode == HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure<string>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<string>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             else if (response.StatusCode != HttpStatusCode.OK)
             {
@@ -181,7 +181,7 @@ namespace Syrenix.Biz.Service
             var response = AuthorityHttpService.LoginScanCode(scanCodeReqRo);
             if (response == null || response.StatusCode == HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure<LoginResultVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<LoginResultVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             else if (response.StatusCode != HttpStatusCode.OK)
             {
@@ -208,7 +208,7 @@ namespace Syrenix.Biz.Service
             var response = AuthorityHttpService.Logout();
             if (response == null || response.StatusCode == HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             else if (response.StatusCode != HttpStatusCode.OK)
             {
@@ -240,7 +240,7 @@ namespace Syrenix.Biz.Service
             var rsp = AuthorityHttpService.ReLogin(req);
             if (rsp == null || rsp.StatusCode == HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure<LoginResultVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<LoginResultVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             else if (rsp.StatusCode != HttpStatusCode.OK)
             {
@@ -276,7 +276,7 @@ namespace Syrenix.Biz.Service
             var rsp = AuthorityHttpService.LoginDeviceVerifyCode(req);
             if (rsp == null || rsp.StatusCode == HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure<LoginResultVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<LoginResultVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             else if (rsp.StatusCode != HttpStatusCode.OK)
             {

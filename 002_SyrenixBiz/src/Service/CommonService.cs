@@ -237,7 +237,7 @@ namespace Syrenix.Biz.Service
             }
             // Reached when every host failed, timed out or threw, since exceptions from Ping.Send
             // are swallowed above; callers get code 1500 in all these cases.
-            return BizVo.Failure(1500, "网络连接不正确或是网络很卡");
+            return BizVo.Failure(StateCode.CommonRemoteTimeout, "网络连接不正确或是网络很卡");
         }
         #endregion
 

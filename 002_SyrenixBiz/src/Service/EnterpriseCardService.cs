@@ -28,7 +28,7 @@ namespace Syrenix.Biz.Service
             // other non-200 status gets the generic server error, so this check has to come before
             // that one.
             if (remote == null || remote.StatusCode == 408)
-                return BizVo.Failure<EnterpriseCardVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<EnterpriseCardVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
 
             if (remote.StatusCode != 200)
             {
@@ -73,7 +73,7 @@ namespace Syrenix.Biz.Service
         {
             var remote = EnterpriseCardHttpService.Save(qrCode, companyName, address, phone, configValue);
             if (remote == null || remote.StatusCode == 408)
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             if (remote.StatusCode != 200)
                 return BizVo.Failure("服务器发生错了");
 

@@ -63,7 +63,7 @@ namespace Syrenix.Biz.Service
             // code 1500. Any other non-OK status becomes a generic server error without a code.
             if (response == null || response.StatusCode == HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure<List<ExchangeCollectOrderVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<ExchangeCollectOrderVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (response.StatusCode != HttpStatusCode.OK)
             {
@@ -140,7 +140,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote<ExchangeCollectOrderListSummaryRBO>> response = ExchangeCollectOrderHttpService.ListSummary(rdto);
             if (response == null || response.StatusCode == HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure<ExchangeCollectOrderListSummaryVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<ExchangeCollectOrderListSummaryVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (response.StatusCode != HttpStatusCode.OK)
             {
@@ -177,7 +177,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote<List<ExchangeCollectOrderHangRBO>>> response = ExchangeCollectOrderHttpService.ListHang(pageIndex, pageSize);
             if (response == null || response.StatusCode == HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure<List<ExchangeCollectOrderHangVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<ExchangeCollectOrderHangVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (response.StatusCode != HttpStatusCode.OK)
             {
@@ -245,7 +245,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote<ExchangeCollectOrderHangRBO>> response = ExchangeCollectOrderHttpService.Fetch(orderId);
             if (response == null || response.StatusCode == HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure<ExchangeCollectOrderHangVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<ExchangeCollectOrderHangVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (response.StatusCode != HttpStatusCode.OK)
             {
@@ -311,7 +311,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote<ExchangeCollectOrderRBO>> response = ExchangeCollectOrderHttpService.View(orderId);
             if (response == null || response.StatusCode == HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure<ExchangeCollectOrderVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<ExchangeCollectOrderVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (response.StatusCode != HttpStatusCode.OK)
             {
@@ -398,7 +398,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote<string>> response = ExchangeCollectOrderHttpService.Add(rdto);
             if (response == null || response.StatusCode == HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure<string>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<string>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (response.StatusCode != HttpStatusCode.OK)
             {
@@ -459,7 +459,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote<string>> response = ExchangeCollectOrderHttpService.Hang(ro);
             if (response == null || response.StatusCode == HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure<string>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<string>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (response.StatusCode != HttpStatusCode.OK)
             {
@@ -508,7 +508,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote> response = ExchangeCollectOrderHttpService.Edit(rdto);
             if (response == null || response.StatusCode == HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (response.StatusCode != HttpStatusCode.OK)
             {
@@ -547,7 +547,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote> response = ExchangeCollectOrderHttpService.Del(rdto);
             if (response == null || response.StatusCode == HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (response.StatusCode != HttpStatusCode.OK)
             {
@@ -577,7 +577,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote> response = ExchangeCollectOrderHttpService.DelHang(orderId);
             if (response == null || response.StatusCode == HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (response.StatusCode != HttpStatusCode.OK)
             {
@@ -623,7 +623,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote<string>> response = ExchangeCollectOrderHttpService.ListExport(rdto);
             if (response == null || response.StatusCode == HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (response.StatusCode != HttpStatusCode.OK)
             {
@@ -698,7 +698,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote<ExchangeCollectOrderListSummaryRBO>> summaryResponse = ExchangeCollectOrderHttpService.ListSummary(rdto);
             if (summaryResponse == null || summaryResponse.StatusCode == HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (summaryResponse.StatusCode != HttpStatusCode.OK)
             {
@@ -932,7 +932,7 @@ namespace Syrenix.Biz.Service
                 // status falls through to the generic server error.
                 if (response2 == null)
                 {
-                    return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                    return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
                 }
                 if (response2.StatusCode != HttpStatusCode.OK)
                 {
@@ -1225,7 +1225,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote<int>> response = ExchangeCollectOrderHttpService.HangOrderCount();
             if (response == null || response.StatusCode == HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure<int>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<int>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (response.StatusCode != HttpStatusCode.OK)
             {

@@ -6,6 +6,7 @@ using Syrenix.Biz.Model;
 using System.Collections.Generic;
 using Syrenix.Biz.Model.Remote;
 using Syrenix.Biz.Model.Remote.RBO;
+using Syrenix.Biz.Support;
 
 namespace Syrenix.Biz.Service
 {
@@ -27,7 +28,7 @@ namespace Syrenix.Biz.Service
             // code 1500; any other non-200 status counts as a server error.
             if (response == null || response.StatusCode == 408)
             {
-                return BizVo.Failure<List<ExchangeOrderTrackerVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<ExchangeOrderTrackerVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (response.StatusCode != 200)
             {
@@ -117,7 +118,7 @@ namespace Syrenix.Biz.Service
             var response = this.ExchangeOrderRecordHttpService.DropList(orderType, keyword);
             if (response == null || response.StatusCode == 408)
             {
-                return BizVo.Failure<List<OrderTrackerSearchVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<OrderTrackerSearchVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (response.StatusCode != 200)
             {

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Syrenix.Biz.Model.Remote.RBO;
 using Syrenix.Biz.Model.Remote.RDTO;
 using Syrenix.Biz.Model.Remote;
+using Syrenix.Biz.Support;
 
 namespace Syrenix.Biz.Service
 {
@@ -44,7 +45,7 @@ namespace Syrenix.Biz.Service
             if (rr == null || rr.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
             {
                 // 无网络连接或断开
-                return BizVo.Failure<List<ShipperProductVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<ShipperProductVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             // Any other non-200 status gets one generic server message with no code, so the real
             // status is not passed to the caller.
@@ -127,7 +128,7 @@ namespace Syrenix.Biz.Service
             if (rr == null || rr.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
             {
                 // 无网络连接或断开
-                return BizVo.Failure<RemainDetailSummaryVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<RemainDetailSummaryVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (rr.StatusCode != System.Net.HttpStatusCode.OK)
             {
@@ -180,7 +181,7 @@ namespace Syrenix.Biz.Service
             if (rr == null || rr.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
             {
                 // 无网络连接或断开
-                return BizVo.Failure<List<RemainShipperInfoVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<RemainShipperInfoVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (rr.StatusCode != System.Net.HttpStatusCode.OK)
             {
@@ -231,7 +232,7 @@ namespace Syrenix.Biz.Service
             if (rr == null || rr.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
             {
                 // 无网络连接或断开
-                return BizVo.Failure<RemainShipperInfoSummaryVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<RemainShipperInfoSummaryVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (rr.StatusCode != System.Net.HttpStatusCode.OK)
             {
@@ -268,7 +269,7 @@ namespace Syrenix.Biz.Service
             if (rr == null || rr.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
             {
                 // 无网络连接或断开
-                return BizVo.Failure<List<ProductVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<ProductVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (rr.StatusCode != System.Net.HttpStatusCode.OK)
             {
@@ -329,7 +330,7 @@ namespace Syrenix.Biz.Service
             if (rr == null || rr.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
             {
                 // 无网络连接或断开
-                return BizVo.Failure<List<ShipperProductVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<ShipperProductVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (rr.StatusCode != System.Net.HttpStatusCode.OK)
             {
@@ -387,7 +388,7 @@ namespace Syrenix.Biz.Service
             if (rr == null || rr.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
             {
                 // 无网络连接或断开
-                return BizVo.Failure<RemainDetailSummaryVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<RemainDetailSummaryVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (rr.StatusCode != System.Net.HttpStatusCode.OK)
             {
@@ -432,7 +433,7 @@ namespace Syrenix.Biz.Service
             if (rr == null || rr.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
             {
                 // 无网络连接或断开
-                return BizVo.Failure<List<ProductExchangeOrderVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<ProductExchangeOrderVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (rr.StatusCode != System.Net.HttpStatusCode.OK)
             {
@@ -491,7 +492,7 @@ namespace Syrenix.Biz.Service
             if (rr == null || rr.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
             {
                 // 无网络连接或断开
-                return BizVo.Failure<ProductExchangeOrderSummaryVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<ProductExchangeOrderSummaryVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (rr.StatusCode != System.Net.HttpStatusCode.OK)
             {
@@ -543,7 +544,7 @@ namespace Syrenix.Biz.Service
             if (rr == null || rr.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
             {
                 // 无网络连接或断开
-                return BizVo.Failure<List<RemainProductInfoVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<RemainProductInfoVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (rr.StatusCode != System.Net.HttpStatusCode.OK)
             {
@@ -594,7 +595,7 @@ namespace Syrenix.Biz.Service
             if (rr == null || rr.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
             {
                 // 无网络连接或断开
-                return BizVo.Failure<RemainProductInfoSummaryVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<RemainProductInfoSummaryVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (rr.StatusCode != System.Net.HttpStatusCode.OK)
             {
@@ -641,7 +642,7 @@ namespace Syrenix.Biz.Service
             if (rr == null || rr.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
             {
                 // 无网络连接或断开
-                return BizVo.Failure<List<ShipperProductVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<ShipperProductVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (rr.StatusCode != System.Net.HttpStatusCode.OK)
             {
@@ -697,7 +698,7 @@ namespace Syrenix.Biz.Service
             if (rr == null || rr.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
             {
                 // 无网络连接或断开
-                return BizVo.Failure<RemainDetailSummaryVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<RemainDetailSummaryVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (rr.StatusCode != System.Net.HttpStatusCode.OK)
             {
@@ -736,7 +737,7 @@ namespace Syrenix.Biz.Service
             if (rr == null || rr.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
             {
                 // 无网络连接或断开
-                return BizVo.Failure<List<ShipperVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<ShipperVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (rr.StatusCode != System.Net.HttpStatusCode.OK)
             {
@@ -788,7 +789,7 @@ namespace Syrenix.Biz.Service
             if (rr == null || rr.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
             {
                 // 无网络连接或断开
-                return BizVo.Failure<List<ShipperExchangeOrderVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<ShipperExchangeOrderVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (rr.StatusCode != System.Net.HttpStatusCode.OK)
             {
@@ -845,7 +846,7 @@ namespace Syrenix.Biz.Service
             if (rr == null || rr.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
             {
                 // 无网络连接或断开
-                return BizVo.Failure<ShipperExchangeOrderSummaryVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<ShipperExchangeOrderSummaryVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (rr.StatusCode != System.Net.HttpStatusCode.OK)
             {
@@ -904,7 +905,7 @@ namespace Syrenix.Biz.Service
             if (rr == null || rr.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
             {
                 // 无网络连接或断开
-                return BizVo.Failure<List<ExchangeOrderTraderVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<ExchangeOrderTraderVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (rr.StatusCode != System.Net.HttpStatusCode.OK)
             {
@@ -974,7 +975,7 @@ namespace Syrenix.Biz.Service
             if (rr == null || rr.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
             {
                 // 无网络连接或断开
-                return BizVo.Failure<ExchangeOrderTraderSummaryVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<ExchangeOrderTraderSummaryVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (rr.StatusCode != System.Net.HttpStatusCode.OK)
             {
@@ -1026,7 +1027,7 @@ namespace Syrenix.Biz.Service
             if (rr == null || rr.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
             {
                 // 无网络连接或断开
-                return BizVo.Failure<List<ProductFeatureRemainSummaryVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<ProductFeatureRemainSummaryVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (rr.StatusCode != System.Net.HttpStatusCode.OK)
             {

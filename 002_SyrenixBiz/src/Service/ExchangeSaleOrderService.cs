@@ -72,7 +72,7 @@ namespace Syrenix.Biz.Service
             // Any other non-200 status is treated as a server error.
             if (response == null || response.StatusCode == 408)
             {
-                return BizVo.Failure<List<ExchangeSaleOrderVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<ExchangeSaleOrderVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
 
             if (response.StatusCode != 200)
@@ -184,7 +184,7 @@ namespace Syrenix.Biz.Service
             var response = ExchangeSaleOrderHttpService.ListSummary(scanExchangeSaleOrderRdto);
             if (response == null || response.StatusCode == 408)
             {
-                return BizVo.Failure<ExchangeSaleOrderListSummaryVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<ExchangeSaleOrderListSummaryVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
 
             if (response.StatusCode != 200)
@@ -233,7 +233,7 @@ namespace Syrenix.Biz.Service
             var response = ExchangeSaleOrderHttpService.View(orderId);
             if (response == null || response.StatusCode == 408)
             {
-                return BizVo.Failure<ExchangeSaleOrderVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<ExchangeSaleOrderVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (response.StatusCode != 200)
             {
@@ -329,7 +329,7 @@ namespace Syrenix.Biz.Service
             var response = ExchangeSaleOrderHttpService.ListHang(pageIndex, pageSize);
             if (response == null || response.StatusCode == 408)
             {
-                return BizVo.Failure<List<ExchangeSaleOrderHangVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<ExchangeSaleOrderHangVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
 
             if (response.StatusCode != 200)
@@ -422,7 +422,7 @@ namespace Syrenix.Biz.Service
             var response = ExchangeSaleOrderHttpService.Fetch(orderId);
             if (response == null || response.StatusCode == 408)
             {
-                return BizVo.Failure<ExchangeSaleOrderHangVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<ExchangeSaleOrderHangVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (response.StatusCode != 200)
             {
@@ -545,7 +545,7 @@ namespace Syrenix.Biz.Service
             var response = ExchangeSaleOrderHttpService.Add(addExchangeSaleOrderRdto);
             if (response == null || response.StatusCode == 408)
             {
-                return BizVo.Failure<string>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<string>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
 
             if (response.StatusCode != 200)
@@ -628,7 +628,7 @@ namespace Syrenix.Biz.Service
             var response = ExchangeSaleOrderHttpService.Edit(editExchangeSaleOrderRdto);
             if (response == null || response.StatusCode == 408)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
 
             if (response.StatusCode != 200)
@@ -704,7 +704,7 @@ namespace Syrenix.Biz.Service
             var response = ExchangeSaleOrderHttpService.Hang(addExchangeSaleOrderHangRqo);
             if (response == null || response.StatusCode == 408)
             {
-                return BizVo.Failure<string>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<string>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
 
             if (response.StatusCode != 200)
@@ -743,7 +743,7 @@ namespace Syrenix.Biz.Service
             var response = ExchangeSaleOrderHttpService.Del(orderId);
             if (response == null || response.StatusCode == 408)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (response.StatusCode != 200)
             {
@@ -778,7 +778,7 @@ namespace Syrenix.Biz.Service
             var response = ExchangeSaleOrderHttpService.DelHang(orderId);
             if (response == null || response.StatusCode == 408)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (response.StatusCode != 200)
             {
@@ -814,7 +814,7 @@ namespace Syrenix.Biz.Service
             var response = ExchangeSaleOrderHttpService.Del(orderId);
             if (response == null || response.StatusCode == 408)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (response.StatusCode != 200)
             {
@@ -868,7 +868,7 @@ namespace Syrenix.Biz.Service
             var response = ExchangeSaleOrderHttpService.ListExport(scanExchangeSaleOrderRdto);
             if (response == null || response.StatusCode == 408)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
 
             if (response.StatusCode != 200)
@@ -956,7 +956,7 @@ namespace Syrenix.Biz.Service
             var response = ExchangeSaleOrderHttpService.ListSummary(scanExchangeSaleOrderRdto);
             if (response == null || response.StatusCode == 408)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
 
             if (response.StatusCode != 200)
@@ -1289,7 +1289,7 @@ namespace Syrenix.Biz.Service
                 {
                     // A failure on any page abandons the whole export, and nothing written to the
                     // sheet so far is saved.
-                    return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                    return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
                 }
                 if (response2.StatusCode != 200)
                 {
@@ -1671,7 +1671,7 @@ namespace Syrenix.Biz.Service
             var response = ExchangeSaleOrderHttpService.HangOrderCount();
             if (response == null || response.StatusCode == 408)
             {
-                return BizVo.Failure<int>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<int>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
 
             if (response.StatusCode != 200)

@@ -37,7 +37,7 @@ namespace Syrenix.Biz.Service
             // A null response is tested before StatusCode is read, so this order must stay.
             if (httpRsp == null || (Int32)httpRsp.StatusCode == 408)
             {
-                return BizVo.Failure<StatisticsOrderVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<StatisticsOrderVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             else if ((Int32)httpRsp.StatusCode != 200)
             {
@@ -102,7 +102,7 @@ namespace Syrenix.Biz.Service
             var httpRsp = ExchangeStatisticsHttpService.Collect(reqDto);
             if (httpRsp == null || (Int32)httpRsp.StatusCode == 408)
             {
-                return BizVo.Failure<List<StatisticsCollectOrderVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<StatisticsCollectOrderVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             else if ((Int32)httpRsp.StatusCode != 200)
             {
@@ -146,7 +146,7 @@ namespace Syrenix.Biz.Service
             var httpRsp = ExchangeStatisticsHttpService.Sale(reqDto);
             if (httpRsp == null || (Int32)httpRsp.StatusCode == 408)
             {
-                return BizVo.Failure<List<StatisticsSaleOrderVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<StatisticsSaleOrderVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             else if ((Int32)httpRsp.StatusCode != 200)
             {

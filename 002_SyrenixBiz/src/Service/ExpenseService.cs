@@ -47,7 +47,7 @@ namespace Syrenix.Biz.Service
             var remoteResponse = ExpenseHttpService.List(expenseListReqrO);
             if (remoteResponse == null || remoteResponse.StatusCode == 0x198)
             {
-                return BizVo.Failure<List<ExpenseVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<ExpenseVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResponse.StatusCode != 200)
             {
@@ -103,7 +103,7 @@ namespace Syrenix.Biz.Service
             var remoteResponse = ExpenseHttpService.View(id);
             if (remoteResponse == null || remoteResponse.StatusCode == 0x198)
             {
-                return BizVo.Failure<ExpenseVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<ExpenseVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResponse.StatusCode != 200)
             {
@@ -162,7 +162,7 @@ namespace Syrenix.Biz.Service
             var remoteResponse = ExpenseHttpService.Add(expenseAddReqrO);
             if (remoteResponse == null || remoteResponse.StatusCode == 0x198)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResponse.StatusCode != 200)
             {
@@ -210,7 +210,7 @@ namespace Syrenix.Biz.Service
             var remoteResponse = ExpenseHttpService.Edit(expenseEditReqrO);
             if (remoteResponse == null || remoteResponse.StatusCode == 0x198)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResponse.StatusCode != 200)
             {
@@ -233,7 +233,7 @@ namespace Syrenix.Biz.Service
             var remoteResponse = ExpenseHttpService.Del(id);
             if (remoteResponse == null || remoteResponse.StatusCode == 0x198)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResponse.StatusCode != 200)
             {
@@ -260,7 +260,7 @@ namespace Syrenix.Biz.Service
             var remoteResponse = ExpenseHttpService.DelBatch(ids);
             if (remoteResponse == null || remoteResponse.StatusCode == 0x198)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResponse.StatusCode != 200)
             {

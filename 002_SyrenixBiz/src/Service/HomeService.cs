@@ -52,7 +52,7 @@ namespace Syrenix.Biz.Service
             // A null response and HTTP 408 both count as a network failure and carry code 1500;
             // every other non-200 status gets a generic server error with no code.
             if (remote == null || (int)remote.StatusCode == 408)
-                return BizVo.Failure<HomeDayCollectVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<HomeDayCollectVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             if ((int)remote.StatusCode != 200)
                 return BizVo.Failure<HomeDayCollectVo>("服务器发生错了");
             HttpRemote<HomeDayCollectRBO> response = remote.Body;
@@ -98,7 +98,7 @@ namespace Syrenix.Biz.Service
 
             RemoteResponse<HttpRemote<HomeYearCollectRBO>> remote = HomeHttpService.SummaryCollectYear();
             if (remote == null || (int)remote.StatusCode == 408)
-                return BizVo.Failure<HomeYearCollectVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<HomeYearCollectVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             if ((int)remote.StatusCode != 200)
                 return BizVo.Failure<HomeYearCollectVo>("服务器发生错了");
             HttpRemote<HomeYearCollectRBO> response = remote.Body;
@@ -140,7 +140,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote<List<HomeLatelyTrendCollectRBO>>> remote = HomeHttpService.SummaryTrendAvgPrice();
 
             if (remote == null || (int)remote.StatusCode == 408)
-                return BizVo.Failure<List<HomeLatelyTrendSummaryVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<HomeLatelyTrendSummaryVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             if ((int)remote.StatusCode != 200)
                 return BizVo.Failure<List<HomeLatelyTrendSummaryVo>>("服务器发生错了");
             HttpRemote<List<HomeLatelyTrendCollectRBO>> response = remote.Body;

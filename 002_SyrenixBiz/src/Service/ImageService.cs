@@ -19,7 +19,7 @@ namespace Syrenix.Biz.Service
             // A null response is treated like a connect timeout and reported with code 1500 as a
             // network problem.
             if (remoteResponse == null || remoteResponse.StatusCode == GHttpStatusCode.CONNECT_TIMEOUT)
-                return BizVo.Failure<string>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<string>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             if (remoteResponse.StatusCode != GHttpStatusCode.OK)
                 return BizVo.Failure<string>("服务器发生错了");
 

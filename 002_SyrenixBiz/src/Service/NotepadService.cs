@@ -5,6 +5,7 @@ using Syrenix.Biz.Model.Remote.RBO;
 using Syrenix.Biz.Model.Remote;
 using Syrenix.SDK.Remote;
 using Syrenix.Biz.Model.Remote.RDTO;
+using Syrenix.Biz.Support;
 
 namespace Syrenix.Biz.Service
 {
@@ -25,7 +26,7 @@ namespace Syrenix.Biz.Service
             var remoteResponse = NotepadHttpService.List(keyword, pageIndex, pageSize);
             if (remoteResponse == null || remoteResponse.StatusCode == 0x198)
             {
-                return BizVo.Failure<List<NotepadVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<NotepadVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResponse.StatusCode != 200)
             {
@@ -92,7 +93,7 @@ namespace Syrenix.Biz.Service
             // 1500.
             if (remoteResponse == null || remoteResponse.StatusCode == 0x198)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResponse.StatusCode != 200)
             {
@@ -134,7 +135,7 @@ namespace Syrenix.Biz.Service
             var remoteResponse = NotepadHttpService.Edit(editNotepadRdto);
             if (remoteResponse == null || remoteResponse.StatusCode == 0x198)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResponse.StatusCode != 200)
             {
@@ -157,7 +158,7 @@ namespace Syrenix.Biz.Service
             var remoteResponse = NotepadHttpService.View(id);
             if (remoteResponse == null || remoteResponse.StatusCode == 0x198)
             {
-                return BizVo.Failure<NotepadVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<NotepadVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResponse.StatusCode != 200)
             {
@@ -200,7 +201,7 @@ namespace Syrenix.Biz.Service
             var remoteResponse = NotepadHttpService.CancelTop(id);
             if (remoteResponse == null || remoteResponse.StatusCode == 0x198)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResponse.StatusCode != 200)
             {
@@ -223,7 +224,7 @@ namespace Syrenix.Biz.Service
             var remoteResponse = NotepadHttpService.Del(id);
             if (remoteResponse == null || remoteResponse.StatusCode == 0x198)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResponse.StatusCode != 200)
             {

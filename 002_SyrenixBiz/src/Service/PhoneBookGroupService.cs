@@ -4,6 +4,7 @@ using Syrenix.SDK.Inject.Annotation;
 using Syrenix.Biz.Model.Remote.RBO;
 using Syrenix.Biz.Model.Remote;
 using Syrenix.SDK.Remote;
+using Syrenix.Biz.Support;
 
 namespace Syrenix.Biz.Service
 {
@@ -23,7 +24,7 @@ namespace Syrenix.Biz.Service
             // code 1500. Other non-200 statuses give a generic server error.
             if (remoteResponse == null || remoteResponse.StatusCode == 0x198)
             {
-                return BizVo.Failure<List<PhoneBookGroupVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<PhoneBookGroupVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResponse.StatusCode != 200)
             {
@@ -70,7 +71,7 @@ namespace Syrenix.Biz.Service
             var remoteResponse = PhoneBookGroupHttpService.Add(name);
             if (remoteResponse == null || remoteResponse.StatusCode == 0x198)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResponse.StatusCode != 200)
             {
@@ -93,7 +94,7 @@ namespace Syrenix.Biz.Service
             var remoteResponse = PhoneBookGroupHttpService.Edit(id, name);
             if (remoteResponse == null || remoteResponse.StatusCode == 0x198)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResponse.StatusCode != 200)
             {
@@ -116,7 +117,7 @@ namespace Syrenix.Biz.Service
             var remoteResponse = PhoneBookGroupHttpService.View(id);
             if (remoteResponse == null || remoteResponse.StatusCode == 0x198)
             {
-                return BizVo.Failure<PhoneBookGroupVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<PhoneBookGroupVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResponse.StatusCode != 200)
             {
@@ -155,7 +156,7 @@ namespace Syrenix.Biz.Service
             var remoteResponse = PhoneBookGroupHttpService.Move(id, direction);
             if (remoteResponse == null || remoteResponse.StatusCode == 0x198)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResponse.StatusCode != 200)
             {
@@ -178,7 +179,7 @@ namespace Syrenix.Biz.Service
             var remoteResponse = PhoneBookGroupHttpService.Del(id);
             if (remoteResponse == null || remoteResponse.StatusCode == 0x198)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResponse.StatusCode != 200)
             {

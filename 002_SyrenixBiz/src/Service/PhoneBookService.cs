@@ -4,6 +4,7 @@ using System.Net;
 using Syrenix.Biz.Model.Remote.RBO;
 using Syrenix.Biz.Model.Vo;
 using Syrenix.SDK.Inject.Annotation;
+using Syrenix.Biz.Support;
 
 namespace Syrenix.Biz.Service
 {
@@ -25,7 +26,7 @@ namespace Syrenix.Biz.Service
             // order of checks is repeated in every method below.
             if (response == null || response.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure<List<PhoneBookVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<PhoneBookVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (response.StatusCode != HttpStatusCode.OK)
             {
@@ -78,7 +79,7 @@ namespace Syrenix.Biz.Service
             var response = this.PhoneBookHttpService.ListSimple(keyword);
             if (response == null || response.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure<List<PhoneBookVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<PhoneBookVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (response.StatusCode != HttpStatusCode.OK)
             {
@@ -118,7 +119,7 @@ namespace Syrenix.Biz.Service
             var response = this.PhoneBookHttpService.ListExport(keyword, phoneBookGroupId);
             if (response == null || response.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (response.StatusCode != HttpStatusCode.OK)
             {
@@ -185,7 +186,7 @@ namespace Syrenix.Biz.Service
             var response = this.PhoneBookHttpService.Add(data);
             if (response == null || response.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (response.StatusCode != HttpStatusCode.OK)
             {
@@ -220,7 +221,7 @@ namespace Syrenix.Biz.Service
             var response = this.PhoneBookHttpService.Edit(data);
             if (response == null || response.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (response.StatusCode != HttpStatusCode.OK)
             {
@@ -247,7 +248,7 @@ namespace Syrenix.Biz.Service
             var response = this.PhoneBookHttpService.View(id);
             if (response == null || response.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure<PhoneBookVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<PhoneBookVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (response.StatusCode != HttpStatusCode.OK)
             {
@@ -293,7 +294,7 @@ namespace Syrenix.Biz.Service
             var response = this.PhoneBookHttpService.Move(ids, phoneBookGroupId);
             if (response == null || response.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (response.StatusCode != HttpStatusCode.OK)
             {
@@ -316,7 +317,7 @@ namespace Syrenix.Biz.Service
             var response = this.PhoneBookHttpService.Del(id);
             if (response == null || response.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (response.StatusCode != HttpStatusCode.OK)
             {
@@ -343,7 +344,7 @@ namespace Syrenix.Biz.Service
             var response = this.PhoneBookHttpService.DeleteBatch(ids);
             if (response == null || response.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (response.StatusCode != HttpStatusCode.OK)
             {

@@ -6,6 +6,7 @@ namespace Syrenix.Biz.Service
     using Syrenix.Biz.Model.Remote;
     using Syrenix.Biz.Model.Remote.Manage;
     using Syrenix.Biz.Model.Vo;
+    using Syrenix.Biz.Support;
     
     /// <summary>
     /// Wraps the product remote service and turns its responses into BizVo results. Network and
@@ -41,7 +42,7 @@ namespace Syrenix.Biz.Service
             // business code. Keep that order so a missing body is never read.
             if(null == remoteResponse || (int)remoteResponse.StatusCode == 408)
             {
-                return BizVo.Failure<List<ProductVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<ProductVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             // Any other non-200 status becomes a generic server failure. The actual status code is
             // not passed on.
@@ -94,7 +95,7 @@ namespace Syrenix.Biz.Service
             
             if(null == remoteResponse || (int)remoteResponse.StatusCode == 408)
             {
-                return BizVo.Failure<List<ProductVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<ProductVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if(remoteResponse.StatusCode != System.Net.HttpStatusCode.OK)
             {
@@ -138,7 +139,7 @@ namespace Syrenix.Biz.Service
             
             if(null == remoteResponse || (int)remoteResponse.StatusCode == 408)
             {
-                return BizVo.Failure<ProductVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<ProductVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if(remoteResponse.StatusCode != System.Net.HttpStatusCode.OK)
             {
@@ -183,7 +184,7 @@ namespace Syrenix.Biz.Service
             
             if(null == remoteResponse || (int)remoteResponse.StatusCode == 408)
             {
-                return BizVo.Failure<List<ProductVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<ProductVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if(remoteResponse.StatusCode != System.Net.HttpStatusCode.OK)
             {
@@ -228,7 +229,7 @@ namespace Syrenix.Biz.Service
             
             if(null == remoteResponse || (int)remoteResponse.StatusCode == 408)
             {
-                return BizVo.Failure<ProductVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<ProductVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if(remoteResponse.StatusCode != System.Net.HttpStatusCode.OK)
             {
@@ -278,7 +279,7 @@ namespace Syrenix.Biz.Service
 
             if (null == remoteResponse || (int)remoteResponse.StatusCode == 408)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResponse.StatusCode != System.Net.HttpStatusCode.OK)
             {
@@ -314,7 +315,7 @@ namespace Syrenix.Biz.Service
 
             if (null == remoteResponse || (int)remoteResponse.StatusCode == 408)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResponse.StatusCode != System.Net.HttpStatusCode.OK)
             {
@@ -349,7 +350,7 @@ namespace Syrenix.Biz.Service
 
             if (null == remoteResponse || (int)remoteResponse.StatusCode == 408)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResponse.StatusCode != System.Net.HttpStatusCode.OK)
             {
@@ -377,7 +378,7 @@ namespace Syrenix.Biz.Service
             
             if(null == remoteResponse || (int)remoteResponse.StatusCode == 408)
             {
-                return BizVo.Failure<List<ProductVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<ProductVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if(remoteResponse.StatusCode != System.Net.HttpStatusCode.OK)
             {
@@ -422,7 +423,7 @@ namespace Syrenix.Biz.Service
             
             if(null == remoteResponse || (int)remoteResponse.StatusCode == 408)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if(remoteResponse.StatusCode != System.Net.HttpStatusCode.OK)
             {

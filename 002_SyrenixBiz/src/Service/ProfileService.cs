@@ -41,7 +41,7 @@ namespace Syrenix.Biz.Service
             // reported as a server error instead of a network problem the user can retry.
             if (remoteResponse == null || (int)remoteResponse.StatusCode == 408)
             {
-                return BizVo.Failure<string>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<string>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if ((int)remoteResponse.StatusCode != 200)
             {
@@ -92,7 +92,7 @@ namespace Syrenix.Biz.Service
             var remoteResponse = ProfileHttpService.EditBaseInfo(remoteBody);
             if (remoteResponse == null || (int)remoteResponse.StatusCode == 408)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if ((int)remoteResponse.StatusCode != 200)
             {
@@ -138,7 +138,7 @@ namespace Syrenix.Biz.Service
             var remoteResponse = ProfileHttpService.BaseInfo();
             if (remoteResponse == null || (int)remoteResponse.StatusCode == 408)
             {
-                return BizVo.Failure<PurchaserUserInfoVO>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<PurchaserUserInfoVO>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if ((int)remoteResponse.StatusCode != 200)
             {
@@ -211,7 +211,7 @@ namespace Syrenix.Biz.Service
             var remoteResponse = ProfileHttpService.EditPassword(profileEditPasswordReqRO);
             if (remoteResponse == null || (int)remoteResponse.StatusCode == 408)
             {
-                return BizVo.Failure<ProfileEditPasswordRespVO>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<ProfileEditPasswordRespVO>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if ((int)remoteResponse.StatusCode != 200)
             {
@@ -252,7 +252,7 @@ namespace Syrenix.Biz.Service
             var remoteResponse = ProfileHttpService.EditPhone(profileEditPhoneReqRO);
             if (remoteResponse == null || (int)remoteResponse.StatusCode == 408)
             {
-                return BizVo.Failure<ProfileEditPhoneRespVO>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<ProfileEditPhoneRespVO>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if ((int)remoteResponse.StatusCode != 200)
             {
@@ -301,7 +301,7 @@ namespace Syrenix.Biz.Service
             var remoteResponse = ProfileHttpService.LoginLog(PurchaserLoginLogReqRO);
             if (remoteResponse == null || (int)remoteResponse.StatusCode == 408)
             {
-                return BizVo.Failure<List<PurchaserLoginLogVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<PurchaserLoginLogVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if ((int)remoteResponse.StatusCode != 200)
             {
@@ -347,7 +347,7 @@ namespace Syrenix.Biz.Service
             var remoteResponse = ProfileHttpService.OperationLogModuleTypeList();
             if (remoteResponse == null || (int)remoteResponse.StatusCode == 408)
             {
-                return BizVo.Failure<List<OperationLogModuleTypeVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<OperationLogModuleTypeVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if ((int)remoteResponse.StatusCode != 200)
             {
@@ -388,7 +388,7 @@ namespace Syrenix.Biz.Service
             var remoteResponse = ProfileHttpService.OperationLogActionTypeList();
             if (remoteResponse == null || (int)remoteResponse.StatusCode == 408)
             {
-                return BizVo.Failure<List<OperationLogActionTypeVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<OperationLogActionTypeVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if ((int)remoteResponse.StatusCode != 200)
             {
@@ -446,7 +446,7 @@ namespace Syrenix.Biz.Service
             var remoteResponse = ProfileHttpService.OperationLog(purchaserOperationLogReqRO);
             if (remoteResponse == null || (int)remoteResponse.StatusCode == 408)
             {
-                return BizVo.Failure<List<PurchaserOperationLogVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<PurchaserOperationLogVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if ((int)remoteResponse.StatusCode != 200)
             {
@@ -498,7 +498,7 @@ namespace Syrenix.Biz.Service
             var remoteResponse = ProfileHttpService.SysInfo(infoType, pageIndex, pageSize);
             if (remoteResponse == null || (int)remoteResponse.StatusCode == 408)
             {
-                return BizVo.Failure<List<SysInfoVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<SysInfoVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if ((int)remoteResponse.StatusCode != 200)
             {
@@ -548,7 +548,7 @@ namespace Syrenix.Biz.Service
             var remoteResponse = ProfileHttpService.Feedback(feedbackReqRO);
             if (remoteResponse == null || (int)remoteResponse.StatusCode == 408)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if ((int)remoteResponse.StatusCode != 200)
             {
@@ -580,7 +580,7 @@ namespace Syrenix.Biz.Service
             var remoteResponse = ProfileHttpService.CheckSingleLogin(PurchaserCheckSingleLoginReqRO);
             if (remoteResponse == null || (int)remoteResponse.StatusCode == 408)
             {
-                return BizVo.Failure<SingleLoginVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<SingleLoginVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if ((int)remoteResponse.StatusCode != 200)
             {
@@ -612,7 +612,7 @@ namespace Syrenix.Biz.Service
             var remoteResponse = ProfileHttpService.SafeRank();
             if (remoteResponse == null || (int)remoteResponse.StatusCode == 408)
             {
-                return BizVo.Failure<int>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<int>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if ((int)remoteResponse.StatusCode != 200)
             {

@@ -43,7 +43,7 @@ namespace Syrenix.Biz.Service
                     // 1500 marks a network problem, either no response or a timeout, so callers
                     // can tell it apart from server errors. The user is asked to check the
                     // connection and retry.
-                    return BizVo.Failure<PurchaserCompanyVo>(1500, "您的网络状态异常，请检查后重试！");
+                    return BizVo.Failure<PurchaserCompanyVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
                 }
 
                 // Any non-OK transport status other than a timeout is reported as a generic server
@@ -201,7 +201,7 @@ namespace Syrenix.Biz.Service
                 RemoteResponse<HttpRemote<PurchaserCompanyRespRO>> remote = this.PurchaserCompanyHttpService.Save(purchaserCompanyReqVo);
                 if (remote == null || remote.StatusCode == RemoteStatusCode.TIMEOUT)
                 {
-                    return BizVo.Failure<PurchaserCompanyVo>(1500, "您的网络状态异常，请检查后重试！");
+                    return BizVo.Failure<PurchaserCompanyVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
                 }
 
                 if (remote.StatusCode != RemoteStatusCode.OK)

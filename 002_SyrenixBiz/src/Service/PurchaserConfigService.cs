@@ -57,7 +57,7 @@ namespace Syrenix.Biz.Service {
         public BizVo<string> GetPrepareSinglePrice() {
             var remoteResp = PurchaserConfigHttpService.GetPrepareSinglePrice();
             if (remoteResp == null || remoteResp.StatusCode == 408) {
-                return BizVo.Failure<string>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<string>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResp.StatusCode != 200) {
                 return BizVo.Failure<string>("服务器发生错了");
@@ -83,7 +83,7 @@ namespace Syrenix.Biz.Service {
         public BizVo<PurchaserConfigSinglePriceVo> GeDefaultProductSinglePrice() {
             var remoteResp = PurchaserConfigHttpService.GetProductPrepareSinglePrice();
             if (remoteResp == null || remoteResp.StatusCode == 408) {
-                return BizVo.Failure<PurchaserConfigSinglePriceVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<PurchaserConfigSinglePriceVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResp.StatusCode != 200) {
                 return BizVo.Failure<PurchaserConfigSinglePriceVo>("服务器发生错了");
@@ -119,7 +119,7 @@ namespace Syrenix.Biz.Service {
         public BizVo<PurchaserConfigSinglePriceVo> GetProductSinglePrice() {
             var remoteResp = PurchaserConfigHttpService.GetProductPrepareSinglePrice();
             if (remoteResp == null || remoteResp.StatusCode == 408) {
-                return BizVo.Failure<PurchaserConfigSinglePriceVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<PurchaserConfigSinglePriceVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResp.StatusCode != 200) {
                 return BizVo.Failure<PurchaserConfigSinglePriceVo>("服务器发生错了");
@@ -170,7 +170,7 @@ namespace Syrenix.Biz.Service {
             }
             var remoteResp = PurchaserConfigHttpService.SaveProductPrepareSinglePrice(savePurchaserConfigProductSinglePriceRDTO);
             if (remoteResp == null || remoteResp.StatusCode == 408) {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResp.StatusCode != 200) {
                 return BizVo.Failure("服务器发生错了");
@@ -200,7 +200,7 @@ namespace Syrenix.Biz.Service {
         public BizVo<List<ProductVo>> GetPurchaserConfigSingleVolume() {
             var remoteResp = PurchaserConfigHttpService.GetPrepareSingleVolume();
             if (remoteResp == null || remoteResp.StatusCode == 408) {
-                return BizVo.Failure<List<ProductVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<ProductVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResp.StatusCode != 200) {
                 return BizVo.Failure<List<ProductVo>>("服务器发生错了");
@@ -248,7 +248,7 @@ namespace Syrenix.Biz.Service {
             }
             var remoteResp = PurchaserConfigHttpService.SavePrepareSingleVolume(savePurchaserConfigSingleVolumeRDTO);
             if (remoteResp == null || remoteResp.StatusCode == 408) {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResp.StatusCode != 200) {
                 return BizVo.Failure("服务器发生错了");
@@ -381,7 +381,7 @@ namespace Syrenix.Biz.Service {
             } else {
                 var remoteResp = PurchaserConfigHttpService.GetOrderSetting();
                 if (remoteResp == null || remoteResp.StatusCode == 408) {
-                    return BizVo.Failure<string>(1500, "您的网络状态异常，请检查后重试！");
+                    return BizVo.Failure<string>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
                 }
                 if (remoteResp.StatusCode != 200) {
                     return BizVo.Failure<string>("服务器发生错了");
@@ -408,7 +408,7 @@ namespace Syrenix.Biz.Service {
             //1、调用接口保存数据
             var remoteResp = PurchaserConfigHttpService.SaveOrderSetting(configValue);
             if (remoteResp == null || remoteResp.StatusCode == 408) {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResp.StatusCode != 200) {
                 return BizVo.Failure("服务器发生错了");
@@ -453,7 +453,7 @@ namespace Syrenix.Biz.Service {
         public BizVo<PurchaserConfigLockScreenVo> GetLockScreen() {
             var remoteResp = PurchaserConfigHttpService.GetLockScreen();
             if (remoteResp == null || remoteResp.StatusCode == 408) {
-                return BizVo.Failure<PurchaserConfigLockScreenVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<PurchaserConfigLockScreenVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResp.StatusCode != 200) {
                 return BizVo.Failure<PurchaserConfigLockScreenVo>("服务器发生错了");
@@ -486,7 +486,7 @@ namespace Syrenix.Biz.Service {
             savePurchaserConfigLockScreenRDTO.Timeout = timeout;
             var remoteResp = PurchaserConfigHttpService.SaveLockScreen(savePurchaserConfigLockScreenRDTO);
             if (remoteResp == null || remoteResp.StatusCode == 408) {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResp.StatusCode != 200) {
                 return BizVo.Failure("服务器发生错了");
@@ -522,7 +522,7 @@ namespace Syrenix.Biz.Service {
             purchaserConfigStockSaveReqRO.ConfigEndTime = configEndTime;
             var remoteResp = PurchaserConfigHttpService.SaveStockConfig(purchaserConfigStockSaveReqRO);
             if (remoteResp == null) {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResp.StatusCode != 200) {
                 return BizVo.Failure("服务器发生错了");
@@ -544,7 +544,7 @@ namespace Syrenix.Biz.Service {
         public BizVo<PurchaserConfigStockVo> GetStockConfig() {
             var remoteResp = PurchaserConfigHttpService.GetStockConfig();
             if (remoteResp == null) {
-                return BizVo.Failure<PurchaserConfigStockVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<PurchaserConfigStockVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (remoteResp.StatusCode != 200) {
                 return BizVo.Failure<PurchaserConfigStockVo>("服务器发生错了");

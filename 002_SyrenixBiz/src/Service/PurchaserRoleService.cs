@@ -4,6 +4,7 @@ using Syrenix.Biz.Model.Vo;
 using Syrenix.Biz.Utils;
 using Syrenix.SDK.Inject.Annotation;
 using System.Collections.Generic;
+using Syrenix.Biz.Support;
 
 namespace Syrenix.Biz.Service
 {
@@ -25,7 +26,7 @@ namespace Syrenix.Biz.Service
             var response = PurchaserRoleHttpService.RolePermission();
 
             var failureBizVo = response == null || (int)response.StatusCode == 408
-                ? BizVo.Failure<PurchaserRolePermissionVo>(1500, "您的网络状态异常，请检查后重试！")
+                ? BizVo.Failure<PurchaserRolePermissionVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！")
                 : (int)response.StatusCode != 200
                     ? BizVo.Failure<PurchaserRolePermissionVo>("服务器发生错了 原因：" + response.Description)
                     : (response.Body == null
@@ -144,7 +145,7 @@ namespace Syrenix.Biz.Service
             var response = PurchaserRoleHttpService.ListRole();
 
             var failureBizVo = response == null || (int)response.StatusCode == 408
-                ? BizVo.Failure<List<PurchaserRoleVo>>(1500, "您的网络状态异常，请检查后重试！")
+                ? BizVo.Failure<List<PurchaserRoleVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！")
                 : (int)response.StatusCode != 200
                     ? BizVo.Failure<List<PurchaserRoleVo>>("服务器发生错了")
                     : (response.Body == null
@@ -193,7 +194,7 @@ namespace Syrenix.Biz.Service
             var response = PurchaserRoleHttpService.AddRole(addRoleRDTO);
 
             var failureBizVo = response == null || (int)response.StatusCode == 408
-                ? BizVo.Failure(1500, "您的网络状态异常，请检查后重试！")
+                ? BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！")
                 : ((int)response.StatusCode != 200
                     ? BizVo.Failure("服务器发生错了")
                     : response.Body == null
@@ -224,7 +225,7 @@ namespace Syrenix.Biz.Service
             var response = PurchaserRoleHttpService.EditRole(editRoleRDTO);
 
             var failureBizVo = response == null || (int)response.StatusCode == 408
-                ? BizVo.Failure(1500, "您的网络状态异常，请检查后重试！")
+                ? BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！")
                 : ((int)response.StatusCode != 200
                     ? BizVo.Failure("服务器发生错了")
                     : response.Body == null
@@ -247,7 +248,7 @@ namespace Syrenix.Biz.Service
             var response = PurchaserRoleHttpService.DelRole(roleId);
 
             var failureBizVo = response == null || (int)response.StatusCode == 408
-                ? BizVo.Failure(1500, "您的网络状态异常，请检查后重试！")
+                ? BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！")
                 : ((int)response.StatusCode != 200
                     ? BizVo.Failure("服务器发生错了")
                     : response.Body == null

@@ -4,6 +4,7 @@ using Syrenix.Biz.Model.Vo;
 using Syrenix.Biz.Utils;
 using Syrenix.SDK.Inject.Annotation;
 using System.Collections.Generic;
+using Syrenix.Biz.Support;
 
 
 namespace Syrenix.Biz.Service
@@ -29,7 +30,7 @@ namespace Syrenix.Biz.Service
             var response = this.PurchaserStaffHttpService.List(keyword, pageIndex, pageSize);
 
             var failureBizVo = response == null || (int)response.StatusCode == 408
-                ? BizVo.Failure<List<PurchaserStaffVo>>(1500, "您的网络状态异常，请检查后重试！")
+                ? BizVo.Failure<List<PurchaserStaffVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！")
                 : (int)response.StatusCode != 200
                     ? BizVo.Failure<List<PurchaserStaffVo>>("服务器发生错了")
                     : (response.Body == null
@@ -76,7 +77,7 @@ namespace Syrenix.Biz.Service
             var response = this.PurchaserStaffHttpService.View(id);
 
             var failureBizVo = response == null || (int)response.StatusCode == 408
-                ? BizVo.Failure<PurchaserStaffVo>(1500, "您的网络状态异常，请检查后重试！")
+                ? BizVo.Failure<PurchaserStaffVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！")
                 : (int)response.StatusCode != 200
                     ? BizVo.Failure<PurchaserStaffVo>("服务器发生错了")
                     : (response.Body == null
@@ -131,7 +132,7 @@ namespace Syrenix.Biz.Service
 
             var response = PurchaserStaffHttpService.AddStaff(addPurchaserStaffRDTO);
             var failureBizVo = response == null || (int)response.StatusCode == 408
-                ? BizVo.Failure(1500, "您的网络状态异常，请检查后重试！")
+                ? BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！")
                 : ((int)response.StatusCode != 200
                     ? BizVo.Failure("服务器发生错了")
                     : response.Body == null
@@ -176,7 +177,7 @@ namespace Syrenix.Biz.Service
             var response = PurchaserStaffHttpService.EditStaff(editPurchaserStaffRDTO);
 
             var failureBizVo = response == null || (int)response.StatusCode == 408
-                ? BizVo.Failure(1500, "您的网络状态异常，请检查后重试！")
+                ? BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！")
                 : ((int)response.StatusCode != 200
                     ? BizVo.Failure("服务器发生错了")
                     : response.Body == null
@@ -198,7 +199,7 @@ namespace Syrenix.Biz.Service
         {
             var response = PurchaserStaffHttpService.DelStaff(id);
             var failureBizVo = response == null || (int)response.StatusCode == 408
-                ? BizVo.Failure(1500, "您的网络状态异常，请检查后重试！")
+                ? BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！")
                 : ((int)response.StatusCode != 200
                     ? BizVo.Failure("服务器发生错了")
                     : response.Body == null

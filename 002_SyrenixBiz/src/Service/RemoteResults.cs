@@ -6,6 +6,7 @@ namespace Syrenix.Biz.Service
     using Syrenix.SDK.Remote;
     using Syrenix.Biz.Model.Remote;
     using Syrenix.Biz.Model.Vo;
+    using Syrenix.Biz.Support;
 
     /// <summary>
     /// The checks every service makes on a remote reply, in order: transport (no reply or 408
@@ -16,7 +17,7 @@ namespace Syrenix.Biz.Service
         internal static BizVo<TResult> Map<TRemote, TResult>(RemoteResponse<HttpRemote<TRemote>> remoteResponse, Func<TRemote, TResult> map)
         {
             return null == remoteResponse
-                ? BizVo.Failure<TResult>(1500, "您的网络状态异常，请检查后重试！")
+                ? BizVo.Failure<TResult>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！")
                 : Check(remoteResponse.StatusCode, remoteResponse.Body, map);
         }
 
@@ -32,7 +33,7 @@ namespace Syrenix.Biz.Service
         {
             if (null == remoteResponse)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             BizVo<object> bizVo = Check<object, object>(remoteResponse.StatusCode, remoteResponse.Body, data => data);
             return bizVo.Flag ? BizVo.Success() : BizVo.Failure(bizVo.Code, bizVo.Mistake);
@@ -42,7 +43,7 @@ namespace Syrenix.Biz.Service
         {
             if (408 == statusCode)
             {
-                return BizVo.Failure<TResult>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<TResult>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (statusCode != System.Net.HttpStatusCode.OK)
             {

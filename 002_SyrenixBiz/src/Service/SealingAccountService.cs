@@ -5,6 +5,7 @@ using Syrenix.Biz.SyncRefresh.Sdo;
 using Syrenix.SDK.Inject.Annotation;
 using Syrenix.SDK.Remote;
 using System.Collections.Generic;
+using Syrenix.Biz.Support;
 
 namespace Syrenix.Biz.Service
 {
@@ -36,7 +37,7 @@ namespace Syrenix.Biz.Service
             // Same status mapping as elsewhere: null or 408 is a network failure with code 1500,
             // other non-200 a generic server error.
             if (remote == null || (int)remote.StatusCode == 408)
-                return BizVo.Failure<List<SealingAccountVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<SealingAccountVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             if ((int)remote.StatusCode != 200)
                 return BizVo.Failure<List<SealingAccountVo>>("服务器发生错了");
             HttpRemote<List<SealingAccountRBO>> response = remote.Body;
@@ -91,7 +92,7 @@ namespace Syrenix.Biz.Service
             addSealingAccountRDTO.Description = sealingAccountVo.Description;
             RemoteResponse<HttpRemote> remote = SealingAccountHttpService.Sealing(addSealingAccountRDTO);
             if (remote == null || (int)remote.StatusCode == 408)
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             if ((int)remote.StatusCode != 200)
                 return BizVo.Failure("服务器发生错了");
             HttpRemote response = remote.Body;
@@ -117,7 +118,7 @@ namespace Syrenix.Biz.Service
             // id is sent as given with no local check; the server decides whether it exists.
             RemoteResponse<HttpRemote> remote = SealingAccountHttpService.Cancel(id);
             if (remote == null || (int)remote.StatusCode == 408)
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             if ((int)remote.StatusCode != 200)
                 return BizVo.Failure("服务器发生错了");
             HttpRemote response = remote.Body;

@@ -3,6 +3,7 @@ using Syrenix.Biz.Model.Remote.RBO;
 using Syrenix.Biz.Model.Vo;
 using Syrenix.SDK.Inject.Annotation;
 using Syrenix.SDK.Remote;
+using Syrenix.Biz.Support;
 
 namespace Syrenix.Biz.Service
 {
@@ -48,7 +49,7 @@ namespace Syrenix.Biz.Service
             };
             RemoteResponse<HttpRemote> remote = SoftwareHttpService.Clear(dataClearReqRO);
             if (remote == null || (int)remote.StatusCode == 408)
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             if ((int)remote.StatusCode != 200)
                 return BizVo.Failure( "服务器发生错了");
             HttpRemote response = remote.Body;
@@ -78,7 +79,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote<DataClearConfirmRespRO>> remote = SoftwareHttpService.ClearConfirm(dataClearConfirmReqRO);
 
             if (remote == null || (int)remote.StatusCode == 408)
-                return BizVo.Failure<string>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<string>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             if ((int)remote.StatusCode != 200)
                 return BizVo.Failure<string>("服务器发生错了");
             HttpRemote<DataClearConfirmRespRO> response = remote.Body;
@@ -134,7 +135,7 @@ namespace Syrenix.Biz.Service
         {
             RemoteResponse<HttpRemote<SysSoftwareVersionRBO>> remote = SoftwareHttpService.Release();
             if (remote == null || (int)remote.StatusCode == 408)
-                return BizVo.Failure<SysSoftwareVersionVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<SysSoftwareVersionVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             if ((int)remote.StatusCode != 200)
                 return BizVo.Failure<SysSoftwareVersionVo>("服务器发生错了");
             HttpRemote<SysSoftwareVersionRBO> response = remote.Body;

@@ -41,7 +41,7 @@ namespace Syrenix.Biz.Service
             // same four-step check repeats in every method of this class.
             if (httpResponse == null || 408 == (int)httpResponse.StatusCode)
             {
-                return BizVo.Failure<List<StockInOrderDescVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<StockInOrderDescVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (200 != (int)httpResponse.StatusCode)
             {
@@ -116,7 +116,7 @@ namespace Syrenix.Biz.Service
 
             if (httpResponse == null || 408 == (int)httpResponse.StatusCode)
             {
-                return BizVo.Failure<StockInOrderDescSummaryVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<StockInOrderDescSummaryVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (200 != (int)httpResponse.StatusCode)
             {
@@ -156,7 +156,7 @@ namespace Syrenix.Biz.Service
 
             if (httpResponse == null || 408 == (int)httpResponse.StatusCode)
             {
-                return BizVo.Failure<StockInOrderVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<StockInOrderVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (200 != (int)httpResponse.StatusCode)
             {
@@ -237,7 +237,7 @@ namespace Syrenix.Biz.Service
 
             if (httpResponse == null || 408 == (int)httpResponse.StatusCode)
             {
-                return BizVo.Failure<StockInOrderVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<StockInOrderVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (200 != (int)httpResponse.StatusCode)
             {
@@ -309,7 +309,7 @@ namespace Syrenix.Biz.Service
 
             if (httpResponse == null || 408 == (int)httpResponse.StatusCode)
             {
-                return BizVo.Failure<StockInOrderVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<StockInOrderVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (200 != (int)httpResponse.StatusCode)
             {
@@ -415,7 +415,7 @@ namespace Syrenix.Biz.Service
 
             if (httpResponse == null || 408 == (int)httpResponse.StatusCode)
             {
-                return BizVo.Failure<string>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<string>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (200 != (int)httpResponse.StatusCode)
             {
@@ -467,7 +467,7 @@ namespace Syrenix.Biz.Service
 
             if (httpResponse == null || 408 == (int)httpResponse.StatusCode)
             {
-                return BizVo.Failure<string>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<string>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (200 != (int)httpResponse.StatusCode)
             {
@@ -495,7 +495,7 @@ namespace Syrenix.Biz.Service
 
             if (httpResponse == null || 408 == (int)httpResponse.StatusCode)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (200 != (int)httpResponse.StatusCode)
             {
@@ -531,7 +531,7 @@ namespace Syrenix.Biz.Service
 
             if (httpResponse == null || 408 == (int)httpResponse.StatusCode)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if (200 != (int)httpResponse.StatusCode)
             {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Syrenix.Biz.Model.Remote.RBO;
 using Syrenix.Biz.Model.Vo;
 using Syrenix.SDK.Inject.Annotation;
+using Syrenix.Biz.Support;
 
 namespace Syrenix.Biz.Service
 {
@@ -24,7 +25,7 @@ namespace Syrenix.Biz.Service
             // error.
             if (response == null || response.StatusCode == 408)
             {
-                return BizVo.Failure<List<StockOrderTrackerVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<StockOrderTrackerVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
 
             // Any HTTP status other than 200 gets a generic server-error message. 408 is already
@@ -132,7 +133,7 @@ namespace Syrenix.Biz.Service
             var response = StockOrderRecordHttpService.DropList(orderType, keyword);
             if (response == null || response.StatusCode == 408)
             {
-                return BizVo.Failure<List<OrderTrackerSearchVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<OrderTrackerSearchVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
 
             if (response.StatusCode != 200)

@@ -41,7 +41,7 @@ namespace Syrenix.Biz.Service
             // 1500. Any other non-200 status gets the generic server error with no code.
             if (httpResponse is null || (int)httpResponse.StatusCode == 408)
             {
-                return BizVo.Failure<List<StockOutOrderDescVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<StockOutOrderDescVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if ((int)httpResponse.StatusCode != 200)
             {
@@ -117,7 +117,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote<StockOutOrderListSummaryRBO>> httpResponse = StockOutOrderHttpService.ListSummary(rdto);
             if(httpResponse is null || (int)httpResponse.StatusCode == 408)
             {
-                return BizVo.Failure<StockOutOrderDescSummaryVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<StockOutOrderDescSummaryVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if((int)httpResponse.StatusCode != 200)
             {
@@ -161,7 +161,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote<List<StockProductRBO>>> httpResponse = StockOutOrderHttpService.ListOutProduct(rdto);
             if (httpResponse is null || (int)httpResponse.StatusCode == 408)
             {
-                return BizVo.Failure<List<StockProductVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<StockProductVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if ((int)httpResponse.StatusCode != 200)
             {
@@ -207,7 +207,7 @@ namespace Syrenix.Biz.Service
             // generic server error below.
             if (httpResponse is null)
             {
-                return BizVo.Failure<List<StockProductVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<StockProductVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if ((int)httpResponse.StatusCode != 200)
             {
@@ -250,7 +250,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote<List<Model.Remote.Stock.StockOutCustomerRespRO>>> httpResponse = StockOutOrderHttpService.ListOutCustomer(r);
             if (httpResponse is null)
             {
-                return BizVo.Failure<List<StockOutCustomerVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<StockOutCustomerVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if ((int)httpResponse.StatusCode != 200)
             {
@@ -290,7 +290,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote<List<Model.Remote.Stock.StockOutStockRespRO>>> httpResponse = StockOutOrderHttpService.ListOutStock(r);
             if (httpResponse is null)
             {
-                return BizVo.Failure<List<StockOutStockVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<StockOutStockVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if ((int)httpResponse.StatusCode != 200)
             {
@@ -354,7 +354,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote<string>> httpResponse = StockOutOrderHttpService.Add(rDTO);
             if (httpResponse is null || (int)httpResponse.StatusCode == 408)
             {
-                return BizVo.Failure<string>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<string>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if ((int)httpResponse.StatusCode != 200)
             {
@@ -384,7 +384,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote<StockOutOrderRBO>> httpResponse = StockOutOrderHttpService.View(id);
             if (httpResponse is null || (int)httpResponse.StatusCode == 408)
             {
-                return BizVo.Failure<StockOutOrderVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<StockOutOrderVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if ((int)httpResponse.StatusCode != 200)
             {
@@ -456,7 +456,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote<StockOutOrderRBO>> httpResponse = StockOutOrderHttpService.Copy(id);
             if (httpResponse is null || (int)httpResponse.StatusCode == 408)
             {
-                return BizVo.Failure<StockOutOrderVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<StockOutOrderVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if ((int)httpResponse.StatusCode != 200)
             {
@@ -531,7 +531,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote<StockOutOrderRBO>> httpResponse = StockOutOrderHttpService.Fetch(id);
             if (httpResponse is null || (int)httpResponse.StatusCode == 408)
             {
-                return BizVo.Failure<StockOutOrderVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<StockOutOrderVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if ((int)httpResponse.StatusCode != 200)
             {
@@ -626,7 +626,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote<string>> httpResponse = StockOutOrderHttpService.Hang(rDTO);
             if (httpResponse is null || (int)httpResponse.StatusCode == 408)
             {
-                return BizVo.Failure<string>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<string>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if ((int)httpResponse.StatusCode != 200)
             {
@@ -655,7 +655,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote> httpResponse = StockOutOrderHttpService.Back(id);
             if (httpResponse is null || (int)httpResponse.StatusCode == 408)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if ((int)httpResponse.StatusCode != 200)
             {
@@ -686,7 +686,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote> httpResponse = StockOutOrderHttpService.Del(rdto);
             if (httpResponse is null || (int)httpResponse.StatusCode == 408)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if ((int)httpResponse.StatusCode != 200)
             {

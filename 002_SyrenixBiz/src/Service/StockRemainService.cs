@@ -4,6 +4,7 @@ using Syrenix.Biz.Model.Remote.RDTO;
 using Syrenix.Biz.Model.Vo;
 using Syrenix.SDK.Inject.Annotation;
 using System.Collections.Generic;
+using Syrenix.Biz.Support;
 
 namespace Syrenix.Biz.Service
 {
@@ -39,7 +40,7 @@ namespace Syrenix.Biz.Service
             // or timeouts would surface as a server error instead.
             if (response == null || (int)response.StatusCode == 408)
             {
-                return BizVo.Failure<List<StockProductVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<StockProductVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if ((int)response.StatusCode != 200)
             {
@@ -98,7 +99,7 @@ namespace Syrenix.Biz.Service
             var summaryResponse = StockRemainHttpService.ListSummary(rdto);
             if (summaryResponse == null || (int)summaryResponse.StatusCode == 408)
             {
-                return BizVo.Failure<StockProductSummaryVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<StockProductSummaryVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if ((int)summaryResponse.StatusCode != 200)
             {
@@ -140,7 +141,7 @@ namespace Syrenix.Biz.Service
             var response = StockRemainHttpService.ListFeatureAmount(productId);
             if (response == null || (int)response.StatusCode == 408)
             {
-                return BizVo.Failure<List<StockFeatureAmountVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<StockFeatureAmountVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             if ((int)response.StatusCode != 200)
             {

@@ -37,7 +37,7 @@ namespace Syrenix.Biz.Service
             // then a missing body, then the business code.
             if (response == null || (int)response.StatusCode == 408)
             {
-                return BizVo.Failure<List<TallyPayeeVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<TallyPayeeVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             else if ((int)response.StatusCode != 200)
             {
@@ -102,7 +102,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote> response = this.TallyPayeeHttpService.Add(addTallyPayeeRDTO);
             if (response == null || (int)response.StatusCode == 408)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             else if ((int)response.StatusCode != 200)
             {
@@ -150,7 +150,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote> response = this.TallyPayeeHttpService.Edit(editTallyPayeeRDTO);
             if (response == null || (int)response.StatusCode == 408)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             else if ((int)response.StatusCode != 200)
             {
@@ -176,7 +176,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote<TallyPayeeRBO>> response = this.TallyPayeeHttpService.View(id);
             if (response == null || (int)response.StatusCode == 408)
             {
-                return BizVo.Failure<TallyPayeeVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<TallyPayeeVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             else if ((int)response.StatusCode != 200)
             {
@@ -224,7 +224,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote> response = this.TallyPayeeHttpService.Del(id);
             if (response == null || (int)response.StatusCode == 408)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             else if ((int)response.StatusCode != 200)
             {
@@ -252,7 +252,7 @@ namespace Syrenix.Biz.Service
             RemoteResponse<HttpRemote> response = this.TallyPayeeHttpService.DelBatch(ids);
             if (response == null || (int)response.StatusCode == 408)
             {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             }
             else if ((int)response.StatusCode != 200)
             {

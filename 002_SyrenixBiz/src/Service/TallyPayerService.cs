@@ -36,7 +36,7 @@ namespace Syrenix.Biz.Service {
             // A null response and a 408 timeout both count as a network fault and get code 1500,
             // so the caller can show "check your network" rather than a server error.
             if (response == null || (int)response.StatusCode == 408) {
-                return BizVo.Failure<List<TallyPayerVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<TallyPayerVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             } if ((int)response.StatusCode != 200) {
                 return BizVo.Failure<List<TallyPayerVo>>("服务器发生错了");
             }
@@ -94,7 +94,7 @@ namespace Syrenix.Biz.Service {
             tallyPayerRDTO.AccountId = tallyPayerVo.AccountId;
             RemoteResponse<HttpRemote> response = this.TallyPayerHttpService.Add(tallyPayerRDTO);
             if (response == null || (int)response.StatusCode == 408) {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             } if ((int)response.StatusCode != 200) {
                 return BizVo.Failure("服务器发生错了");
             }
@@ -131,7 +131,7 @@ namespace Syrenix.Biz.Service {
             tallyPayerRDTO.AccountId = tallyPayerVo.AccountId;
             RemoteResponse<HttpRemote> response = this.TallyPayerHttpService.Edit(tallyPayerRDTO);
             if (response == null || (int)response.StatusCode == 408) {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             } if ((int)response.StatusCode != 200) {
                 return BizVo.Failure("服务器发生错了");
             }
@@ -152,7 +152,7 @@ namespace Syrenix.Biz.Service {
         public BizVo<TallyPayerVo> GetDetail(string id) {
             RemoteResponse<HttpRemote<TallyPayerRBO>> response = this.TallyPayerHttpService.View(id);
             if (response == null || (int)response.StatusCode == 408) {
-                return BizVo.Failure<TallyPayerVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<TallyPayerVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             } if ((int)response.StatusCode != 200) {
                 return BizVo.Failure<TallyPayerVo>("服务器发生错了");
             }
@@ -211,7 +211,7 @@ namespace Syrenix.Biz.Service {
         public BizVo RemoveBatch(string ids) {
             RemoteResponse<HttpRemote> response = this.TallyPayerHttpService.DelBatch(ids);
             if (response == null || (int)response.StatusCode == 408) {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             } if ((int)response.StatusCode != 200) {
                 return BizVo.Failure("服务器发生错了");
             }

@@ -26,7 +26,7 @@ namespace Syrenix.Biz.Service {
             // A null response or a 408 counts as a network fault (code 1500). Any other non-200
             // status is a generic server error.
             if (response == null || (int)response.StatusCode == 408) {
-                return BizVo.Failure<List<TallyTraderVo>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<TallyTraderVo>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             } if ((int)response.StatusCode != 200) {
                 return BizVo.Failure<List<TallyTraderVo>>("服务器发生错了");
             }
@@ -67,7 +67,7 @@ namespace Syrenix.Biz.Service {
         public BizVo Remove(string id) {
             RemoteResponse<HttpRemote> response = this.TallyTraderHttpService.Del(id);
             if (response == null || (int)response.StatusCode == 408) {
-                return BizVo.Failure(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
             } if ((int)response.StatusCode != 200) {
                 return BizVo.Failure("服务器发生错了");
             }

@@ -130,13 +130,13 @@ namespace Syrenix.Pages.Common
 
                     if (pingSender.Send("www.baidu.com").Status != IPStatus.Success)
                     {
-                        result.Code = 1500;
+                        result.Code = StateCode.CommonRemoteTimeout;
                         result.Mistake = "网络连接不上";
                     }
                 }
                 catch (Exception)
                 {
-                    result.Code = 1500;
+                    result.Code = StateCode.CommonRemoteTimeout;
                     result.Mistake = "网络连接不上";
                 }
 

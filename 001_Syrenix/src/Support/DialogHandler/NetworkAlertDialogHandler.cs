@@ -1,6 +1,7 @@
 using Syrenix.Biz.Model.Vo;
 using Syrenix.Pages.Common;
 using Syrenix.Skin.Windows.Controls;
+using Syrenix.Biz.Support;
 
 namespace Syrenix.Support.DialogHandler
 {
@@ -18,7 +19,7 @@ namespace Syrenix.Support.DialogHandler
 
         public bool Support(BizRemoteVo bizRemoteVo)
         {
-            return !_disableNetworkHandled && bizRemoteVo.Code == 1500;
+            return !_disableNetworkHandled && bizRemoteVo.Code == StateCode.CommonRemoteTimeout;
         }
 
         public void ResetState()

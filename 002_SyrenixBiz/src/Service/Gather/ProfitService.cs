@@ -46,7 +46,7 @@ namespace Syrenix.Biz.Service.Gather
             // A null response and an HTTP 408 both count as a network problem and get code 1500,
             // so the caller can tell them apart from server-side failures.
             if (response == null || response.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
-                return BizVo.Failure<List<ProfitProductVO>>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<List<ProfitProductVO>>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
 
             // Any other non-200 status becomes a generic server error without a specific code.
             if (response.StatusCode != System.Net.HttpStatusCode.OK)
@@ -122,7 +122,7 @@ namespace Syrenix.Biz.Service.Gather
             // Same error mapping as ListProduct: a null response or a timeout gives code 1500, and
             // any other non-200 status gives a generic error.
             if (response == null || response.StatusCode == System.Net.HttpStatusCode.RequestTimeout)
-                return BizVo.Failure<ProfitStatisticsReportVo>(1500, "您的网络状态异常，请检查后重试！");
+                return BizVo.Failure<ProfitStatisticsReportVo>(StateCode.CommonRemoteTimeout, "您的网络状态异常，请检查后重试！");
 
             if (response.StatusCode != System.Net.HttpStatusCode.OK)
                 return BizVo.Failure<ProfitStatisticsReportVo>("服务器发生错了");
