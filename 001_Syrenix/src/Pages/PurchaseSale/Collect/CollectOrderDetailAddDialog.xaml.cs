@@ -29,7 +29,7 @@ namespace Syrenix.Pages.PurchaseSale.Collect
         private CollectWarningConfirmDialog collectWarningConfirmDialog;
         private CollectOrderLeaveConfirmDialog collectOrderLeaveConfirmDialog;
         private CollectOrderHangViewModel collectOrderHangViewModel;
-        private PurchaserConfigWarningVo warnConfigVo;
+        private PurchaserConfigWarningVo warnConfigVo = new PurchaserConfigWarningVo();
         private readonly object addLock = new object();
         private bool adding;
         private bool haveInput;
@@ -549,7 +549,7 @@ namespace Syrenix.Pages.PurchaseSale.Collect
         private void TxtPoundBottom_OnKeyUp(object sender, KeyEventArgs e)
         {
             var vm = DataContext as CollectOrderDetailViewModel;
-            if (!canWarning || (vm.PoundBottomStatus == 1 && Warn(warnConfigVo?.PoundBottomWarning, vm.PoundBottom, "磅底", sender as TextBox)))
+            if (!canWarning || (vm.PoundBottomStatus == 1 && Warn(warnConfigVo.PoundBottomWarning, vm.PoundBottom, "磅底", sender as TextBox)))
             {
                 return;
             }
@@ -565,7 +565,7 @@ namespace Syrenix.Pages.PurchaseSale.Collect
         private void TxtUnitPrice_OnKeyUp(object sender, KeyEventArgs e)
         {
             var vm = DataContext as CollectOrderDetailViewModel;
-            if (canWarning && !Warn(warnConfigVo?.UnitPriceWarning, vm.UnitPrice, "单价", sender as TextBox))
+            if (canWarning && !Warn(warnConfigVo.UnitPriceWarning, vm.UnitPrice, "单价", sender as TextBox))
             {
                 vm.CalcTotalData(true);
             }
@@ -574,7 +574,7 @@ namespace Syrenix.Pages.PurchaseSale.Collect
         private void TxtRoughVolume_OnKeyUp(object sender, KeyEventArgs e)
         {
             var vm = DataContext as CollectOrderDetailViewModel;
-            if (canWarning && !Warn(warnConfigVo?.RoughVolumeWarning, vm.RoughVolume, "毛重", sender as TextBox))
+            if (canWarning && !Warn(warnConfigVo.RoughVolumeWarning, vm.RoughVolume, "毛重", sender as TextBox))
             {
                 FillByRoughTare(vm);
             }
@@ -583,7 +583,7 @@ namespace Syrenix.Pages.PurchaseSale.Collect
         private void TxtTareVolume_OnKeyUp(object sender, KeyEventArgs e)
         {
             var vm = DataContext as CollectOrderDetailViewModel;
-            if (canWarning && !Warn(warnConfigVo?.TareVolumeWarning, vm.TareVolume, "皮重", sender as TextBox))
+            if (canWarning && !Warn(warnConfigVo.TareVolumeWarning, vm.TareVolume, "皮重", sender as TextBox))
             {
                 FillByRoughTare(vm);
             }
@@ -615,7 +615,7 @@ namespace Syrenix.Pages.PurchaseSale.Collect
                 return;
             }
 
-            if (Warn(warnConfigVo?.NetVolumeWarning, vm.NetVolume, "净重", sender as TextBox, TxtJinWeight))
+            if (Warn(warnConfigVo.NetVolumeWarning, vm.NetVolume, "净重", sender as TextBox, TxtJinWeight))
             {
                 vm.CalcJinWeight(true);
             }
@@ -640,7 +640,7 @@ namespace Syrenix.Pages.PurchaseSale.Collect
                 return;
             }
 
-            if (Warn(warnConfigVo?.JinWeightWarning, vm.JinWeight, "斤重", sender as TextBox, TxtNetVolume))
+            if (Warn(warnConfigVo.JinWeightWarning, vm.JinWeight, "斤重", sender as TextBox, TxtNetVolume))
             {
                 vm.CalcJinWeightToNetVolume();
             }

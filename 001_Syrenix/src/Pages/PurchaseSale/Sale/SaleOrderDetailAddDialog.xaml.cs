@@ -34,7 +34,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
         private SaleWarningConfirmDialog saleWarningConfirmDialog;
         private object addLock = new object();
         private Func<String, Task<List<ProductFeatureVo>>> loadProductFeatureFunc;
-        private PurchaserConfigWarningVo warnConfigVo;
+        private PurchaserConfigWarningVo warnConfigVo = new PurchaserConfigWarningVo();
         private bool haveInput;
         /// <summary>
         /// Turned off on close and back on in Loaded. While off, weight and price key-ups neither
@@ -937,7 +937,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
             // because it falls back to 0. The warning fires only above the limit, so with a limit
             // of "500", 501 warns and 500 does not. The pound-deduction warning also requires the
             // field to be shown (status 1).
-            if (StringUtils.IsNotBlank(warnConfigVo?.PoundBottomWarning))
+            if (StringUtils.IsNotBlank(warnConfigVo.PoundBottomWarning))
             {
                 double actualVal = saleOrderDetailViewModel.PoundBottom.ToDouble();
                 double configVal = warnConfigVo.PoundBottomWarning.ToDouble(0);
@@ -978,7 +978,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
 
             SaleOrderDetailViewModel saleOrderDetailViewModel = DataContext as SaleOrderDetailViewModel;
             // Follows the same limit rules as the pound-deduction warning, compared as decimals.
-            if (StringUtils.IsNotBlank(warnConfigVo?.UnitPriceWarning))
+            if (StringUtils.IsNotBlank(warnConfigVo.UnitPriceWarning))
             {
                 decimal actualVal = saleOrderDetailViewModel.UnitPrice.ToDecimal();
                 decimal configVal = warnConfigVo.UnitPriceWarning.ToDecimal(0);
@@ -1011,7 +1011,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
             }
 
             SaleOrderDetailViewModel saleOrderDetailViewModel = DataContext as SaleOrderDetailViewModel;
-            if (StringUtils.IsNotBlank(warnConfigVo?.TareVolumeWarning))
+            if (StringUtils.IsNotBlank(warnConfigVo.TareVolumeWarning))
             {
                 double actualVal = saleOrderDetailViewModel.TareVolume.ToDouble();
                 double configVal = warnConfigVo.TareVolumeWarning.ToDouble(0);
@@ -1054,7 +1054,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
             }
 
             SaleOrderDetailViewModel saleOrderDetailViewModel = DataContext as SaleOrderDetailViewModel;
-            if (StringUtils.IsNotBlank(warnConfigVo?.RoughVolumeWarning))
+            if (StringUtils.IsNotBlank(warnConfigVo.RoughVolumeWarning))
             {
                 double actualVal = saleOrderDetailViewModel.RoughVolume.ToDouble();
                 double configVal = warnConfigVo.RoughVolumeWarning.ToDouble(0);
@@ -1095,7 +1095,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
             }
 
             SaleOrderDetailViewModel saleOrderDetailViewModel = DataContext as SaleOrderDetailViewModel;
-            if (StringUtils.IsNotBlank(warnConfigVo?.NetVolumeWarning))
+            if (StringUtils.IsNotBlank(warnConfigVo.NetVolumeWarning))
             {
                 double actualVal = saleOrderDetailViewModel.NetVolume.ToDouble();
                 double configVal = warnConfigVo.NetVolumeWarning.ToDouble(0);
@@ -1139,7 +1139,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
             }
 
             SaleOrderDetailViewModel saleOrderDetailViewModel = DataContext as SaleOrderDetailViewModel;
-            if (StringUtils.IsNotBlank(warnConfigVo?.JinWeightWarning))
+            if (StringUtils.IsNotBlank(warnConfigVo.JinWeightWarning))
             {
                 double actualVal = saleOrderDetailViewModel.JinWeight.ToDouble();
                 double configVal = warnConfigVo.JinWeightWarning.ToDouble(0);

@@ -43,7 +43,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
         /// <summary>
         /// 预警配置
         /// </summary>
-        private PurchaserConfigWarningVo warnConfigVo;
+        private PurchaserConfigWarningVo warnConfigVo = new PurchaserConfigWarningVo();
 
         /// <summary>
         /// 预警是否可以出现
@@ -1071,7 +1071,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
 
             SaleOrderDetailViewModel saleOrderDetailViewModel = ((SaleOrderDetailViewModel)this.DataContext);
 
-            if (warnConfigVo?.PoundBottomWarning.IsNotBlank() == true)
+            if (warnConfigVo.PoundBottomWarning.IsNotBlank())
             {
                 var poundBottomForData = saleOrderDetailViewModel.PoundBottom.ToDouble();
                 double poundBottomForSetting = warnConfigVo.PoundBottomWarning.ToDouble(0d);
@@ -1121,7 +1121,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
 
             SaleOrderDetailViewModel saleOrderDetailViewModel = ((SaleOrderDetailViewModel)this.DataContext);
 
-            if (warnConfigVo?.UnitPriceWarning.IsNotBlank() == true)
+            if (warnConfigVo.UnitPriceWarning.IsNotBlank())
             {
                 Decimal unitPriceForData = saleOrderDetailViewModel.UnitPrice.ToDecimal();
                 Decimal unitPriceForSetting = warnConfigVo.UnitPriceWarning.ToDecimal(Decimal.Zero);
@@ -1162,7 +1162,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
 
             SaleOrderDetailViewModel saleOrderDetailViewModel = ((SaleOrderDetailViewModel)this.DataContext);
 
-            if (warnConfigVo?.TareVolumeWarning.IsNotBlank() == true)
+            if (warnConfigVo.TareVolumeWarning.IsNotBlank())
             {
                 double tareVolumeForData = saleOrderDetailViewModel.TareVolume.ToDouble();
                 double tareVolumeForSetting = warnConfigVo.TareVolumeWarning.ToDouble(0d);
@@ -1216,7 +1216,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
 
             SaleOrderDetailViewModel saleOrderDetailViewModel = ((SaleOrderDetailViewModel)this.DataContext);
 
-            if (warnConfigVo?.RoughVolumeWarning.IsNotBlank() == true)
+            if (warnConfigVo.RoughVolumeWarning.IsNotBlank())
             {
                 double roughVolumeForData = saleOrderDetailViewModel.RoughVolume.ToDouble();
                 double roughVolumeForSetting = warnConfigVo.RoughVolumeWarning.ToDouble(0d);
@@ -1270,7 +1270,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
 
             SaleOrderDetailViewModel saleOrderDetailViewModel = ((SaleOrderDetailViewModel)this.DataContext);
 
-            if (warnConfigVo?.NetVolumeWarning.IsNotBlank() == true)
+            if (warnConfigVo.NetVolumeWarning.IsNotBlank())
             {
                 double netVolumeForData = saleOrderDetailViewModel.NetVolume.ToDouble();
                 double netVolumeForSetting = warnConfigVo.NetVolumeWarning.ToDouble(0d);
@@ -1325,7 +1325,7 @@ namespace Syrenix.Pages.PurchaseSale.Sale
 
             SaleOrderDetailViewModel saleOrderDetailViewModel = ((SaleOrderDetailViewModel)this.DataContext);
 
-            if (warnConfigVo?.JinWeightWarning.IsNotBlank() == true)
+            if (warnConfigVo.JinWeightWarning.IsNotBlank())
             {
                 double jinWeightForData = saleOrderDetailViewModel.JinWeight.ToDouble();
                 double jinWeightForSetting = warnConfigVo.JinWeightWarning.ToDouble(0d);
