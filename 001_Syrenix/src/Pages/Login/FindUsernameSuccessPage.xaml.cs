@@ -66,10 +66,15 @@ namespace Syrenix.Pages.Login
 
             if (closeEffectiveTime <= 0)
             {
-                Dispatcher.Invoke(() => { closeTimer?.Change(-1, -1); });
                 // After redirecting the timer stays stopped but is not disposed; the next Loaded
                 // re-arms it.
-                Dispatcher.Invoke(() => { if (closeTimer != null) loginWindow.RedirectPasswordLoginPage(); });
+                Dispatcher.Invoke(() =>
+                {
+                    if (closeTimer == null)
+                        return;
+                    closeTimer.Change(-1, -1);
+                    loginWindow.RedirectPasswordLoginPage();
+                });
                 return;
             }
 
