@@ -119,7 +119,7 @@ namespace Syrenix.Pages.Stock
         private void BtnOrderCancel_Click(object sender, RoutedEventArgs e)
         {
             // Without the permission the click does nothing further.
-            if (!UI.CheckPerms("stock:in:cancel"))
+            if (!UI.CheckPerms("stock:out:cancel"))
             {
                 return;
             }

@@ -93,7 +93,7 @@ namespace SyrenixServer.Controllers
                                        + "purchaserSale:sale:add purchaserSale:sale:delete purchaserSale:sale:export purchaserSale:sale:select "
                                        + "purchaserSale:sale:update report:productAnalysis report:profit report:purchaseVolume report:remain "
                                        + "report:shipperRank report:statistics report:trendAnalysis report:volumeComparison setting:account "
-                                       + "setting:company setting:reset setting:sealing setting:stock stock:in:add stock:in:cancel";
+                                       + "setting:company setting:reset setting:sealing setting:stock stock:in:add stock:in:cancel stock:out:cancel";
 
         public void Map(Server s)
         {

@@ -117,8 +117,11 @@ namespace Syrenix.Pages.MyApp.Track
 
         private void TimerOnTick(object sender, EventArgs e)
         {
-            // Runs once a second to move the slider to the current playback position.
+            // Runs once a second to move the slider to the current playback position. The value
+            // handler is off meanwhile, so only the user's moves seek the video.
+            SliderNatural.ValueChanged -= SliderNatural_OnValueChanged;
             SliderNatural.Value = MeIntroduce.Position.TotalSeconds;
+            SliderNatural.ValueChanged += SliderNatural_OnValueChanged;
         }
 
         private void SliderNatural_OnValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
